@@ -1,0 +1,47 @@
+using UnityEngine;
+
+namespace HS_C_Packet
+{
+	/// <summary>
+	/// Costume equip request, packet ID 3517; it carries a costume ID rather than a slot and preset
+	/// like regular equipment.
+	/// </summary>
+	public struct SND_C2HS_EQUIP_COSTUME_ITEM : PelveVio.ISND
+	{
+		//the Packet to send
+		public PKT_C2HS_EQUIP_COSTUME_ITEM m_pkt;
+
+		public SND_C2HS_EQUIP_COSTUME_ITEM(uint taskId,ulong costumeId)
+		{
+			m_pkt = new PKT_C2HS_EQUIP_COSTUME_ITEM(ref taskId,ref costumeId);
+		}
+
+		// encryption(Y/N)
+		public byte IsEncrypt ()
+		{ 
+			return 1;
+		}
+	
+		//Get Buffer Size
+		public int GetBufferSize()
+		{
+			return 2048;
+		}
+		
+		//Send Function
+		public void RPC(ref PelveVio.PacketWriter ar)
+		{
+			// when usingTransmit and Receive Function should be executed by Server.
+			ushort TRANSCEIVE_RECEIVER=0;
+	
+			//PacketID
+			ushort PACKET_ID = 3517;
+			
+			ar.Write(TRANSCEIVE_RECEIVER);		
+			
+			ar.Write(PACKET_ID);		
+			
+			m_pkt.Serialize(ref ar);			
+		}
+	}
+}

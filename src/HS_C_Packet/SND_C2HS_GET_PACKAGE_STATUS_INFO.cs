@@ -1,0 +1,47 @@
+using UnityEngine;
+
+namespace HS_C_Packet
+{
+	/// <summary>
+	/// Package status request, packet ID 5500; it carries only the task ID and asks for the state
+	/// of all packages.
+	/// </summary>
+	public struct SND_C2HS_GET_PACKAGE_STATUS_INFO : PelveVio.ISND
+	{
+		//the Packet to send
+		public PKT_C2HS_GET_PACKAGE_STATUS_INFO m_pkt;
+
+		public SND_C2HS_GET_PACKAGE_STATUS_INFO(uint taskId)
+		{
+			m_pkt = new PKT_C2HS_GET_PACKAGE_STATUS_INFO(ref taskId);
+		}
+
+		// encryption(Y/N)
+		public byte IsEncrypt ()
+		{ 
+			return 1;
+		}
+	
+		//Get Buffer Size
+		public int GetBufferSize()
+		{
+			return 2048;
+		}
+		
+		//Send Function
+		public void RPC(ref PelveVio.PacketWriter ar)
+		{
+			// when usingTransmit and Receive Function should be executed by Server.
+			ushort TRANSCEIVE_RECEIVER=0;
+	
+			//PacketID
+			ushort PACKET_ID = 5500;
+			
+			ar.Write(TRANSCEIVE_RECEIVER);		
+			
+			ar.Write(PACKET_ID);		
+			
+			m_pkt.Serialize(ref ar);			
+		}
+	}
+}

@@ -1,0 +1,56 @@
+using UnityEngine;
+using System.Collections.Generic;
+using CodeStage.AntiCheat.ObscuredTypes;
+
+public class KBuffDamageFreezeDamage : KBuff
+{
+    public KBuffDamageFreezeDamage()
+    {
+    }
+
+    public override void Init(KUnit unit, float durationTime, List<ObscuredFloat> value)
+    {
+        m_type = eBUFF_TYPE.DamageFreezeDamage;
+        base.Init(unit, durationTime, value);
+    }
+
+    public override void OnActive()
+    {
+    }
+
+    public override void Tick()
+    {
+        if ((bool)m_infinity)
+            return;
+
+        if (false == (bool)m_active)
+            return;
+
+        m_durationTime -= KTime.deltaTime;
+
+        if (0.0f >= (float)m_durationTime)
+        {
+            m_active = false;
+        }
+    }
+
+    public override void OnDeative()
+    {
+    }
+
+    /// <summary>
+    /// Extra damage applies only while this unit is FREEZE. With m_values[0] = 50 and damage = 7,
+    /// the result is ceil(10.5 - 7) = 4.
+    /// </summary>
+    public override float OnDamage(int ID, int level, float damage)
+    {
+        if (m_unit.CurrentState != eUNIT_STATE.FREEZE)
+            return 0;
+
+        float finalPer = 1.0f + m_values[0] * 0.01f;
+
+        float finalDamage = damage * finalPer;
+
+        return Mathf.CeilToInt(finalDamage - damage);
+    }
+}

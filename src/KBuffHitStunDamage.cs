@@ -1,0 +1,56 @@
+using UnityEngine;
+using System.Collections.Generic;
+using CodeStage.AntiCheat.ObscuredTypes;
+
+public class KBuffHitStunDamage : KBuff
+{
+    public KBuffHitStunDamage()
+    {
+    }
+
+    public override void Init(KUnit unit, float durationTime, List<ObscuredFloat> value)
+    {
+        m_type = eBUFF_TYPE.HitStunDamage;
+        base.Init(unit, durationTime, value);
+    }
+
+    public override void OnActive()
+    {
+    }
+
+    public override void Tick()
+    {
+        if ((bool)m_infinity)
+            return;
+
+        if (false == (bool)m_active)
+            return;
+
+        m_durationTime -= KTime.deltaTime;
+
+        if (0.0f >= (float)m_durationTime)
+        {
+            m_active = false;
+        }
+    }
+
+    public override void OnDeative()
+    {
+    }
+
+    /// <summary>
+    /// The bonus applies when the hit target is GROGGY. With m_values[0] = 10 and damage = 100, the
+    /// result is 10.
+    /// </summary>
+    public override float OnHitDamage(KUnit unit, float damage)
+    {
+        if (unit.CurrentState != eUNIT_STATE.GROGGY)
+            return 0;
+
+        float finalPer = 1.0f + m_values[0] * 0.01f;
+
+        float finalDamage = damage * finalPer;
+
+        return Mathf.CeilToInt(finalDamage - damage);
+    }
+}

@@ -1,0 +1,54 @@
+using UnityEngine;
+using CodeStage.AntiCheat.ObscuredTypes;
+
+public class KConfig : KMonoSingletonGeneratable<KConfig>
+{
+	public const string PID_KEY = "LOW_PID_KEY";
+	public enum eBUILD_TYPE
+	{
+		PELBEVO = 0,
+		VELROTEC,
+		
+		DEV,
+		DEV_OLD,
+		QA,
+		SERVICE,
+		SERVICE_IOS,
+		SERVICE_GLOBAL
+	}
+	
+	public eBUILD_TYPE m_targetServer = eBUILD_TYPE.DEV;
+	public string m_PID;
+	[HideInInspector]
+	public KConfigData m_cfgData = null;
+	
+	public bool Init()
+	{
+		LoadConfig();
+		LoadConfigData();
+		
+		return true;
+	}
+	
+	void LoadConfig()
+	{
+		// Copies settings from the Config prefab; it throws if that resource is missing.
+		KConfig cfg = (Resources.Load("Config") as GameObject).GetComponent<KConfig>();
+		m_targetServer = cfg.m_targetServer;
+		m_PID = cfg.m_PID;
+		
+	}
+	
+	void LoadConfigData()
+	{
+		// A KConfigData component is added only once; later calls overwrite its fields from the
+		// prefab.
+		if ( null == m_cfgData )
+		{
+			m_cfgData = gameObject.AddComponent<KConfigData>();
+		}
+		
+		KConfigData cfgdata = (Resources.Load("ConfigData") as GameObject).GetComponent<KConfigData>();
+		cfgdata.Clone(ref m_cfgData);
+	}
+}

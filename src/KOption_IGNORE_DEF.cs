@@ -1,0 +1,7 @@
+public class KOption_IGNORE_DEF : KOption
+{
+    public override void ApplyAbility()
+    {
+
+    }
+}

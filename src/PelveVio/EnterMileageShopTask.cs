@@ -1,0 +1,42 @@
+namespace PelveVio {
+	/// <summary>
+	/// Opens the mileage shop. It has no parameters, so only the task id is sent.
+	/// </summary>
+	public class EnterMileageShopTask : TransactionTask {
+
+		public EnterMileageShopTask() : base(6000) {
+			SetName(GetType().Name);
+			Singleton<TransactionTaskManager>.Instance.Next();
+		}
+
+		public override void Start(int DoNotCallThisFunction) {
+			if (Singleton<TransactionTaskManager>.Instance.StartCode != DoNotCallThisFunction) return;
+			base.Start(DoNotCallThisFunction);
+			KNetwork.Instance.m_hostNet.Send(new HS_C_Packet.SND_C2HS_ENTER_MILEAGE_SHOP(Id));
+		}
+
+		public override void Success() {
+			base.Success();
+		}
+
+		public override void Error() {
+		}
+
+		public override ETransactionResult Execute(ushort protocol, ref PacketReader reader) {
+			switch (protocol) {
+			// The enter reply is forwarded and closes the task.
+			case HS_C_Packet.PKT_HS2C_ENTER_MILEAGE_SHOP.ID: {
+						var pkt = new HS_C_Packet.PKT_HS2C_ENTER_MILEAGE_SHOP(ref reader);
+						return HANDLE_HS2C_ENTER_MILEAGE_SHOP(ref pkt);
+					}
+			}
+			return ETransactionResult.ER_Progress;
+		}
+
+		public ETransactionResult HANDLE_HS2C_ENTER_MILEAGE_SHOP(ref HS_C_Packet.PKT_HS2C_ENTER_MILEAGE_SHOP pkt) {
+			KNetwork.Instance.m_hostNet.RPC_HS2C_ENTER_MILEAGE_SHOP(ref pkt);
+			return ETransactionResult.ER_Done;
+		}
+
+	}
+}

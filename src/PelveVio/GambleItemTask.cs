@@ -1,0 +1,70 @@
+using UnityEngine;
+using System.Security.Cryptography;
+
+
+
+namespace PelveVio
+{
+	/// <summary>
+	/// Sends a gamble request for a gamble index and count, and applies the server's reply.
+	/// </summary>
+	public class GambleItemTask : TransactionTask
+	{
+		int m_gambleIndex;        
+		int m_gambleCount;    
+
+		public GambleItemTask(int gambleIndex, int gambleCount ) : base( 6000 )
+		{
+			m_gambleIndex = gambleIndex;
+			m_gambleCount = gambleCount;
+
+			SetName( GetType().Name );
+			
+			// Both values are set before this call, so the scheduled task has complete data.
+			TransactionTaskManager.Instance.Next();
+		}
+		
+		public override void Start( int DoNotCallThisFunction )
+		{
+			// Start is ignored unless the argument matches the manager's start code.
+			if( TransactionTaskManager.Instance.StartCode != DoNotCallThisFunction )
+				return;
+base.Start( DoNotCallThisFunction );
+			
+			KNetwork.Instance.m_hostNet.Send( new HS_C_Packet.SND_C2HS_GAMBLE_ITEM( Id, m_gambleIndex, m_gambleCount ) );
+		}
+
+		public override void Success()
+		{
+			base.Success();
+		}
+
+		public override void Error()
+		{
+		}
+
+		public override ETransactionResult Execute(ushort protocol, ref PacketReader reader)
+		{
+			ETransactionResult result = ETransactionResult.ER_Progress;
+
+			// Any protocol other than the gamble reply leaves the task at ER_Progress.
+			switch (protocol)
+			{
+			case (ushort)EInGame_Packet.HS2C_GAMBLE_ITEM:
+				{
+					HS_C_Packet.PKT_HS2C_GAMBLE_ITEM outPkt = new HS_C_Packet.PKT_HS2C_GAMBLE_ITEM(ref reader);
+					result = HANDLE_HS2C_GAMBLE_ITEM(ref outPkt);
+				}
+				break;
+			}
+
+			return result;
+		}
+		public ETransactionResult HANDLE_HS2C_GAMBLE_ITEM(ref HS_C_Packet.PKT_HS2C_GAMBLE_ITEM pkt)
+		{
+			KNetwork.Instance.m_hostNet.RPC_HS2C_GAMBLE_ITEM(ref pkt);
+
+			return ETransactionResult.ER_Done;
+		}
+	}
+}
