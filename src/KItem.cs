@@ -2,7 +2,6 @@ using System.Collections.Generic;
 
 using UnityEngine;
 using CodeStage.AntiCheat.ObscuredTypes;
-using CodeStage.AntiCheat.Storage;
 public class KItem
 {
     public ObscuredInt m_version;

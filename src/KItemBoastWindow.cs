@@ -1,5 +1,4 @@
 using UnityEngine;
-using UI;
 
 /// <summary>
 /// Item compare popup: window1 shows the chosen item and window2 shows the item equipped in the

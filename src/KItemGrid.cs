@@ -1,5 +1,4 @@
 using UnityEngine;
-using UI;
 
 /// <summary>
 /// Item detail card: icon, grade color, title, name, level and stat line, with a placeholder look

@@ -1,5 +1,4 @@
 using UnityEngine;
-using UnityEngine.SocialPlatforms;
 
 /// <summary>
 /// One mailbox row: sender, title, up to four reward slots and a claim button.

@@ -3,11 +3,7 @@ using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 using Spine.Unity;
-using GFramework;
 using PelveVio;
-using PelveVio.UPacket;
-using PelveVio.Design;
-using VO;
 using SA.Android.Manifest;
 
 /// <summary>

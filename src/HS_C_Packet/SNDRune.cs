@@ -1,8 +1,6 @@
 using System.Collections.Generic;
 using PelveVio;
-using GAME;
 using UnityEngine;
-using Protocol_Common;
 
 namespace HS_C_Packet
 {

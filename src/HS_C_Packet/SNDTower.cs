@@ -1,7 +1,5 @@
 using PelveVio;
-using GAME;
 using UnityEngine;
-using Protocol_Common;
 
 namespace HS_C_Packet
 {

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using UnityEngine;
-using Protocol_Common;
 
 //API - REWARD_CLIMBING
 namespace PelveVio

@@ -1,5 +1,4 @@
 using UnityEngine;
-using Protocol_Common;
 
 //API - ENTER_CHALLENGE_TOWER
 namespace PelveVio

@@ -1,5 +1,4 @@
 using UnityEngine;
-using Protocol_Common;
 
 //API - GET_CHALLENGE_TOWER_INFO
 namespace PelveVio

@@ -1,5 +1,4 @@
 using UnityEngine;
-using Protocol_Common;
 
 //API - INSERT_KIND_PLAYER
 namespace PelveVio

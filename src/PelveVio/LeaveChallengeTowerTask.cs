@@ -1,5 +1,4 @@
 using UnityEngine;
-using Protocol_Common;
 
 //API - LEAVE_CHALLENGE_TOWER
 namespace PelveVio

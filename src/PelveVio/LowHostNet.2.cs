@@ -3,8 +3,6 @@ namespace PelveVio
 	using System.Net.Sockets;
 
 	using TypeDefine;
-	using ProtocolDefine;
-	using CClientSocket;
 
 	using CodeStage.AntiCheat.ObscuredTypes;
 

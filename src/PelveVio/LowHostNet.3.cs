@@ -3,8 +3,6 @@ using CodeStage.AntiCheat.ObscuredTypes;
 
 using HS_C_Packet;
 
-using LegendaryNet;
-using SpiderNet;
 
 namespace PelveVio
 {

@@ -1,5 +1,5 @@
 using System.Net.Sockets;
-using PelveVio.HS_C_Packet;
+using HS_C_Packet;
 
 namespace PelveVio
 {
@@ -7,7 +7,7 @@ namespace PelveVio
     /// Receives server-to-client replies through HS_C_ReceiveHandle. Each handler writes the reply
     /// into the local player state first and then refreshes whichever windows are open.
     /// </summary>
-    public class LowHostNet : TcpNetManager, HS_C_Packet.HS_C_ReceiveHandle
+    public partial class LowHostNet : TcpNetManager, HS_C_Packet.HS_C_ReceiveHandle
     {
         /// <summary>
         /// The window is created if it is missing. The second check is separate so a window created

@@ -9,12 +9,11 @@ using System.Net.Sockets;
 
 using UnityEngine;
 
-using Core;
 
 
 namespace PelveVio
 {
-	public class LowHostNet : TcpNetManager, HS_C_Packet.HS_C_ReceiveHandle
+	public partial class LowHostNet : TcpNetManager, HS_C_Packet.HS_C_ReceiveHandle
 	{                 
         //============================================================================ 
         // RPC 

@@ -2,7 +2,6 @@ using UnityEngine;
 using System;
 using HS_C_Packet;
 using TypeDefine;
-using DataRow;
 
 namespace PelveVio
 {

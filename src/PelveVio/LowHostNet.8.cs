@@ -3,12 +3,8 @@ using UnityEngine;
 
 namespace PelveVio
 {
-    public class LowHostNet : TcpNetManager, HS_C_Packet.HS_C_ReceiveHandle
+    public partial class LowHostNet : TcpNetManager, HS_C_Packet.HS_C_ReceiveHandle
     {
-        private HS_C_Packet.HS_C_Receiver m_receiver = null;
-        private Arc4 m_encryptModule = null;
-        private Arc4 m_decryptModule = null;
-        protected volatile int m_sequenceNumber = 0;
 
         public void RPC_HS2C_GUILD_JOIN_APPROVAL(ref HS_C_Packet.PKT_HS2C_GUILD_JOIN_APPROVAL pkt)
         {

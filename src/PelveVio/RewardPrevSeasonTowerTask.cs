@@ -1,5 +1,4 @@
 using UnityEngine;
-using Protocol_Common;
 
 //API - REWARD_PREV_SEASON_TOWER
 namespace PelveVio

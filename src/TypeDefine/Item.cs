@@ -11,7 +11,6 @@ using PVARIATION_TYPE = System.Int32;
 using UnityEngine;
 using STAT_TYPE = System.Int32;
 using PelveVio;
-using NSStatType;
 using INCANTATION_TYPE = System.Int32;
 
 namespace TypeDefine
