@@ -20,7 +20,7 @@ public class KAgentZone : MonoBehaviour {
 	public bool m_reverse = false;
 	public bool m_active = false;
 
-	public eZONE_STATE m_state = eZONE_STATE.IDLE;
+	public eZONE_STATE m_state = eZONE_STATE.NONE;
 
 	public List<GameObject> m_goTiles = new List<GameObject>();
 	public List<GameObject> m_goObjects = new List<GameObject>();

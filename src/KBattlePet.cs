@@ -145,7 +145,7 @@ public class KBattlePet : KPet
 	/// 상태 변경
 	/// </summary>
 	/// <param name="state"></param>
-	public override void SetNextState(KUnit.eUNIT_STATE state)
+	public override void SetNextState(eUNIT_STATE state)
 	{
 		base.SetNextState(state);
 	}    

@@ -58,7 +58,7 @@ public class KBuffHitAttackSpeedReduce : KBuff
 		// A null target is ignored before any debuff is built.
 		if( unit == null ) return;
 
-		// The two config values pass through unchanged as the AttackSpeed debuff's values.
+		// The two config values pass through unchanged as the AttackSpeedReduce debuff's values.
 		List<ObscuredFloat>		value		= new List<ObscuredFloat>();
 		value.Add( m_values[0] );
 		value.Add( m_values[1] );
@@ -66,7 +66,7 @@ public class KBuffHitAttackSpeedReduce : KBuff
 		float					durationTime	= DEFINE.BUFF_FIXED_TIME_1;
 		
 		// The debuff goes on this unit itself, not on the target that was hit.
-		m_unit.AgentBuff.AddDebuff( eBUFF_TYPE.AttackSpeed , m_unit , durationTime , value , false );
+		m_unit.AgentBuff.AddDebuff( eBUFF_TYPE.AttackSpeedReduce , m_unit , durationTime , value , false );
 	}
 
 }

@@ -754,7 +754,7 @@ public class KCharacterWindow : KWindow
 					// Identifying needs either item 900005 in the inventory or the IDENTITYITEM
 					// package. Without either, the player only gets a message.
 					KItem identItem = KMonoSingletonGeneratable<KMy>.Instance.User.GetItemByItemIndex(900005);
-					if (identItem == null && KMonoSingletonGeneratable<KPackageManager>.Instance.IsApplyPackage(KPackageManager.ePackage.IDENTITYITEM) == false)
+					if (identItem == null && KMonoSingletonGeneratable<KPackageManager>.Instance.IsApplyPackage((int)eITEM_PACKAGE.IDENTITYITEM) == false)
 					{
 						KMonoSingletonGeneratable<KGUI>.Instance.ShowMessageBox(eMASSEGE_TYPE.OK,
 							KMonoSingletonGeneratable<KLanguageManager>.Instance.GetText(200),
@@ -884,7 +884,7 @@ public class KCharacterWindow : KWindow
 		// is active.
 		if (identItem == null || identItem.m_count == 0)
 		{
-			if (KMonoSingletonGeneratable<KPackageManager>.Instance.IsApplyPackage(KPackageManager.ePackage.IDENTITYITEM) == false)
+			if (KMonoSingletonGeneratable<KPackageManager>.Instance.IsApplyPackage((int)eITEM_PACKAGE.IDENTITYITEM) == false)
 			{
 				KMonoSingletonGeneratable<KGUI>.Instance.ShowMessageBox(eMASSEGE_TYPE.OK,
 					KMonoSingletonGeneratable<KLanguageManager>.Instance.GetText(200),

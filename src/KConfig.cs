@@ -19,6 +19,8 @@ public class KConfig : KMonoSingletonGeneratable<KConfig>
 	
 	public eBUILD_TYPE m_targetServer = eBUILD_TYPE.DEV;
 	public string m_PID;
+	// Front-server address; when set, KNetwork.ConnectFrontServer uses it instead of the target's.
+	public string m_frontServerAddress;
 	[HideInInspector]
 	public KConfigData m_cfgData = null;
 	
@@ -36,6 +38,7 @@ public class KConfig : KMonoSingletonGeneratable<KConfig>
 		KConfig cfg = (Resources.Load("Config") as GameObject).GetComponent<KConfig>();
 		m_targetServer = cfg.m_targetServer;
 		m_PID = cfg.m_PID;
+		m_frontServerAddress = cfg.m_frontServerAddress;
 		
 	}
 	

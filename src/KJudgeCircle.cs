@@ -79,7 +79,7 @@ public class KJudgeCircle : KJudge
 		}
 
 		// 버프 원계 적용
-		if (unit.Team == eTEAM_TYPE.PLAYER && unit.Ablility.m_buffChargeDamagePer != 0.0f) {
+		if (unit.Team == eTEAM_TYPE.RED && unit.Ablility.m_buffChargeDamagePer != 0.0f) {
 			// The player's charge damage buff is cleared after one tick of this zone, whether or
 			// not anything was hit.
 			unit.Ablility.m_buffChargeDamagePer = 0.0f;

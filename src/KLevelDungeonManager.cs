@@ -241,9 +241,9 @@ public class KLevelDungeonManager : KMonoSingletonGeneratable<KLevelDungeonManag
 
 		// Handlers are bound by name, "<STATE>_ENTER/UPDATE/EXIT"; a state without a matching
 		// method falls back to DoNothing, so renaming a handler silently disables it.
-		DoFsmEnter = "ENTER".ConfigureDelegate<Action, KLevelDungeonManager, eGAME_STATE>(this, Ktl.DoNothing, m_currentState);
-		DoFsmUpdate = "UPDATE".ConfigureDelegate<Action, KLevelDungeonManager, eGAME_STATE>(this, Ktl.DoNothing, m_currentState);
-		DoFsmExit = "EXIT".ConfigureDelegate<Action, KLevelDungeonManager, eGAME_STATE>(this, Ktl.DoNothing, m_currentState);
+		DoFsmEnter = Ktl.ConfigureDelegate<Action, KLevelDungeonManager, eGAME_STATE>("ENTER", this, Ktl.DoNothing, m_currentState);
+		DoFsmUpdate = Ktl.ConfigureDelegate<Action, KLevelDungeonManager, eGAME_STATE>("UPDATE", this, Ktl.DoNothing, m_currentState);
+		DoFsmExit = Ktl.ConfigureDelegate<Action, KLevelDungeonManager, eGAME_STATE>("EXIT", this, Ktl.DoNothing, m_currentState);
 
 		DoFsmEnter();
 	}

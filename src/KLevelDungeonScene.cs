@@ -70,7 +70,7 @@ public class KLevelDungeonScene : KScene
 		if ((int)KMonoSingletonGeneratable<KMy>.Instance.ChampInfo.m_currentFloor != 0)
 		{
 			KMonoSingletonGeneratable<KGUI>.Instance.GameWindow.SetActivePortalButton(false);
-			KMonoSingletonGeneratable<KGUI>.Instance.AddSimpleMessage(KMonoSingletonGeneratable<KLanguageManager>.Instance.GetText("system_mass_title203"), KMonoSingletonGeneratable<KLanguageManager>.Instance.GetText("dungeon_portal_message1"));
+			KMonoSingletonGeneratable<KGUI>.Instance.AddSimpleMessage(KMonoSingletonGeneratable<KLanguageManager>.Instance.GetText(149), KMonoSingletonGeneratable<KLanguageManager>.Instance.GetText(136));
 		}
 	}
 	

@@ -112,10 +112,10 @@ public class KNetwork : KMonoSingletonGeneratable<KNetwork>
 		string text;
 		switch (KMonoSingletonGeneratable<KConfig>.Instance.m_targetServer)
 		{
-		case KConfig.eBUILD_TYPE.WOOKWON:
+		case KConfig.eBUILD_TYPE.PELBEVO:
 			text = "192.168.0.2";
 			break;
-		case KConfig.eBUILD_TYPE.DONGUK:
+		case KConfig.eBUILD_TYPE.VELROTEC:
 			text = "192.168.0.12";
 			break;
 		case KConfig.eBUILD_TYPE.DEV:
@@ -139,6 +139,11 @@ public class KNetwork : KMonoSingletonGeneratable<KNetwork>
 		default:
 			text = "192.168.0.17";
 			break;
+		}
+		// A Config that names an address (the stand-in server on this machine) overrides the target.
+		if (!string.IsNullOrEmpty(KMonoSingletonGeneratable<KConfig>.Instance.m_frontServerAddress))
+		{
+			text = KMonoSingletonGeneratable<KConfig>.Instance.m_frontServerAddress;
 		}
 		ushort num = 20000;
 		KMonoSingletonGeneratable<KDebugSystem>.Instance.AddMsg(KString.Format("ip = {0}, port = {1}", text, num));
@@ -792,7 +797,7 @@ public class KNetwork : KMonoSingletonGeneratable<KNetwork>
 		ReceiveMailItemTask receiveMailItemTask = new ReceiveMailItemTask(mailIDs);
 	}
 
-	public void REQ_ACHIEVE(int achieveType, int rewardCount)
+	public void REQ_ACHIEVE(int achieveType, int rewardCount = 1)
 	{
 		ReceiveAchievementRecompenseTask receiveAchievementRecompenseTask = new ReceiveAchievementRecompenseTask(achieveType, rewardCount);
 	}

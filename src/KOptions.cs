@@ -117,7 +117,7 @@ public class KOption_ATK_PER : KOption
     /// </summary>
     public override void Apply()
     {
-        if (m_itemData != null && m_itemData.m_type == eITEM_TYPE.Weapon)
+        if (m_itemData != null && m_itemData.m_type == eITEM_TYPE.WEAPON)
         {
             KWeaponItem weapon = (KWeaponItem)m_item;
             weapon.m_weaponMinDamage += KUtil.GetPercentValue(weapon.m_baseMin, m_values[0]);
@@ -135,7 +135,7 @@ public class KOption_ATK_PER : KOption
         {
             m_ability.m_weaponDamage += m_values[0];
         }
-        else if (m_itemData.m_type != eITEM_TYPE.Weapon)
+        else if (m_itemData.m_type != eITEM_TYPE.WEAPON)
         {
             m_ability.m_weaponDamage += m_values[0];
         }

@@ -28,7 +28,7 @@ public class KSceneManager : KMonoSingletonGeneratable<KSceneManager>
 		m_scenes[(int) eSCENE_TYPE.GAME] = gameObject.AddComponent<TalreLorScene>();
 		m_scenes[(int) eSCENE_TYPE.TOWER] = gameObject.AddComponent<KTowerScene>();
         m_scenes[(int)eSCENE_TYPE.DRAGONWORLD] = gameObject.AddComponent<KDragonWorldScene>();
-        m_scenes[(int)eSCENE_TYPE.TOURNAMENT] = gameObject.AddComponent<KChallengeScene>();
+        m_scenes[(int)eSCENE_TYPE.CHALLENGE] = gameObject.AddComponent<KChallengeScene>();
         m_scenes[(int)eSCENE_TYPE.LEVELDUNGEON] = gameObject.AddComponent<KLevelDungeonScene>(); 
         m_scenes[(int)eSCENE_TYPE.GUILDDUNGEON] = gameObject.AddComponent<KGuildDungeonScene>(); 
 

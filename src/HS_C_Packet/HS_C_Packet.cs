@@ -220,6 +220,7 @@ public class PKT_HS2C_SELLING_ITEM_LIST {
 /// Reply to entering the shop. m_result carries a Result value as a raw byte.
 /// </summary>
 public class PKT_HS2C_ENTER_SHOP {
+	public const ushort ID = (ushort)HS_C_Protocol.HS2C_ENTER_SHOP;
 	/// <summary>
 	/// Values are positional: SUCCESS = 0, UNKNOWN_ERROR = 1, DUPULICATE_PACKET = 2. Inserting a
 	/// member anywhere but the end renumbers the rest and breaks agreement with the peer.
@@ -348,6 +349,7 @@ public class PKT_HS2C_SELLING_MERCENARY_LIST {
 }
 
 public class PKT_HS2C_ENTER_PACKAGE_SHOP {
+	public const ushort ID = (ushort)HS_C_Protocol.HS2C_ENTER_PACKAGE_SHOP;
 	public enum Result : byte {
 		SUCCESS,
 		UNKNOWN_ERROR,
@@ -432,6 +434,7 @@ public class PKT_HS2C_SELLING_MILEAGE_LIST {
 }
 
 public class PKT_HS2C_ENTER_MILEAGE_SHOP {
+	public const ushort ID = (ushort)HS_C_Protocol.HS2C_ENTER_MILEAGE_SHOP;
 	public enum Result : byte {
 		SUCCESS,
 		UNKNOWN_ERROR,
@@ -566,10 +569,12 @@ public class PKT_C2HS_END_AD {
 }
 
 public class PKT_HS2C_END_AD {
+	public const ushort ID = (ushort)HS_C_Protocol.HS2C_END_AD;
 	public enum Result : byte {
 		SUCCESS,
 		UNKNOWN_ERROR,
 		DUPULICATE_PACKET,
+		FAILED,
 	};
 
 	public Byte m_result = 0;
@@ -625,6 +630,7 @@ public class PKT_C2HS_BUY_SHOP_ITEM {
 }
 
 public class PKT_HS2C_BUY_SHOP_ITEM {
+	public const ushort ID = (ushort)HS_C_Protocol.HS2C_BUY_SHOP_ITEM;
 	/// <summary>
 	/// SUCCESS through REQUEST_CHECK_VILL take 0 to 5, and ERROR_CONDITION takes 6. The blank line
 	/// does not skip a value.
@@ -710,6 +716,7 @@ public class PKT_C2HS_BUY_SHOP_PACKAGE_ITEM {
 }
 
 public class PKT_HS2C_BUY_SHOP_PACKAGE_ITEM {
+	public const ushort ID = (ushort)HS_C_Protocol.HS2C_BUY_SHOP_PACKAGE_ITEM;
 	/// <summary>
 	/// HAVE_SAME_ITEM is 5 here, so REQUEST_CHECK_VILL is 6, whereas it is 5 in the BUY_SHOP_ITEM
 	/// reply. Decode each byte with its own packet's enum.
@@ -782,6 +789,7 @@ public class PKT_C2HS_BUY_SHOP_SLOT {
 /// kind was bought.
 /// </summary>
 public class PKT_HS2C_BUY_SHOP_SLOT {
+	public const ushort ID = (ushort)HS_C_Protocol.HS2C_BUY_SHOP_SLOT;
 	public enum Result : byte {
 		SUCCESS,
 		UNKNOWN_ERROR,
@@ -1130,6 +1138,7 @@ public class PKT_C2HS_ENTER_WORLD {
 }
 
 public class PKT_HS2C_ENTER_WORLD {
+	public const ushort ID = (ushort)HS_C_Protocol.HS2C_ENTER_WORLD;
 	public enum Result : byte {
 		SUCCESS,
 		UNKNOWN_ERROR,
@@ -1169,6 +1178,7 @@ public class PKT_HS2C_ENTER_WORLD {
 /// Drop count report. It uses W2MonsterInfo records behind a UInt16 count.
 /// </summary>
 public class PKT_HS2C_DROP_ITEM_COUNT {
+	public const ushort ID = (ushort)HS_C_Protocol.HS2C_DROP_ITEM_COUNT;
 	// Custom Type Array
 	public List<W2MonsterInfo> m_dropItemInfo = new List<W2MonsterInfo>();
 

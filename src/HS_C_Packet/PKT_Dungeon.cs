@@ -114,6 +114,7 @@ namespace HS_C_Packet
     /// </summary>
     public class PKT_HS2C_END_FLOOR
     {
+        public const ushort ID = (ushort)HS_C_Protocol.HS2C_END_FLOOR;
         public enum Result : System.Byte
         {
             SUCCESS = 0,        // 던전 종료 성공
@@ -344,6 +345,7 @@ namespace HS_C_Packet
     /// </summary>
     public class PKT_HS2C_RETURN_LOBBY
     {
+        public const ushort ID = (ushort)HS_C_Protocol.HS2C_RETURN_LOBBY;
         public enum Result : System.Byte
         {
             SUCCESS = 0,        // 던전 종료 성공
@@ -388,6 +390,7 @@ namespace HS_C_Packet
     // 재화 정보
     public class PKT_HS2C_CURRENT_MONEY
     {   
+        public const ushort ID = (ushort)HS_C_Protocol.HS2C_CURRENT_MONEY;
         /// <summary>
         /// The field widths differ: gold is 64-bit, while the other currencies are 32-bit. Changing
         /// a width changes the message's byte layout on both sides.
@@ -540,6 +543,7 @@ namespace HS_C_Packet
     /// </summary>
     public class PKT_HS2C_RESURRECTION
     {
+        public const ushort Id = (ushort)HS_C_Protocol.HS2C_RESURRECTION;
         public enum Result : System.Byte
         {
             SUCCESS = 0,        // 성공

@@ -189,6 +189,7 @@ namespace HS_C_Packet
     /// </summary>
     public class PKT_HS2C_GET_EVENT_END
     {
+        public const ushort Id = (ushort)HS_C_Protocol.HS2C_GET_EVENT_END;
         public PKT_HS2C_GET_EVENT_END()
         {
         }
@@ -245,6 +246,7 @@ namespace HS_C_Packet
     /// </summary>
     public class PKT_HS2C_GET_REWARD_EVENT_ITEM
     {
+        public const ushort Id = (ushort)HS_C_Protocol.HS2C_GET_REWARD_EVENT_ITEM;
         /// <summary>
         /// Codes after SUCCESS are numbered by position, so new values must be appended at the end
         /// to keep the byte meanings the same on both sides.
@@ -331,6 +333,7 @@ namespace HS_C_Packet
     /// </summary>
     public class PKT_HS2C_USE_CUPON
     {
+        public const ushort Id = (ushort)HS_C_Protocol.HS2C_USE_CUPON;
         public enum Result : byte
         {
             SUCCESS = 0,
@@ -403,6 +406,7 @@ namespace HS_C_Packet
     /// </summary>
     public class PKT_HS2C_REWARD_ATTEND_EVENT
     {
+        public const ushort Id = (ushort)HS_C_Protocol.HS2C_REWARD_ATTEND_EVENT;
         public enum Result : byte
         {
             SUCCESS = 0,
@@ -475,6 +479,7 @@ namespace HS_C_Packet
     /// </summary>
     public class PKT_HS2C_REWARD_FACEBOOK_EVENT
     {
+        public const ushort Id = (ushort)HS_C_Protocol.HS2C_REWARD_FACEBOOK_EVENT;
         public enum Result : byte
         {
             SUCCESS = 0,

@@ -89,6 +89,7 @@ namespace HS_C_Packet
     /// </summary>
     public class PKT_HS2C_GET_PACKAGE_STATUS_INFO
     {
+        public const ushort ID = (ushort)HS_C_Protocol.HS2C_GET_PACKAGE_STATUS_INFO;
         public enum Result : byte
         {
             SUCCESS = 0,

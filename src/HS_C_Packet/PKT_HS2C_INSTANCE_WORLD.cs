@@ -7,6 +7,7 @@ namespace HS_C_Packet {
 	/// HS -> C
 	/// </summary>
         public class PKT_HS2C_OPEN_INSTANCE_WORLD {
+		public const ushort ID = (ushort)HS_C_Protocol.HS2C_OPEN_INSTANCE_WORLD;
 		// ttt_net_txt('결과 Flag', enum (Result) )
 		public byte m_result;				// PKT_HS2C_OPEN_INSTANCE_WORLD.Result
 		
@@ -354,6 +355,7 @@ namespace HS_C_Packet {
 	/// HS -> C
 	/// </summary>
         public class PKT_HS2C_READY_INSTANCE_WORLD {
+		public const ushort ID = (ushort)HS_C_Protocol.HS2C_READY_INSTANCE_WORLD;
 		// ttt_net_txt('결과 Flag', enum (Result) )
 		public byte m_result;				// PKT_HS2C_READY_INSTANCE_WORLD.Result
 		
@@ -594,6 +596,7 @@ namespace HS_C_Packet {
 	/// HS -> C
 	/// </summary>
         public class PKT_HS2C_LEAVE_INSTANCE_WORLD {
+		public const ushort ID = (ushort)HS_C_Protocol.HS2C_LEAVE_INSTANCE_WORLD;
 		// ttt_net_txt('결과 Flag', enum (Result) )
 		public byte m_result;				// PKT_HS2C_LEAVE_INSTANCE_WORLD.Result
 		

@@ -10,6 +10,7 @@ namespace HS_C_Packet
 	/// </summary>
 	public class PKT_HS2C_QUICK_REWARD_LEVEL_DUNGEON
 	{
+		public const ushort Id = (ushort)HS_C_Protocol.HS2C_QUICK_REWARD_LEVEL_DUNGEON;
 		public byte m_result;
 		public Int32 m_dungeonIndex;
 		public Int64 m_getExp;

@@ -97,6 +97,7 @@ namespace HS_C_Packet
     /// </summary>
     public class PKT_HS2C_REWARD_QUEST
     {
+        public const ushort Id = (ushort)HS_C_Protocol.HS2C_REWARD_QUEST;
         public enum Result : byte
         {
             SUCCESS = 0,

@@ -180,6 +180,7 @@ namespace HS_C_Packet
 {
     public class PKT_HS2C_USE_SPECIAL_ITEM	
     {	
+        public const ushort Id = (ushort)HS_C_Protocol.HS2C_USE_SPECIAL_ITEM;
         public enum Result : byte	
         {    	
             SUCCESS,
@@ -488,6 +489,7 @@ namespace HS_C_Packet
 {
     public class PKT_HS2C_EQUIP_COSTUME_ITEM	
     {	
+        public const ushort Id = (ushort)HS_C_Protocol.HS2C_EQUIP_COSTUME_ITEM;
         public enum Result : byte	
         {    	
             SUCCESS,
@@ -852,6 +854,7 @@ namespace HS_C_Packet
 {
     public class PKT_HS2C_RECEIVE_ACHIEVEMENT_RECOMPENSE	
     {	
+        public const ushort Id = (ushort)HS_C_Protocol.HS2C_RECEIVE_ACHIEVEMENT_RECOMPENSE;
         public enum Result : byte	
         {    	
             SUCCESS,

@@ -102,8 +102,8 @@ namespace PelveVio
 		}
 		public ETransactionResult HANDLE_FR2C_ACCOUNT_LINKED_IOS_NEW(ref FR_C_Packet.PKT_FR2C_ACCOUNT_LINKED_IOS_NEW pkt)
 		{
-			// The link reply is read from the stream but not passed to the network layer; only
-			// completion is reported.
+			KMonoSingletonGeneratable<KNetwork>.Instance.m_frontServerNet.RPC_FR2C_ACCOUNT_LINKED_IOS_NEW(ref pkt);
+			// Done after the network layer handles the reply.
 			return ETransactionResult.ER_Done;
 		}
 	}

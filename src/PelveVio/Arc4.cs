@@ -36,6 +36,9 @@ namespace PelveVio
             uint keyindex = 0;
             uint stateindex = 0;
             uint counter;
+            // Callers pass Arc4SpecialKey.size (32); a shorter key uses the bytes it has.
+            if (keyLen > key.Length)
+                keyLen = key.Length;
 
             stateindex = 0;
             for (counter = 0; counter < 256; counter++)

@@ -324,9 +324,9 @@ namespace PelveVio
 		public void RPC_HS2C_SELL_ITEM(ref PKT_HS2C_SELL_ITEM pkt)
 		{
             // A refused sale closes the open item-related windows, refreshes the lobby currency
-            // display and returns. Result values other than NOT_SELL_ITEM and SUCCESS change
+            // display and returns. Result values other than EXITS_LOCKED_ITEM and SUCCESS change
             // nothing.
-            if(pkt.m_result == (byte)PKT_HS2C_SELL_ITEM.Result.NOT_SELL_ITEM)
+            if(pkt.m_result == (byte)PKT_HS2C_SELL_ITEM.Result.EXITS_LOCKED_ITEM)
             {
                 if (KMonoSingletonGeneratable<KGUI>.Instance.CharacterWindow)
                 {
@@ -570,7 +570,7 @@ namespace PelveVio
                 KTask task = new KTask();
                 task.DoSuccess = delegate()
                 {
-                    KMonoSingletonGeneratable<KNetwork>.Instance.REQ_END_AD(adType, (int)PKT_CS2H_END_AD.Result.SUCCESS);
+                    KMonoSingletonGeneratable<KNetwork>.Instance.REQ_END_AD(adType, (int)PKT_C2HS_END_AD.Result.SUCCESS);
                 };
                 task.DoFailed = delegate()
                 {
@@ -578,7 +578,7 @@ namespace PelveVio
                 };
                 KMonoSingletonGeneratable<KAdsManager>.Instance.ShowAD(task);
             }
-            else if(pkt.m_result == (byte)PKT_HS2C_BEGIN_AD.Result.NOT_EXIST_TICKET)
+            else if(pkt.m_result == (byte)PKT_HS2C_BEGIN_AD.Result.NOT_HAVE_TICKET)
             {
                 KMonoSingletonGeneratable<KGUI>.Instance.ShowMessageBox(eMASSEGE_TYPE.OK,
                     KMonoSingletonGeneratable<KLanguageManager>.Instance.GetText(200),

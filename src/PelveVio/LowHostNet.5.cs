@@ -27,12 +27,12 @@ namespace PelveVio
         }
 
         /// <summary>
-        /// Only the champion-info package calls EquipCat. The lobby refreshes for every package ID.
+        /// Only the mercenary package calls EquipCat. The lobby refreshes for every package ID.
         /// </summary>
         public void RPC_HS2C_ACTIVE_PACKAGE(ref PKT_HS2C_ACTIVE_PACKAGE pkt)
         {
             int packageIndex = KPackageManager.Instance.GetPackageIndexByID(pkt.m_packageID);
-            if (packageIndex == (int)ePACKAGE_TYPE.CHAMP_INFO)
+            if (packageIndex == (int)ePACKAGE_TYPE.PGI_BUY_MERCENARY)
             {
                 KMy.Instance.ChampInfo.EquipCat();
             }

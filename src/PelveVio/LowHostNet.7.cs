@@ -381,7 +381,7 @@ namespace PelveVio
 				string msg = KString.Format(KMonoSingletonGeneratable<KLanguageManager>.Instance.GetText(172),itemName,optionBuffText);
 				KMonoSingletonGeneratable<KGUI>.Instance.ShowMessageBox(eMASSEGE_TYPE.OK, KMonoSingletonGeneratable<KLanguageManager>.Instance.GetText(200), msg, null);
 			}
-			else if(pkt.m_result == (int)PKT_HS2C_APLLY_ITEM_BOOK.Result.ALREADY_COLLECT)
+			else if(pkt.m_result == (int)PKT_HS2C_APLLY_ITEM_BOOK.Result.LOCKED_ITEM)
 			{
 				KMonoSingletonGeneratable<KGUI>.Instance.ShowMessageBox(eMASSEGE_TYPE.OK, KMonoSingletonGeneratable<KLanguageManager>.Instance.GetText(200), KMonoSingletonGeneratable<KLanguageManager>.Instance.GetText(159), null);
 			}

@@ -1,0 +1,7 @@
+/// <summary>
+/// ITEM_ACCESSORY row.
+/// </summary>
+public class KAccesoryItemData : KItemData
+{
+	public float m_resist;
+}

@@ -1,0 +1,8 @@
+/// <summary>
+/// ITEM_CONSUMABLE row.
+/// </summary>
+public class KConsumableItemData : KItemData
+{
+	public string m_description;
+	public int m_linkBuffIndex;
+}

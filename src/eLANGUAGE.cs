@@ -1,0 +1,7 @@
+/// <summary>
+/// Language index of KLanguageManager.
+/// </summary>
+public enum eLANGUAGE
+{
+	ENG = 1,
+}

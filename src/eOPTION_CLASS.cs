@@ -1,0 +1,8 @@
+/// <summary>
+/// Option grades; LEGEND options are shown apart.
+/// </summary>
+public enum eOPTION_CLASS
+{
+	NORMAL,
+	LEGEND,
+}
