@@ -279,7 +279,7 @@ public class KActor : MonoBehaviour
     {
     }
 
-    public virtual float SetDamage(eELEMENT element, float damage, int attackerID, int level, bool critical, eATTAK_TYPE type = eATTAK_TYPE.MELEE)
+    public virtual float SetDamage(eELEMENT element, float damage, int attackerID, int level, bool critical = false, eATTAK_TYPE type = eATTAK_TYPE.MELEE)
     {
         return 0f;
     }

@@ -172,7 +172,7 @@ public class KAgentBuff
 	/// Without overlap, an existing buff of the same type is re-initialised, which restarts its
 	/// duration and replaces its values, rather than stacking.
 	/// </summary>
-	public KBuff AddBuff( eBUFF_TYPE type, KUnit unit, float durationTime, List< ObscuredFloat > value, bool overlap = false )
+	public KBuff AddBuff( eBUFF_TYPE type, KUnit unit, float durationTime, List< ObscuredFloat > value = null, bool overlap = false )
 	{
 		KBuff elem = null;
 		

@@ -1723,7 +1723,7 @@ public class KGUI : KMonoSingletonGeneratable<KGUI>
     /// Same as ShowMessageBox, but also shows an image and an "x count" line. Types other than OK
     /// and OK_CANCEL leave the buttons unwired.
     /// </summary>
-    public GameObject ShowMessageBoxEx(eMASSEGE_TYPE type, string caption, string message, string imageName, int count, UIEventListener.VoidDelegate DoOK, UIEventListener.VoidDelegate DoCancel)
+    public GameObject ShowMessageBoxEx(eMASSEGE_TYPE type, string caption, string message, string imageName, int count, UIEventListener.VoidDelegate DoOK, UIEventListener.VoidDelegate DoCancel = null)
     {
         GameObject go = KResourceManager.Instance.GetClone("gui/root massege");
         // DestroyMessageBox finds the box by this name, so it must stay "MSG".
@@ -1802,7 +1802,7 @@ public class KGUI : KMonoSingletonGeneratable<KGUI>
     /// Confirmation box. changeMsgColor forces the message text to white. The image and count lines
     /// are hidden.
     /// </summary>
-    public GameObject ShowMessageBox(eMASSEGE_TYPE type, string caption, string message, UIEventListener.VoidDelegate DoOK, UIEventListener.VoidDelegate DoCancel, bool changeMsgColor = false )
+    public GameObject ShowMessageBox(eMASSEGE_TYPE type, string caption, string message, UIEventListener.VoidDelegate DoOK = null, UIEventListener.VoidDelegate DoCancel = null, bool changeMsgColor = false )
     {
 		GameObject go = KResourceManager.Instance.GetClone("gui/root massege");
 		go.name = "MSG";

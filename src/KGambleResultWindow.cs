@@ -25,7 +25,7 @@ public class KGambleResultWindow : KWindow {
     /// </summary>
     List<ulong> m_gambleItemIDs = new List<ulong>();
     List<int> m_runeIndexs = new List<int>();
-    List<W2NanoItem> m_items = new List<W2NanoItem>();
+    List<W2SimpleItem> m_items = new List<W2SimpleItem>();
     /// <summary>
     /// Keyed by item ID, so picking the same item twice unselects it instead of adding a duplicate.
     /// Capped at 20 entries by ToggleSelectItem.
@@ -78,7 +78,7 @@ public class KGambleResultWindow : KWindow {
         m_runeIndexs.Add(index);
     }
 
-    public void AddGambleItemIndex(W2NanoItem item)
+    public void AddGambleItemIndex(W2SimpleItem item)
     {
         m_items.Add(item);
     }

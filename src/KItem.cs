@@ -115,7 +115,7 @@ public class KItem
     /// <summary>
     /// The special flag overrides class. Normal and unknown classes are white.
     /// </summary>
-    public static Color GetItemColor(eITEM_CLASS itemClass, bool special)
+    public static Color GetItemColor(eITEM_CLASS itemClass, bool special = false)
     {
         Color color = Color.white;
 

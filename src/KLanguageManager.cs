@@ -21,6 +21,34 @@ public class KLanguageManager : KMonoSingletonGeneratable<KLanguageManager> {
 
     public int CurrentLangIndex { get { return m_currentLangIndex; } }
 
+    /// <summary>
+    /// Message indexes (GetText) named by the server replies that show them.
+    /// </summary>
+    public static class CONTENT_KEY {
+        public const int ERROR = 200;
+        public const int PVP_REWARD_ERR = 801;
+        public const int TOWER_REWARD_ERR = 802;
+        public const int PRESET_INDEX_CHANGE_ERR = 803;
+        public const int COMBINATION_RUNE_ITEM_ERR_1 = 804;
+        public const int COMBINATION_RUNE_ITEM_ERR_3 = 805;
+        public const int NOT_ENOUGH_EQUIP_ITEM_QUEST_TITLE = 806;
+        public const int NOT_ENOUGH_EQUIP_ITEM_QUEST = 807;
+        public const int EQUIP_ITEM_QUEST = 808;
+        public const int EQUIP_ITEM_QUEST_COMPLETE = 809;
+        public const int KIND_VOTE_RESULT_1 = 810;
+        public const int KIND_VOTE_RESULT_2 = 811;
+        public const int KIND_VOTE_RESULT_3 = 812;
+        public const int KIND_VOTE_RESULT_4 = 813;
+        public const int KIND_VOTE_RESULT_5 = 814;
+        public const int KIND_VOTE_RESULT_6 = 815;
+        public const int KIND_VOTE_RESULT_7 = 816;
+        public const int DUNGEON_QUICK_REWARD = 817;
+        public const int CHANGE_TRAINER_NICKNAME_COMPLETE = 818;
+        public const int CHANGE_TRAINER_NICKNAME_ERR = 819;
+        public const int CHANGE_TRAINER_NICKNAME_SAME_ERR = 820;
+        public const int CHANGE_TRAINER_NICKNAME_NOT_USE_NICKNAME = 821;
+    }
+
     public bool Init() {
         return true;
     }

@@ -806,7 +806,7 @@ public class KUnit : KActor
             float damage, 
             int attackerID,
             int level,
-            bool critical,
+            bool critical = false,
             eATTAK_TYPE type = eATTAK_TYPE.MELEE)
 	{
 		if (Invincible == true)

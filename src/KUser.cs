@@ -68,7 +68,7 @@ public class KUser
 
 	// Consumable item indexes counted in the warehouse (900001 diamond, 900002 gold, 900004 and
 	// 900006 potions, 900005 identify scroll and 900009 apple are the ones the code names).
-	public const int REFINE_STONE_INDEX			= 900003;
+	public const int REFINE_STONE_INDEX			= 900011;
 	public const int ENCHANT_STONE_INDEX		= 900007;
 	public const int PORTAL_INDEX				= 900008;
 	public const int GAMBLE_STONE_INDEX			= 900010;

@@ -42,10 +42,9 @@ public class TalreLorWindow : KWindow
 	UIGrid			m_gridDamageMeter;
 	List<KCellDemageMeter> m_damageMeters = new List<KCellDemageMeter>();
 
-	bool			m_isChallenge;
 	bool			m_isChallengeTower;
-	bool			m_isDragonWorld;
 	bool			m_isPause;
+	bool			m_fastGameSpeed;
 
 	public TalreLorWindow() : base()
 	{
@@ -240,13 +239,11 @@ public class TalreLorWindow : KWindow
 	/// </summary>
 	public void SetDragonWorld()
 	{
-		m_isDragonWorld = true;
 		SetActivePortalButton(false);
 	}
 
 	public void SetChallenge(bool challenge)
 	{
-		m_isChallenge = challenge;
 		SetActivePortalButton(false == challenge);
 	}
 
@@ -289,6 +286,7 @@ public class TalreLorWindow : KWindow
 	/// </summary>
 	public void ActiveFastGameSpeed()
 	{
+		m_fastGameSpeed = true;
 		SetGameSpeed(3);
 	}
 
@@ -303,7 +301,7 @@ public class TalreLorWindow : KWindow
 
 	private int MaxGameSpeed()
 	{
-		if (KMonoSingletonGeneratable<KMy>.Instance.User.IsGetAssistBuff(DEFINE.GAME_SPEED_3))
+		if (m_fastGameSpeed || KMonoSingletonGeneratable<KMy>.Instance.User.IsGetAssistBuff(DEFINE.GAME_SPEED_3))
 			return 3;
 
 		return 2;

@@ -58,12 +58,12 @@ namespace HS_C_Packet
         public byte m_result;
         public Int32 m_gambleType;
         public Int32 m_feverBoxCount;
-        public List<TypeDefine.W2NanoItem> m_items = new List<TypeDefine.W2NanoItem>();
+        public List<TypeDefine.W2SimpleItem> m_items = new List<TypeDefine.W2SimpleItem>();
 
         public PKT_HS2C_GAMBLE_ITEM()
         {
         }
-        public PKT_HS2C_GAMBLE_ITEM(ref byte result, ref Int32 gambleType, ref Int32 feverBoxCount, ref List<TypeDefine.W2NanoItem> items)
+        public PKT_HS2C_GAMBLE_ITEM(ref byte result, ref Int32 gambleType, ref Int32 feverBoxCount, ref List<TypeDefine.W2SimpleItem> items)
         {
             m_result = result;
             m_gambleType = gambleType;
@@ -78,12 +78,12 @@ namespace HS_C_Packet
             reader.Read(out m_feverBoxCount);
 
 
-            m_items = new List<TypeDefine.W2NanoItem>();
+            m_items = new List<TypeDefine.W2SimpleItem>();
             UInt16 itemsSize = 0;
             reader.Read(out itemsSize);
             for (UInt16 i = 0; i < itemsSize; i++)
             {
-                TypeDefine.W2NanoItem item = new TypeDefine.W2NanoItem();
+                TypeDefine.W2SimpleItem item = new TypeDefine.W2SimpleItem();
                 item.UnSerialize(ref reader);
 
                 m_items.Add(item);
@@ -101,7 +101,7 @@ namespace HS_C_Packet
             ar.Write(itemsSize);
             for (UInt16 i = 0; i < itemsSize; i++)
             {
-                TypeDefine.W2NanoItem item = m_items[(int)i];
+                TypeDefine.W2SimpleItem item = m_items[(int)i];
                 item.Serialize(ref ar);
             }
         }

@@ -48,7 +48,7 @@ namespace PelveVio
 						// and an empty result window is shown.
 						for(int i = 0;i<pkt.m_items.Count;i++)
 						{
-							W2NanoItem item = pkt.m_items[i];
+							W2SimpleItem item = pkt.m_items[i];
 							// Only the item index is kept, narrowed to int, so type 2 results are
 							// shown by index alone.
 							KMonoSingletonGeneratable<KGUI>.Instance.GambleResultWindow.AddGambleRuneIndex((int)item.m_itemIndex);
@@ -62,8 +62,8 @@ namespace PelveVio
 						
 						for(int i = 0;i<pkt.m_items.Count;i++)
 						{
-							W2NanoItem item = pkt.m_items[i];
-							// Type 3 passes the whole W2NanoItem, unlike type 2, which passes only
+							W2SimpleItem item = pkt.m_items[i];
+							// Type 3 passes the whole W2SimpleItem, unlike type 2, which passes only
 							// its index.
 							KMonoSingletonGeneratable<KGUI>.Instance.GambleResultWindow.AddGambleItemIndex(item);
 						}

@@ -5,9 +5,9 @@ public class UIButtonColor : MonoBehaviour
 {
 	public GameObject tweenTarget;
 	public Color defaultColor = Color.white;
-	public Color hover = new Color(225f / 255f, 200f / 255f, 150f / 255f, 1f);
-	public Color pressed = new Color(183f / 255f, 163f / 255f, 123f / 255f, 1f);
-	public Color disabledColor = Color.grey;
+	public Color hover = Color.white;
+	public Color pressed = Color.white;
+	public Color disabledColor = Color.gray;
 	public float duration = 0.2f;
 
 	protected virtual void OnEnable()

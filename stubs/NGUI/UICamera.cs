@@ -35,12 +35,6 @@ public class UICamera : MonoBehaviour
 	// The game's addition: objects that get no events until removed or the list is cleared.
 	static List<GameObject> ms_notiBlockObjs = new List<GameObject>();
 
-	void Awake()
-	{
-		if (GetComponent<Camera>() == null)
-			gameObject.AddComponent<Camera>();
-	}
-
 	/// <summary>
 	/// The selected object (an input being typed in, the last object pressed). Changing it sends
 	/// OnSelect(false) to the old object and OnSelect(true) to the new one.

@@ -111,11 +111,11 @@ public class UIGrid : MonoBehaviour
 			{
 				case Arrangement.Horizontal:
 					pos.x = cellWidth * (maxPerLine > 0 ? i % maxPerLine : i);
-					pos.y = -cellHeight * (maxPerLine > 0 ? i / maxPerLine : 0);
+					pos.y = 0f - cellHeight * (maxPerLine > 0 ? i / maxPerLine : 0);
 					break;
 				case Arrangement.Vertical:
 					pos.x = cellWidth * (maxPerLine > 0 ? i / maxPerLine : 0);
-					pos.y = -cellHeight * (maxPerLine > 0 ? i % maxPerLine : i);
+					pos.y = 0f - cellHeight * (maxPerLine > 0 ? i % maxPerLine : i);
 					break;
 				case Arrangement.CellSnap:
 					if (cellWidth > 0f)

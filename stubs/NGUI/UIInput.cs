@@ -30,6 +30,11 @@ public class UIInput : MonoBehaviour
 	[System.NonSerialized] bool m_init;
 	string m_defaultText;
 
+	void Awake()
+	{
+		Init();
+	}
+
 	/// <summary>
 	/// Takes the label and its text as the default text, once.
 	/// </summary>

@@ -23,16 +23,6 @@ namespace UnityEngine
 			get { return true; }
 		}
 
-		public static bool isEditor
-		{
-			get { return false; }
-		}
-
-		public static bool isMobilePlatform
-		{
-			get { return true; }
-		}
-
 		public static RuntimePlatform platform
 		{
 			get { return RuntimePlatform.Android; }
@@ -57,25 +47,6 @@ namespace UnityEngine
 				return dir;
 			}
 		}
-
-		public static string temporaryCachePath
-		{
-			get { return persistentDataPath; }
-		}
-
-		public static string dataPath
-		{
-			get { return AppContext.BaseDirectory; }
-		}
-
-		public static string streamingAssetsPath
-		{
-			get { return Path.Combine(AppContext.BaseDirectory, "StreamingAssets"); }
-		}
-
-		public static int targetFrameRate { get; set; }
-
-		public static bool runInBackground { get; set; }
 
 		/// <summary>No advertising id here: the callback gets an empty id and an error.</summary>
 		public static bool RequestAdvertisingIdentifierAsync(AdvertisingIdentifierCallback delegateMethod)
@@ -167,18 +138,11 @@ namespace UnityEngine
 
 		public static int sleepTimeout { get; set; }
 
-		public static float dpi
-		{
-			get { return 320f; }
-		}
-
-		public static bool fullScreen { get; set; }
 	}
 
 	public sealed class SleepTimeout
 	{
 		public const int NeverSleep = -1;
-		public const int SystemSetting = -2;
 	}
 
 	public sealed class SystemInfo
@@ -189,34 +153,11 @@ namespace UnityEngine
 			get { return "standin-device-0001"; }
 		}
 
-		public static string deviceModel
-		{
-			get { return "StandIn"; }
-		}
-
-		public static string operatingSystem
-		{
-			get { return "Android OS 7.0"; }
-		}
 	}
 
 	public struct LayerMask
 	{
 		private static readonly string[] ms_names = { "Default", "TransparentFX", "Ignore Raycast", "", "Water", "UI" };
-
-		public int value;
-
-		public static implicit operator int(LayerMask mask)
-		{
-			return mask.value;
-		}
-
-		public static implicit operator LayerMask(int intVal)
-		{
-			LayerMask m;
-			m.value = intVal;
-			return m;
-		}
 
 		/// <summary>
 		/// Unity's built-in layers, then each further name gets the next free layer (8 on) the
@@ -241,15 +182,6 @@ namespace UnityEngine
 			}
 		}
 
-		public static string LayerToName(int layer)
-		{
-			if (layer >= 0 && layer < ms_names.Length)
-				return ms_names[layer];
-			if (layer >= 8 && layer - 8 < ms_user.Count)
-				return ms_user[layer - 8];
-			return "";
-		}
-
 		private static readonly System.Collections.Generic.List<string> ms_user = new System.Collections.Generic.List<string>();
 	}
 
@@ -263,30 +195,15 @@ namespace UnityEngine
 	{
 	}
 
-	/// <summary>AddComponent adds the named components first when the object lacks them.</summary>
+	/// <summary>AddComponent adds the named component first when the object lacks it.</summary>
 	[AttributeUsage(AttributeTargets.Class, AllowMultiple = true)]
 	public sealed class RequireComponent : Attribute
 	{
 		public Type m_Type0;
-		public Type m_Type1;
-		public Type m_Type2;
 
 		public RequireComponent(Type requiredComponent)
 		{
 			m_Type0 = requiredComponent;
-		}
-
-		public RequireComponent(Type requiredComponent, Type requiredComponent2)
-		{
-			m_Type0 = requiredComponent;
-			m_Type1 = requiredComponent2;
-		}
-
-		public RequireComponent(Type requiredComponent, Type requiredComponent2, Type requiredComponent3)
-		{
-			m_Type0 = requiredComponent;
-			m_Type1 = requiredComponent2;
-			m_Type2 = requiredComponent3;
 		}
 	}
 }

@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine's yield instructions: Coroutine handles, WaitForSeconds (scaled time), WaitForEndOfFrame, AsyncOperation and CustomYieldInstruction.
+// Stand-in for the Unity engine's yield instructions: Coroutine handles, WaitForSeconds (scaled time), WaitForEndOfFrame, AsyncOperation (done at once) and CustomYieldInstruction.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -15,7 +15,6 @@ namespace UnityEngine
 		internal IEnumerator m_routine;
 		/// <summary>The method name when started by name; StopCoroutine(string) stops only these.</summary>
 		internal string m_name;
-		internal string m_invoke;
 		internal bool m_done;
 		/// <summary>What the routine last yielded.</summary>
 		internal object m_wait;
@@ -39,26 +38,7 @@ namespace UnityEngine
 		}
 	}
 
-	public sealed class WaitForSecondsRealtime : CustomYieldInstruction
-	{
-		private float m_until;
-
-		public WaitForSecondsRealtime(float time)
-		{
-			m_until = Time.realtimeSinceStartup + time;
-		}
-
-		public override bool keepWaiting
-		{
-			get { return Time.realtimeSinceStartup < m_until; }
-		}
-	}
-
 	public sealed class WaitForEndOfFrame : YieldInstruction
-	{
-	}
-
-	public sealed class WaitForFixedUpdate : YieldInstruction
 	{
 	}
 
@@ -68,15 +48,6 @@ namespace UnityEngine
 		{
 			get { return true; }
 		}
-
-		public float progress
-		{
-			get { return 1f; }
-		}
-
-		public bool allowSceneActivation { get; set; }
-
-		public int priority { get; set; }
 	}
 
 	/// <summary>

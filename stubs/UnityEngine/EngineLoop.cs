@@ -97,7 +97,7 @@ namespace UnityEngine
 			}
 		}
 
-		/// <summary>Destroys every object and clears time, input and loaded resources (for tests).</summary>
+		/// <summary>Destroys every object and clears time, input, loaded resources and the random seed; PlayerPrefs are read again from the file (for tests).</summary>
 		public static void Reset()
 		{
 			foreach (GameObject go in ms_objects.ToArray())
@@ -114,6 +114,7 @@ namespace UnityEngine
 			Input.Reset();
 			Random.InitState(0);
 			Resources.ClearCache();
+			PlayerPrefs.Reload();
 		}
 
 		/// <summary>The key reads as pressed (GetKeyDown/GetKey) in the next frame and released (GetKeyUp) in the one after.</summary>
@@ -257,12 +258,12 @@ namespace UnityEngine
 				Sleep(mb);
 		}
 
-		private static Dictionary<string, MethodInfo> ms_methods = new Dictionary<string, MethodInfo>();
+		private static Dictionary<(Type, string, int), MethodInfo> ms_methods = new Dictionary<(Type, string, int), MethodInfo>();
 
 		/// <summary>A public or private instance method of the script class (or its bases) by name and parameter count.</summary>
 		internal static MethodInfo FindMethod(Type type, string name, int paramCount)
 		{
-			string key = type.AssemblyQualifiedName + "|" + name + "|" + paramCount;
+			(Type, string, int) key = (type, name, paramCount);
 			MethodInfo found;
 			if (ms_methods.TryGetValue(key, out found))
 				return found;

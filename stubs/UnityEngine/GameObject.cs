@@ -26,12 +26,6 @@ namespace UnityEngine
 		{
 		}
 
-		public GameObject(string name, params Type[] components) : this(name, true)
-		{
-			foreach (Type t in components)
-				AddComponent(t);
-		}
-
 		internal GameObject(string name, bool inScene)
 		{
 			this.name = name;
@@ -82,18 +76,11 @@ namespace UnityEngine
 			set { m_tag = value; }
 		}
 
-		public bool CompareTag(string tag)
-		{
-			return m_tag == tag;
-		}
-
 		public int layer
 		{
 			get { return m_layer; }
 			set { m_layer = value; }
 		}
-
-		public bool isStatic { get; set; }
 
 		//==================================================================
 		// Components
@@ -106,9 +93,8 @@ namespace UnityEngine
 		public Component AddComponent(Type componentType)
 		{
 			foreach (RequireComponent r in componentType.GetCustomAttributes(typeof(RequireComponent), true))
-				foreach (Type t in new Type[] { r.m_Type0, r.m_Type1, r.m_Type2 })
-					if (t != null && GetComponent(t) == null)
-						AddComponent(t);
+				if (GetComponent(r.m_Type0) == null)
+					AddComponent(r.m_Type0);
 			Component c = (Component)EngineLoop.CreateInstance(componentType);
 			c.m_gameObject = this;
 			m_components.Add(c);
@@ -132,35 +118,12 @@ namespace UnityEngine
 			return null;
 		}
 
-		public Component GetComponent(string type)
-		{
-			foreach (Component c in m_components)
-				if (c.GetType().Name == type)
-					return c;
-			return null;
-		}
-
 		public T[] GetComponents<T>()
 		{
 			List<T> list = new List<T>();
-			GetComponents(list);
-			return list.ToArray();
-		}
-
-		public void GetComponents<T>(List<T> results)
-		{
-			results.Clear();
 			foreach (Component c in m_components)
 				if (c is T)
-					results.Add((T)(object)c);
-		}
-
-		public Component[] GetComponents(Type type)
-		{
-			List<Component> list = new List<Component>();
-			foreach (Component c in m_components)
-				if (type.IsInstanceOfType(c))
-					list.Add(c);
+					list.Add((T)(object)c);
 			return list.ToArray();
 		}
 
@@ -172,11 +135,6 @@ namespace UnityEngine
 		public T GetComponentInChildren<T>(bool includeInactive)
 		{
 			return (T)(object)GetComponentInChildren(typeof(T), includeInactive);
-		}
-
-		public Component GetComponentInChildren(Type type)
-		{
-			return GetComponentInChildren(type, false);
 		}
 
 		public Component GetComponentInChildren(Type type, bool includeInactive)
@@ -203,19 +161,8 @@ namespace UnityEngine
 		public T[] GetComponentsInChildren<T>(bool includeInactive)
 		{
 			List<T> list = new List<T>();
-			GetComponentsInChildren(includeInactive, list);
+			CollectInChildren(this, includeInactive, list);
 			return list.ToArray();
-		}
-
-		public void GetComponentsInChildren<T>(bool includeInactive, List<T> results)
-		{
-			results.Clear();
-			CollectInChildren(this, includeInactive, results);
-		}
-
-		public void GetComponentsInChildren<T>(List<T> results)
-		{
-			GetComponentsInChildren(false, results);
 		}
 
 		private static void CollectInChildren<T>(GameObject go, bool includeInactive, List<T> results)
@@ -227,54 +174,6 @@ namespace UnityEngine
 					results.Add((T)(object)c);
 			foreach (Transform child in go.m_transform.m_children)
 				CollectInChildren(child.m_gameObject, includeInactive, results);
-		}
-
-		public Component[] GetComponentsInChildren(Type type, bool includeInactive = false)
-		{
-			List<Component> list = new List<Component>();
-			CollectInChildren(this, includeInactive, list);
-			list.RemoveAll(c => !type.IsInstanceOfType(c));
-			return list.ToArray();
-		}
-
-		public T GetComponentInParent<T>()
-		{
-			for (Transform t = m_transform; t != null; t = t.m_parent)
-			{
-				if (!t.m_gameObject.activeInHierarchy)
-					continue;
-				T c = t.m_gameObject.GetComponent<T>();
-				if (c != null)
-					return c;
-			}
-			return default(T);
-		}
-
-		public Component GetComponentInParent(Type type)
-		{
-			for (Transform t = m_transform; t != null; t = t.m_parent)
-			{
-				if (!t.m_gameObject.activeInHierarchy)
-					continue;
-				Component c = t.m_gameObject.GetComponent(type);
-				if (c != null)
-					return c;
-			}
-			return null;
-		}
-
-		public T[] GetComponentsInParent<T>(bool includeInactive = false)
-		{
-			List<T> list = new List<T>();
-			for (Transform t = m_transform; t != null; t = t.m_parent)
-			{
-				if (!includeInactive && !t.m_gameObject.activeInHierarchy)
-					continue;
-				foreach (Component c in t.m_gameObject.m_components)
-					if (c is T)
-						list.Add((T)(object)c);
-			}
-			return list.ToArray();
 		}
 
 		//==================================================================
@@ -295,8 +194,11 @@ namespace UnityEngine
 			SendMessage(methodName, null, options);
 		}
 
+		/// <summary>Calls the method on every script of this object; inactive objects get no messages.</summary>
 		public void SendMessage(string methodName, object value, SendMessageOptions options)
 		{
+			if (!m_active)
+				return;
 			bool received = false;
 			foreach (Component c in m_components.ToArray())
 			{
@@ -313,16 +215,7 @@ namespace UnityEngine
 			BroadcastMessage(methodName, null, SendMessageOptions.RequireReceiver);
 		}
 
-		public void BroadcastMessage(string methodName, object parameter)
-		{
-			BroadcastMessage(methodName, parameter, SendMessageOptions.RequireReceiver);
-		}
-
-		public void BroadcastMessage(string methodName, SendMessageOptions options)
-		{
-			BroadcastMessage(methodName, null, options);
-		}
-
+		/// <summary>SendMessage to this object and every active child, depth first.</summary>
 		public void BroadcastMessage(string methodName, object parameter, SendMessageOptions options)
 		{
 			if (!activeInHierarchy)
@@ -330,12 +223,6 @@ namespace UnityEngine
 			SendMessage(methodName, parameter, SendMessageOptions.DontRequireReceiver);
 			foreach (Transform child in m_transform.m_children.ToArray())
 				child.m_gameObject.BroadcastMessage(methodName, parameter, SendMessageOptions.DontRequireReceiver);
-		}
-
-		public void SendMessageUpwards(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver)
-		{
-			for (Transform t = m_transform; t != null; t = t.m_parent)
-				t.m_gameObject.SendMessage(methodName, value, SendMessageOptions.DontRequireReceiver);
 		}
 
 		//==================================================================
@@ -365,28 +252,6 @@ namespace UnityEngine
 				}
 			}
 			return null;
-		}
-
-		public static GameObject FindWithTag(string tag)
-		{
-			foreach (GameObject go in EngineLoop.ms_objects)
-				if (!go.m_destroyed && go.activeInHierarchy && go.m_tag == tag)
-					return go;
-			return null;
-		}
-
-		public static GameObject FindGameObjectWithTag(string tag)
-		{
-			return FindWithTag(tag);
-		}
-
-		public static GameObject[] FindGameObjectsWithTag(string tag)
-		{
-			List<GameObject> list = new List<GameObject>();
-			foreach (GameObject go in EngineLoop.ms_objects)
-				if (!go.m_destroyed && go.activeInHierarchy && go.m_tag == tag)
-					list.Add(go);
-			return list.ToArray();
 		}
 	}
 

@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine's Input: keys, the mouse and one touch, as set by the driver through EngineLoop.PressKey/SetMouse.
+// Stand-in for the Unity engine's Input: keys and the mouse, as set by the driver through EngineLoop.PressKey/SetMouse.
 using System;
 using System.Collections.Generic;
 
@@ -49,16 +49,6 @@ namespace UnityEngine
 			return ms_keysUp.Contains(key) || (key == KeyCode.Mouse0 && GetMouseButtonUp(0));
 		}
 
-		public static bool anyKey
-		{
-			get { return ms_keysDown.Count > 0 || ms_mousePressed; }
-		}
-
-		public static bool anyKeyDown
-		{
-			get { return ms_keysDown.Count > 0 || GetMouseButtonDown(0); }
-		}
-
 		public static Vector3 mousePosition
 		{
 			get { return ms_mousePosition; }
@@ -78,52 +68,6 @@ namespace UnityEngine
 		{
 			return button == 0 && !ms_mousePressed && ms_mouseWasPressed;
 		}
-
-		public static float GetAxis(string axisName)
-		{
-			return 0f;
-		}
-
-		public static bool multiTouchEnabled { get; set; }
-
-		public static int touchCount
-		{
-			get { return ms_mousePressed || ms_mouseWasPressed ? 1 : 0; }
-		}
-
-		public static Touch GetTouch(int index)
-		{
-			Touch t = new Touch();
-			t.fingerId = 0;
-			t.position = new Vector2(ms_mousePosition.x, ms_mousePosition.y);
-			t.tapCount = 1;
-			t.phase = GetMouseButtonDown(0) ? TouchPhase.Began : GetMouseButtonUp(0) ? TouchPhase.Ended : TouchPhase.Stationary;
-			return t;
-		}
-
-		public static Touch[] touches
-		{
-			get { return touchCount > 0 ? new Touch[] { GetTouch(0) } : new Touch[0]; }
-		}
-	}
-
-	public struct Touch
-	{
-		public int fingerId { get; set; }
-		public Vector2 position { get; set; }
-		public Vector2 deltaPosition { get; set; }
-		public float deltaTime { get; set; }
-		public int tapCount { get; set; }
-		public TouchPhase phase { get; set; }
-	}
-
-	public enum TouchPhase
-	{
-		Began = 0,
-		Moved = 1,
-		Stationary = 2,
-		Ended = 3,
-		Canceled = 4
 	}
 
 	public enum KeyCode

@@ -17,8 +17,6 @@ namespace UnityEngine
 		{
 		}
 
-		public bool useGUILayout { get; set; }
-
 		public Coroutine StartCoroutine(IEnumerator routine)
 		{
 			return EngineLoop.StartCoroutine(this, routine, null);
@@ -77,60 +75,6 @@ namespace UnityEngine
 		{
 			foreach (Coroutine c in m_coroutines.ToArray())
 				EngineLoop.StopCoroutine(c);
-		}
-
-		public void Invoke(string methodName, float time)
-		{
-			InvokeRepeating(methodName, time, -1f);
-		}
-
-		public void InvokeRepeating(string methodName, float time, float repeatRate)
-		{
-			Coroutine c = StartCoroutine(CoInvoke(methodName, time, repeatRate));
-			if (c != null)
-				c.m_invoke = methodName;
-		}
-
-		public void CancelInvoke()
-		{
-			foreach (Coroutine c in m_coroutines.ToArray())
-				if (c.m_invoke != null)
-					EngineLoop.StopCoroutine(c);
-		}
-
-		public void CancelInvoke(string methodName)
-		{
-			foreach (Coroutine c in m_coroutines.ToArray())
-				if (c.m_invoke == methodName)
-					EngineLoop.StopCoroutine(c);
-		}
-
-		public bool IsInvoking(string methodName)
-		{
-			foreach (Coroutine c in m_coroutines)
-				if (c.m_invoke == methodName && !c.m_done)
-					return true;
-			return false;
-		}
-
-		private IEnumerator CoInvoke(string methodName, float time, float repeatRate)
-		{
-			if (time > 0f)
-				yield return new WaitForSeconds(time);
-			else
-				yield return null;
-			while (true)
-			{
-				EngineLoop.Send(this, methodName);
-				if (repeatRate < 0f)
-					yield break;
-				yield return new WaitForSeconds(repeatRate);
-			}
-		}
-
-		public static void print(object message)
-		{
-			Debug.Log(message);
 		}
 	}
 }

@@ -26,13 +26,6 @@ namespace UnityEngine
 			set { m_name = value; }
 		}
 
-		public HideFlags hideFlags { get; set; }
-
-		public int GetInstanceID()
-		{
-			return m_instanceID;
-		}
-
 		public override string ToString()
 		{
 			return name + " (" + GetType().FullName + ")";
@@ -77,37 +70,22 @@ namespace UnityEngine
 		//==================================================================
 		public static Object Instantiate(Object original)
 		{
-			return DoInstantiate(original, null, false, Vector3.zero, Quaternion.identity);
+			return DoInstantiate(original, false, Vector3.zero, Quaternion.identity);
 		}
 
 		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
 		{
-			return DoInstantiate(original, null, true, position, rotation);
-		}
-
-		public static Object Instantiate(Object original, Transform parent)
-		{
-			return DoInstantiate(original, parent, false, Vector3.zero, Quaternion.identity);
-		}
-
-		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation, Transform parent)
-		{
-			return DoInstantiate(original, parent, true, position, rotation);
+			return DoInstantiate(original, true, position, rotation);
 		}
 
 		public static T Instantiate<T>(T original) where T : Object
 		{
-			return (T)DoInstantiate(original, null, false, Vector3.zero, Quaternion.identity);
+			return (T)DoInstantiate(original, false, Vector3.zero, Quaternion.identity);
 		}
 
 		public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object
 		{
-			return (T)DoInstantiate(original, null, true, position, rotation);
-		}
-
-		public static T Instantiate<T>(T original, Transform parent) where T : Object
-		{
-			return (T)DoInstantiate(original, parent, false, Vector3.zero, Quaternion.identity);
+			return (T)DoInstantiate(original, true, position, rotation);
 		}
 
 		/// <summary>
@@ -121,7 +99,7 @@ namespace UnityEngine
 			return copy;
 		}
 
-		private static Object DoInstantiate(Object original, Transform parent, bool placed, Vector3 position, Quaternion rotation)
+		private static Object DoInstantiate(Object original, bool placed, Vector3 position, Quaternion rotation)
 		{
 			if (IsNull(original))
 				throw new ArgumentException("The Object you want to instantiate is null.");
@@ -145,17 +123,12 @@ namespace UnityEngine
 
 			root.name = srcGo.name + "(Clone)";
 			Transform rootTr = root.transform;
-			if (parent != null)
-			{
-				rootTr.m_parent = parent;
-				parent.m_children.Add(rootTr);
-			}
 			if (placed)
 			{
 				rootTr.position = position;
 				rootTr.rotation = rotation;
 			}
-			else if (parent == null && srcGo.transform.parent != null)
+			else if (srcGo.transform.parent != null)
 			{
 				rootTr.position = srcGo.transform.position;
 				rootTr.rotation = srcGo.transform.rotation;
@@ -357,6 +330,7 @@ namespace UnityEngine
 			return (T)FindObjectOfType(typeof(T));
 		}
 
+		/// <summary>Every object or component of the type on active objects, in creation order (the driver lists the screen with it).</summary>
 		public static Object[] FindObjectsOfType(Type type)
 		{
 			List<Object> list = new List<Object>();
@@ -375,25 +349,7 @@ namespace UnityEngine
 
 		public static T[] FindObjectsOfType<T>() where T : Object
 		{
-			Object[] found = FindObjectsOfType(typeof(T));
-			T[] result = new T[found.Length];
-			for (int i = 0; i < found.Length; ++i)
-				result[i] = (T)found[i];
-			return result;
+			return Array.ConvertAll(FindObjectsOfType(typeof(T)), o => (T)o);
 		}
-	}
-
-	[Flags]
-	public enum HideFlags
-	{
-		None = 0,
-		HideInHierarchy = 1,
-		HideInInspector = 2,
-		DontSaveInEditor = 4,
-		NotEditable = 8,
-		DontSaveInBuild = 16,
-		DontUnloadUnusedAsset = 32,
-		DontSave = 52,
-		HideAndDontSave = 61
 	}
 }

@@ -44,6 +44,11 @@ namespace UnityEngine
 			}
 		}
 
+		internal static void Reload()
+		{
+			ms_values = null;
+		}
+
 		public static void Save()
 		{
 			Dictionary<string, object> values = Values;

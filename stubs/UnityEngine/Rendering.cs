@@ -15,26 +15,8 @@ namespace UnityEngine
 		public float orthographicSize { get; set; } = 5f;
 		public float nearClipPlane { get; set; } = 0.3f;
 		public float farClipPlane { get; set; } = 1000f;
-		public float aspect { get; set; } = (float)Screen.width / Screen.height;
-		public Rect rect { get; set; } = new Rect(0f, 0f, 1f, 1f);
-		public int eventMask { get; set; } = -1;
 
-		public float pixelWidth
-		{
-			get { return Screen.width * rect.width; }
-		}
-
-		public float pixelHeight
-		{
-			get { return Screen.height * rect.height; }
-		}
-
-		public Rect pixelRect
-		{
-			get { return new Rect(Screen.width * rect.x, Screen.height * rect.y, pixelWidth, pixelHeight); }
-		}
-
-		/// <summary>The first enabled camera tagged MainCamera.</summary>
+		/// <summary>The first enabled camera on an active object tagged MainCamera.</summary>
 		public static Camera main
 		{
 			get
@@ -48,23 +30,6 @@ namespace UnityEngine
 						return c;
 				}
 				return null;
-			}
-		}
-
-		public static Camera[] allCameras
-		{
-			get
-			{
-				System.Collections.Generic.List<Camera> list = new System.Collections.Generic.List<Camera>();
-				foreach (GameObject go in EngineLoop.ms_objects)
-				{
-					if (go.m_destroyed || !go.m_active)
-						continue;
-					Camera c = go.GetComponent<Camera>();
-					if (c != null && c.enabled)
-						list.Add(c);
-				}
-				return list.ToArray();
 			}
 		}
 
@@ -85,11 +50,6 @@ namespace UnityEngine
 	public sealed class Light : Behaviour
 	{
 		public LightType type { get; set; } = LightType.Point;
-		public Color color { get; set; } = Color.white;
-		public float intensity { get; set; } = 1f;
-		public float range { get; set; } = 10f;
-		public LightShadows shadows { get; set; }
-		public int cullingMask { get; set; } = -1;
 	}
 
 	public enum LightType
@@ -100,13 +60,6 @@ namespace UnityEngine
 		Area = 3
 	}
 
-	public enum LightShadows
-	{
-		None = 0,
-		Hard = 1,
-		Soft = 2
-	}
-
 	public sealed class Skybox : Behaviour
 	{
 		public Material material { get; set; }
@@ -115,53 +68,58 @@ namespace UnityEngine
 	public class Renderer : Component
 	{
 		private Material[] m_materials = new Material[] { new Material() };
-		private bool m_enabled = true;
+		/// <summary>Whether m_materials are already this renderer's own copies (never copied by Instantiate).</summary>
+		[NonSerialized]
+		private bool m_ownMaterials;
 
-		public bool enabled
-		{
-			get { return m_enabled; }
-			set { m_enabled = value; }
-		}
+		public bool enabled { get; set; } = true;
 
-		/// <summary>The first material; Unity makes it this renderer's own copy on first read.</summary>
+		/// <summary>The first material; like Unity, the first read makes this renderer's own copies.</summary>
 		public Material material
 		{
-			get { return m_materials.Length > 0 ? m_materials[0] : null; }
+			get
+			{
+				OwnMaterials();
+				return m_materials.Length > 0 ? m_materials[0] : null;
+			}
 			set
 			{
+				OwnMaterials();
 				if (m_materials.Length == 0)
 					m_materials = new Material[1];
 				m_materials[0] = value;
 			}
 		}
 
-		public Material sharedMaterial
-		{
-			get { return material; }
-			set { material = value; }
-		}
-
+		/// <summary>A copy of the array of this renderer's own materials: set it back to change the renderer.</summary>
 		public Material[] materials
 		{
-			get { return (Material[])m_materials.Clone(); }
-			set { m_materials = value != null ? (Material[])value.Clone() : new Material[0]; }
+			get
+			{
+				OwnMaterials();
+				return (Material[])m_materials.Clone();
+			}
+			set
+			{
+				m_materials = value != null ? (Material[])value.Clone() : new Material[0];
+				m_ownMaterials = true;
+			}
 		}
 
-		public Material[] sharedMaterials
+		private void OwnMaterials()
 		{
-			get { return materials; }
-			set { materials = value; }
+			if (m_ownMaterials)
+				return;
+			m_ownMaterials = true;
+			for (int i = 0; i < m_materials.Length; ++i)
+			{
+				if (m_materials[i] == null)
+					continue;
+				Material copy = (Material)Object.Instantiate(m_materials[i]);
+				copy.name = m_materials[i].name + " (Instance)";
+				m_materials[i] = copy;
+			}
 		}
-
-		public bool isVisible
-		{
-			get { return m_enabled && gameObject.activeInHierarchy; }
-		}
-
-		public int sortingOrder { get; set; }
-		public int sortingLayerID { get; set; }
-		public string sortingLayerName { get; set; }
-		public bool receiveShadows { get; set; }
 	}
 
 	public class MeshRenderer : Renderer
@@ -172,21 +130,12 @@ namespace UnityEngine
 	{
 		public Transform[] bones { get; set; } = new Transform[0];
 		public Mesh sharedMesh { get; set; }
-		public Transform rootBone { get; set; }
 	}
 
 	public class TrailRenderer : Renderer
 	{
-		public float time { get; set; } = 5f;
-
 		public void Clear()
 		{
 		}
-	}
-
-	public sealed class MeshFilter : Component
-	{
-		public Mesh mesh { get; set; }
-		public Mesh sharedMesh { get; set; }
 	}
 }

@@ -24,8 +24,7 @@ namespace UnityEngine
 
 		private static readonly Type[] ms_artTypes =
 		{
-			typeof(Texture), typeof(Material), typeof(AudioClip), typeof(AnimationClip), typeof(Sprite),
-			typeof(Mesh), typeof(Font), typeof(Shader)
+			typeof(Texture), typeof(Material), typeof(AudioClip), typeof(AnimationClip), typeof(Mesh), typeof(Shader)
 		};
 
 		internal static void ClearCache()
@@ -66,13 +65,52 @@ namespace UnityEngine
 			return found;
 		}
 
+		/// <summary>The file at path under the Resources folder, names matched ignoring case as Unity does; null when none.</summary>
+		private static string FindFile(string path)
+		{
+			string root = EngineLoop.ResourcesFolderPath;
+			string file = Path.Combine(root, path);
+			if (File.Exists(file))
+				return file;
+			string dir = root;
+			string[] parts = path.Split('/');
+			for (int i = 0; i < parts.Length; ++i)
+			{
+				if (!Directory.Exists(dir))
+					return null;
+				string match = null;
+				foreach (string entry in Directory.GetFileSystemEntries(dir))
+				{
+					if (string.Equals(Path.GetFileName(entry), parts[i], StringComparison.OrdinalIgnoreCase))
+					{
+						match = entry;
+						break;
+					}
+				}
+				if (match == null)
+					return null;
+				dir = match;
+			}
+			return File.Exists(dir) ? dir : null;
+		}
+
 		private static Object LoadFile(string path, Type type)
 		{
-			string file = Path.Combine(EngineLoop.ResourcesFolderPath, path);
 			bool wantsView = type == typeof(Object) || type == typeof(GameObject) || typeof(Component).IsAssignableFrom(type);
-			if (wantsView && File.Exists(file))
+			string file = wantsView ? FindFile(path) : null;
+			if (file != null)
 			{
-				GameObject root = ViewReader.Read(file);
+				GameObject root;
+				try
+				{
+					root = ViewReader.Read(file);
+				}
+				catch (FormatException e)
+				{
+					// A view that does not read is a broken asset: logged, and the load gives null.
+					EngineLoop.LogException(e);
+					return null;
+				}
 				root.name = Path.GetFileName(path);
 				if (typeof(Component).IsAssignableFrom(type))
 					return root.GetComponent(type);
@@ -82,9 +120,10 @@ namespace UnityEngine
 			{
 				foreach (string ext in new string[] { ".bytes", ".txt", ".xml" })
 				{
-					if (File.Exists(file + ext))
+					file = FindFile(path + ext);
+					if (file != null)
 					{
-						TextAsset asset = new TextAsset(File.ReadAllBytes(file + ext));
+						TextAsset asset = new TextAsset(File.ReadAllBytes(file));
 						asset.name = Path.GetFileName(path);
 						return asset;
 					}
@@ -123,19 +162,9 @@ namespace UnityEngine
 			return o;
 		}
 
-		public static T[] LoadAll<T>(string path) where T : Object
-		{
-			T one = Load<T>(path);
-			return one != null ? new T[] { one } : new T[0];
-		}
-
 		public static AsyncOperation UnloadUnusedAssets()
 		{
 			return new AsyncOperation();
-		}
-
-		public static void UnloadAsset(Object assetToUnload)
-		{
 		}
 	}
 }

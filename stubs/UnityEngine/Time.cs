@@ -12,15 +12,7 @@ namespace UnityEngine
 		public static float unscaledTime { get; private set; }
 		public static float unscaledDeltaTime { get; private set; }
 		public static float realtimeSinceStartup { get; private set; }
-		public static float timeSinceLevelLoad { get; private set; }
 		public static int frameCount { get; private set; }
-		public static float fixedDeltaTime { get; set; } = 0.02f;
-		public static float maximumDeltaTime { get; set; } = 0.333333343f;
-
-		public static float smoothDeltaTime
-		{
-			get { return deltaTime; }
-		}
 
 		public static float timeScale
 		{
@@ -34,7 +26,6 @@ namespace UnityEngine
 			unscaledDeltaTime = step;
 			deltaTime = step * ms_timeScale;
 			time += deltaTime;
-			timeSinceLevelLoad += deltaTime;
 			unscaledTime += step;
 			realtimeSinceStartup += step;
 		}
@@ -42,7 +33,7 @@ namespace UnityEngine
 		internal static void Reset()
 		{
 			ms_timeScale = 1f;
-			time = deltaTime = unscaledTime = unscaledDeltaTime = realtimeSinceStartup = timeSinceLevelLoad = 0f;
+			time = deltaTime = unscaledTime = unscaledDeltaTime = realtimeSinceStartup = 0f;
 			frameCount = 0;
 		}
 	}
@@ -54,11 +45,6 @@ namespace UnityEngine
 		public static void InitState(int seed)
 		{
 			ms_random = new System.Random(seed);
-		}
-
-		public static int seed
-		{
-			set { InitState(value); }
 		}
 
 		/// <summary>Between min and max, both included.</summary>
@@ -80,35 +66,5 @@ namespace UnityEngine
 			get { return (float)ms_random.NextDouble(); }
 		}
 
-		public static Vector2 insideUnitCircle
-		{
-			get
-			{
-				float a = value * Mathf.PI * 2f;
-				float r = Mathf.Sqrt(value);
-				return new Vector2(Mathf.Cos(a) * r, Mathf.Sin(a) * r);
-			}
-		}
-
-		public static Vector3 onUnitSphere
-		{
-			get
-			{
-				float z = Range(-1f, 1f);
-				float a = value * Mathf.PI * 2f;
-				float r = Mathf.Sqrt(1f - z * z);
-				return new Vector3(Mathf.Cos(a) * r, Mathf.Sin(a) * r, z);
-			}
-		}
-
-		public static Vector3 insideUnitSphere
-		{
-			get { return onUnitSphere * Mathf.Pow(value, 1f / 3f); }
-		}
-
-		public static Quaternion rotation
-		{
-			get { return Quaternion.Euler(Range(0f, 360f), Range(0f, 360f), Range(0f, 360f)); }
-		}
 	}
 }

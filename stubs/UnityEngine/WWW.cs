@@ -5,26 +5,16 @@ using System.Text;
 
 namespace UnityEngine
 {
-	public class WWW : CustomYieldInstruction, IDisposable
+	public class WWW : CustomYieldInstruction
 	{
-		private string m_url;
-
 		public WWW(string url)
 		{
-			m_url = url;
 			Debug.Log("WWW (no network here): " + url);
 		}
 
 		public WWW(string url, WWWForm form)
 		{
-			m_url = url;
 			Debug.Log("WWW (no network here): " + url + " " + (form != null ? form.ToString() : ""));
-		}
-
-		public WWW(string url, byte[] postData)
-		{
-			m_url = url;
-			Debug.Log("WWW (no network here): " + url);
 		}
 
 		public override bool keepWaiting
@@ -37,16 +27,6 @@ namespace UnityEngine
 			get { return true; }
 		}
 
-		public float progress
-		{
-			get { return 1f; }
-		}
-
-		public string url
-		{
-			get { return m_url; }
-		}
-
 		public string error
 		{
 			get { return "Cannot connect to destination host"; }
@@ -55,35 +35,6 @@ namespace UnityEngine
 		public string text
 		{
 			get { return ""; }
-		}
-
-		public byte[] bytes
-		{
-			get { return new byte[0]; }
-		}
-
-		public Texture2D texture
-		{
-			get { return new Texture2D(2, 2); }
-		}
-
-		public Dictionary<string, string> responseHeaders
-		{
-			get { return new Dictionary<string, string>(); }
-		}
-
-		public static string EscapeURL(string s)
-		{
-			return Uri.EscapeDataString(s);
-		}
-
-		public static string UnEscapeURL(string s)
-		{
-			return Uri.UnescapeDataString(s);
-		}
-
-		public void Dispose()
-		{
 		}
 	}
 
@@ -99,11 +50,6 @@ namespace UnityEngine
 		public void AddField(string fieldName, int i)
 		{
 			AddField(fieldName, i.ToString());
-		}
-
-		public byte[] data
-		{
-			get { return Encoding.UTF8.GetBytes(ToString()); }
 		}
 
 		public override string ToString()
@@ -132,7 +78,7 @@ namespace UnityEngine
 		}
 	}
 
-	public class AndroidJavaObject : IDisposable
+	public class AndroidJavaObject
 	{
 		public AndroidJavaObject(string className, params object[] args)
 		{
@@ -151,10 +97,6 @@ namespace UnityEngine
 		{
 			return default(FieldType);
 		}
-
-		public void Dispose()
-		{
-		}
 	}
 
 	public class AndroidJavaClass : AndroidJavaObject
@@ -166,40 +108,20 @@ namespace UnityEngine
 
 	public class AndroidJavaProxy
 	{
-		public readonly string javaInterface;
-
 		public AndroidJavaProxy(string javaInterface)
 		{
-			this.javaInterface = javaInterface;
 		}
 	}
 }
 
 namespace UnityEngine.SceneManagement
 {
-	public enum LoadSceneMode
-	{
-		Single = 0,
-		Additive = 1
-	}
-
 	public class SceneManager
 	{
 		/// <summary>There are no scene files: at the end of this frame every root object not kept by DontDestroyOnLoad is destroyed.</summary>
 		public static void LoadScene(string sceneName)
 		{
 			EngineLoop.LoadScene();
-		}
-
-		public static void LoadScene(int sceneBuildIndex)
-		{
-			EngineLoop.LoadScene();
-		}
-
-		public static void LoadScene(string sceneName, LoadSceneMode mode)
-		{
-			if (mode == LoadSceneMode.Single)
-				EngineLoop.LoadScene();
 		}
 
 		public static AsyncOperation LoadSceneAsync(string sceneName)
