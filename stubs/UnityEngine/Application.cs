@@ -48,12 +48,12 @@ namespace UnityEngine
 			}
 		}
 
-		/// <summary>No advertising id here: the callback gets an empty id and an error.</summary>
+		/// <summary>No advertising id here: the callback gets an empty id (with tracking off) at once.</summary>
 		public static bool RequestAdvertisingIdentifierAsync(AdvertisingIdentifierCallback delegateMethod)
 		{
 			if (delegateMethod != null)
-				delegateMethod("", false, "not supported");
-			return false;
+				delegateMethod("", false, "");
+			return true;
 		}
 	}
 

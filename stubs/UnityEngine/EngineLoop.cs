@@ -321,6 +321,11 @@ namespace UnityEngine
 			{
 				LogException(e.InnerException ?? e);
 			}
+			catch (ArgumentException e)
+			{
+				// A message value the method cannot take.
+				LogException(e);
+			}
 		}
 
 		internal static void LogException(Exception e)
