@@ -68,17 +68,22 @@ public static class Program
 
 	/// <summary>
 	/// Clicks the newest active object with that name (or whose path ends with it), waiting for it to
-	/// appear.
+	/// appear; "name=text" types the text into that object's input instead.
 	/// </summary>
-	static void Tap(string name)
+	static void Tap(string line)
 	{
+		int split = line.IndexOf('=');
+		string name = split < 0 ? line : line.Substring(0, split);
 		for (int i = 0; i < WAIT_FRAMES && !EngineLoop.QuitRequested; ++i)
 		{
 			GameObject target = Find(name);
 			if (target != null)
 			{
-				Console.WriteLine("> tap " + name);
-				UICamera.SendClick(target);
+				Console.WriteLine("> " + line);
+				if (split < 0)
+					UICamera.SendClick(target);
+				else
+					target.GetComponent<UIInput>().value = line.Substring(split + 1);
 				return;
 			}
 			Frames(1);
@@ -113,8 +118,9 @@ public static class Program
 			string text = NGUIText.StripSymbols(label.text ?? "").Trim();
 			if (!label.enabled || text.Length == 0)
 				continue;
+			// The nearest window, else the top object under the UI root.
 			Transform owner = label.transform;
-			while (owner.parent != null && owner.GetComponent<KWindow>() == null)
+			while (owner.parent != null && owner.parent.parent != null && owner.GetComponent<KWindow>() == null)
 				owner = owner.parent;
 			if (!groups.ContainsKey(owner.gameObject))
 			{

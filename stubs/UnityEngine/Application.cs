@@ -48,11 +48,11 @@ namespace UnityEngine
 			}
 		}
 
-		/// <summary>No advertising id here: the callback gets an empty id (with tracking off) at once.</summary>
+		/// <summary>The device's advertising id, as a device with ad tracking limited reports it (all zeros), at once.</summary>
 		public static bool RequestAdvertisingIdentifierAsync(AdvertisingIdentifierCallback delegateMethod)
 		{
 			if (delegateMethod != null)
-				delegateMethod("", false, "");
+				delegateMethod("00000000-0000-0000-0000-000000000000", false, "");
 			return true;
 		}
 	}

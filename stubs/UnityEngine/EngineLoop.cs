@@ -42,7 +42,7 @@ namespace UnityEngine
 		/// <summary>Set by Application.Quit; the driver stops running frames.</summary>
 		public static bool QuitRequested;
 
-		/// <summary>Exceptions thrown by messages and coroutines (logged and swallowed, as Unity does).</summary>
+		/// <summary>The latest exceptions thrown by messages and coroutines (logged and swallowed, as Unity does).</summary>
 		public static readonly List<Exception> Exceptions = new List<Exception>();
 
 		internal static List<GameObject> ms_objects = new List<GameObject>();
@@ -330,6 +330,9 @@ namespace UnityEngine
 
 		internal static void LogException(Exception e)
 		{
+			// Only the latest ones are kept, so a fault repeated every frame cannot fill memory.
+			if (Exceptions.Count >= 1000)
+				Exceptions.RemoveAt(0);
 			Exceptions.Add(e);
 			Console.Error.WriteLine(e.ToString());
 		}

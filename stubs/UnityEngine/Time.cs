@@ -9,9 +9,7 @@ namespace UnityEngine
 
 		public static float time { get; private set; }
 		public static float deltaTime { get; private set; }
-		public static float unscaledTime { get; private set; }
 		public static float unscaledDeltaTime { get; private set; }
-		public static float realtimeSinceStartup { get; private set; }
 		public static int frameCount { get; private set; }
 
 		public static float timeScale
@@ -26,14 +24,12 @@ namespace UnityEngine
 			unscaledDeltaTime = step;
 			deltaTime = step * ms_timeScale;
 			time += deltaTime;
-			unscaledTime += step;
-			realtimeSinceStartup += step;
 		}
 
 		internal static void Reset()
 		{
 			ms_timeScale = 1f;
-			time = deltaTime = unscaledTime = unscaledDeltaTime = realtimeSinceStartup = 0f;
+			time = deltaTime = unscaledDeltaTime = 0f;
 			frameCount = 0;
 		}
 	}
@@ -60,11 +56,5 @@ namespace UnityEngine
 				return min;
 			return ms_random.Next(min, max);
 		}
-
-		public static float value
-		{
-			get { return (float)ms_random.NextDouble(); }
-		}
-
 	}
 }
