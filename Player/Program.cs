@@ -68,7 +68,7 @@ public static class Program
 
 	/// <summary>
 	/// Clicks the newest active object with that name (or whose path ends with it), waiting for it to
-	/// appear; "name=text" types the text into that object's input instead.
+	/// appear and take clicks; "name=text" types the text into that object's input instead.
 	/// </summary>
 	static void Tap(string line)
 	{
@@ -77,18 +77,16 @@ public static class Program
 		for (int i = 0; i < WAIT_FRAMES && !EngineLoop.QuitRequested; ++i)
 		{
 			GameObject target = Find(name);
-			if (target != null)
+			if (target != null && split >= 0)
+				target.GetComponent<UIInput>().value = line.Substring(split + 1);
+			if (target != null && (split >= 0 || UICamera.SendClick(target)))
 			{
 				Console.WriteLine("> " + line);
-				if (split < 0)
-					UICamera.SendClick(target);
-				else
-					target.GetComponent<UIInput>().value = line.Substring(split + 1);
 				return;
 			}
 			Frames(1);
 		}
-		Console.WriteLine("> no active object named " + name);
+		Console.WriteLine("> no active object named " + name + " takes it");
 	}
 
 	public static GameObject Find(string name)

@@ -19,8 +19,9 @@ public class KConfig : KMonoSingletonGeneratable<KConfig>
 	
 	public eBUILD_TYPE m_targetServer = eBUILD_TYPE.DEV;
 	public string m_PID;
-	// Front-server address; when set, KNetwork.ConnectFrontServer uses it instead of the target's.
+	// Front-server address and port; when set, KNetwork.ConnectFrontServer uses them instead of the target's.
 	public string m_frontServerAddress;
+	public ushort m_frontServerPort;
 	[HideInInspector]
 	public KConfigData m_cfgData = null;
 	
@@ -39,6 +40,7 @@ public class KConfig : KMonoSingletonGeneratable<KConfig>
 		m_targetServer = cfg.m_targetServer;
 		m_PID = cfg.m_PID;
 		m_frontServerAddress = cfg.m_frontServerAddress;
+		m_frontServerPort = cfg.m_frontServerPort;
 		
 	}
 	

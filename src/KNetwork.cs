@@ -146,6 +146,10 @@ public class KNetwork : KMonoSingletonGeneratable<KNetwork>
 			text = KMonoSingletonGeneratable<KConfig>.Instance.m_frontServerAddress;
 		}
 		ushort num = 20000;
+		if (KMonoSingletonGeneratable<KConfig>.Instance.m_frontServerPort != 0)
+		{
+			num = KMonoSingletonGeneratable<KConfig>.Instance.m_frontServerPort;
+		}
 		KMonoSingletonGeneratable<KDebugSystem>.Instance.AddMsg(KString.Format("ip = {0}, port = {1}", text, num));
 		bool flag = this.m_frontServerNet.Initialize(text, num);
 		if (!flag)

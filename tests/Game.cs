@@ -1,0 +1,106 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Threading;
+using Server;
+using UnityEngine;
+
+/// <summary>
+/// Drives the game as Player does: frames, taps on objects by name, typing into inputs, the screen
+/// as text. Every wait is bounded.
+/// </summary>
+public static class Game
+{
+	public static void Frames(int count)
+	{
+		for (int i = 0; i < count; ++i)
+			EngineLoop.RunFrame();
+	}
+
+	/// <summary>
+	/// Runs frames (letting the sockets work between them) until the condition holds.
+	/// </summary>
+	public static bool Until(Func<bool> condition, double seconds = 10)
+	{
+		Stopwatch watch = Stopwatch.StartNew();
+		while (!condition())
+		{
+			if (watch.Elapsed.TotalSeconds > seconds || EngineLoop.QuitRequested)
+				return false;
+			EngineLoop.RunFrame();
+			Thread.Sleep(1);
+		}
+		return true;
+	}
+
+	public static GameObject Wait(string name)
+	{
+		GameObject found = null;
+		if (!Until(() => (found = Program.Find(name)) != null))
+			throw new Exception("no active object named " + name + "\n" + Program.Screen());
+		return found;
+	}
+
+	/// <summary>
+	/// Clicks the newest active object with that name as NGUI would, once it takes clicks, then
+	/// lets the game answer.
+	/// </summary>
+	public static void Tap(string name, int frames = 10)
+	{
+		GameObject found = null;
+		if (!Until(() => (found = Program.Find(name)) != null && UICamera.SendClick(found)))
+			throw new Exception("no clickable object named " + name + "\n" + Program.Screen());
+		Frames(frames);
+	}
+
+	public static void Type(string name, string text)
+	{
+		Wait(name).GetComponent<UIInput>().value = text;
+	}
+
+	public static string Screen()
+	{
+		return Program.Screen();
+	}
+}
+
+/// <summary>
+/// Starts the stand-in servers and the game the way Player does, and taps through the title, the
+/// terms, the server window and the new account's nickname into the lobby (once per test class).
+/// </summary>
+public class LobbyFixture : IDisposable
+{
+	public readonly StandInServer Server;
+	public readonly string Account;
+	public readonly string Nickname;
+
+	public LobbyFixture()
+	{
+		EngineLoop.Reset();
+		EngineLoop.DataFolder = Directory.CreateTempSubdirectory("game-tests").FullName;
+		Account = "tester" + Guid.NewGuid().ToString("N").Substring(0, 6);
+		Nickname = "Hero" + Account.Substring(6, 4);
+		GooglePlayManager.StandInAccount = Account;
+		Server = StandInServer.Start(0, 0);
+		Server.Log = null;
+
+		new GameObject("KApp").AddComponent<KApp>();
+		Game.Wait("touch");
+		KMonoSingletonGeneratable<KConfig>.Instance.m_frontServerPort = (ushort)Server.FrontPort;
+		Game.Tap("btn_login");
+		Game.Tap("tgl_check");
+		Game.Tap("btn_close");
+		Game.Tap("1");
+		Game.Type("input", Nickname);
+		Game.Frames(40);	// the nickname window takes OK only after a second
+		Game.Tap("btn_0");
+		if (!Game.Until(() => KMonoSingletonGeneratable<KGUI>.Instance.LobbyWindow != null, 20))
+			throw new Exception("the lobby did not open\n" + Game.Screen());
+	}
+
+	public void Dispose()
+	{
+		Server.Stop();
+		EngineLoop.Reset();
+	}
+}
