@@ -83,6 +83,9 @@ public class LobbyFixture : IDisposable
 		GooglePlayManager.StandInAccount = Account;
 		Server = StandInServer.Start(0, 0);
 		Server.Log = null;
+		Server.KeepAliveInterval = TimeSpan.FromSeconds(1);
+		lock (Server.State.SyncRoot)
+			Seed(Server.State.GetOrCreateAccount(Account));
 
 		new GameObject("KApp").AddComponent<KApp>();
 		Game.Wait("touch");
@@ -94,13 +97,30 @@ public class LobbyFixture : IDisposable
 		Game.Type("input", Nickname);
 		Game.Frames(40);	// the nickname window takes OK only after a second
 		Game.Tap("btn_0");
-		if (!Game.Until(() => KMonoSingletonGeneratable<KGUI>.Instance.LobbyWindow != null, 20))
+		if (!Game.Until(() => KMonoSingletonGeneratable<KGUI>.Instance.LobbyWindow != null && !Game.Screen().Contains("[root loading]"), 20))
 			throw new Exception("the lobby did not open\n" + Game.Screen());
+	}
+
+	/// <summary>
+	/// A fixture's own setup of the account on the server before it signs in (under the lock).
+	/// </summary>
+	protected virtual void Seed(AccountState account)
+	{
 	}
 
 	public void Dispose()
 	{
 		Server.Stop();
+		// The task queue is one per process (one game per process on a phone): end what is left.
+		PelveVio.TransactionTaskManager manager = PelveVio.TransactionTaskManager.Instance;
+		manager.Next();
+		for (PelveVio.TransactionTask task = manager.GetWaitingTransactionTask(); task != null; task = manager.GetWaitingTransactionTask())
+		{
+			task.Close();
+			manager.Next();
+		}
+		manager.m_isInitedNetwork = false;
+		manager.m_waitorder = false;
 		EngineLoop.Reset();
 	}
 }
