@@ -1,6 +1,7 @@
 // The start: does what the Unity engine does with the game's first scene (one object carrying KApp,
 // then frames until Application.Quit), takes the player's taps from standard input and prints the
-// screen as text.
+// screen as text. A line names an object to tap; "name=text" types into an input; "!Escape" presses
+// a key; an empty line prints the screen.
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
@@ -35,7 +36,9 @@ public static class Program
 			string tap;
 			if (taps.TryTake(out tap))
 			{
-				if (tap.Length > 0)
+				if (tap.StartsWith("!"))
+					EngineLoop.PressKey((KeyCode)Enum.Parse(typeof(KeyCode), tap.Substring(1)));
+				else if (tap.Length > 0)
 					Tap(tap);
 				Frames(SETTLE_FRAMES);
 				Console.WriteLine(Screen());
