@@ -41,6 +41,7 @@ namespace Server
 			item.m_itemBase.m_itemCount = count;
 			item.m_itemBase.m_itemOrigen = origin;
 			item.m_itemBase.m_isIdentifyed = 1;
+			item.m_itemPerformance = ItemPerformance(item);
 			m_items.Add(item.m_itemBase.m_itemId, item);
 			return item;
 		}

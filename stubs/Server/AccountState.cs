@@ -73,7 +73,7 @@ namespace Server
 
 			m_info.m_accountId = accountId;
 			m_info.m_dbid = (int)(accountId % 1000000);
-			m_info.m_storageCount = 1;
+			m_info.m_storageCount = WorldDefine.WAREHOUSE_SLOT_MAX_COUNT;	// one warehouse page of slots
 			m_info.m_updateNickNameTime = ServerState.FormatTime(server.Now);
 			m_info.m_isSeason1User = 0;
 

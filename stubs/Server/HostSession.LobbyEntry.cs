@@ -19,6 +19,7 @@ namespace Server
 			PKT_C2HS_GET_PACKAGE_STATUS_INFO pkt = new PKT_C2HS_GET_PACKAGE_STATUS_INFO(ref reader);
 			List<W2PackageInfo> packages = m_account.m_packages;
 			Push(HS_C_Protocol.HS2C_PACKAGE_STATUS_INFO, new PKT_HS2C_PACKAGE_STATUS_INFO(ref packages).Serialize);
+			PushCostumes();
 			byte result = 0;
 			Reply(pkt.m_taskId, HS_C_Protocol.HS2C_GET_PACKAGE_STATUS_INFO, new PKT_HS2C_GET_PACKAGE_STATUS_INFO(ref result).Serialize);
 		}

@@ -26,6 +26,7 @@ namespace Server
 			else
 			{
 				PushMyInfo();
+				PushSocialInfo();
 			}
 			Reply(pkt.m_taskId, HS_C_Protocol.HS2C_GET_MY_INFO, new PKT_HS2C_GET_MY_INFO(ref result).Serialize);
 		}

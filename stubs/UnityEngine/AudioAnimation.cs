@@ -98,9 +98,19 @@ namespace UnityEngine
 		}
 
 		/// <summary>The state of the named clip, null when the clip was not added.</summary>
+		/// <summary>
+		/// A model's clips come with its imported art, which views do not describe: a name not
+		/// added gets a blank clip, as missing art gets a blank placeholder.
+		/// </summary>
 		public AnimationState CrossFadeQueued(string animation, float fadeLength, QueueMode queue)
 		{
-			return m_states.Find(s => s.name == animation);
+			AnimationState state = m_states.Find(s => s.name == animation);
+			if (state == null)
+			{
+				state = new AnimationState(animation, new AnimationClip());
+				m_states.Add(state);
+			}
+			return state;
 		}
 
 		public void Stop()

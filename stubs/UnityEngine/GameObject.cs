@@ -139,13 +139,14 @@ namespace UnityEngine
 
 		public Component GetComponentInChildren(Type type, bool includeInactive)
 		{
-			if (!includeInactive && !activeInHierarchy)
-				return null;
+			// The object itself is always searched; its children only when active or asked for.
 			Component c = GetComponent(type);
 			if (c != null)
 				return c;
 			foreach (Transform child in m_transform.m_children)
 			{
+				if (!includeInactive && !child.m_gameObject.activeInHierarchy)
+					continue;
 				c = child.m_gameObject.GetComponentInChildren(type, includeInactive);
 				if (c != null)
 					return c;

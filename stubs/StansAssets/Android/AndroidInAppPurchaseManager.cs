@@ -1,9 +1,13 @@
 // Plain stand-in for Stan's Assets' Android billing: the store connects and lists the added
 // products with nothing owned, and every purchase fails as billing unavailable, except after a
 // test's own call to AndroidInAppPurchaseManager.TestCompleteNextPurchase. Callbacks are raised
-// at once.
+// at once. Only such a purchase carries a signature: the stand-in store signs its purchase data
+// (SHA1withRSA, base64, as the Play store does) with its own private key, held only here;
+// the stand-in game server checks it with the store's public key.
 using System;
 using System.Collections.Generic;
+using System.Security.Cryptography;
+using System.Text;
 
 public class AndroidNativeSettings
 {
@@ -111,9 +115,9 @@ public class AN_InAppClient
 		{
 			++m_orderCount;
 			purchase.OrderId = "STANDIN." + m_orderCount;
-			purchase.Signature = "STANDIN";
 			purchase.OriginalJson = "{\"orderId\":\"" + purchase.OrderId + "\",\"productId\":\"" + sku
 				+ "\",\"purchaseState\":0,\"developerPayload\":\"" + developerPayload + "\",\"purchaseToken\":\"" + purchase.OrderId + "\"}";
+			purchase.Signature = Sign(purchase.OriginalJson);
 			Inventory.Purchases.Add(purchase);
 			result = new BillingResult(BillingResult.BILLING_RESPONSE_RESULT_OK, "Purchase successful.", purchase);
 		}
@@ -124,6 +128,18 @@ public class AN_InAppClient
 
 		if (null != ActionProductPurchased)
 			ActionProductPurchased(result);
+	}
+
+	// The stand-in store's signing key (PKCS#1, base64); its public half is the stand-in server's.
+	private const string StorePrivateKey = "MIICXgIBAAKBgQDMrMtxKDMsCuTZnU42/FvfB7AbxDYGIf32rY72dFhoLAxjwjAu27ENUzaQMXUOZKhGaxs2eMZtuyaBxyCRSY7uvQZ/969E2JuuvE7EmE7TqjnjxTXp1KzxSmRHl9k1cgolNE7gKnupHhEybRGwtgkr0+7DCdmbe3cfORT9sfWbZwIDAQABAoGBAILfBiKvsrC5soUXGXj9Of1NHCVU+7pGJ+6AIYai9Bh/+dgbxdVgckBz8dKXXSK76AFG4RqedTqazU90NPXRVAtch0jiiUte+Arv00mc1K+6gTzA2YwD1CtOlvpKmDgILKjNUkOPixBEpoFM0uGDnwMbH58yXd87/AtU+WAyv1WJAkEA63yfSa1/FTU5t0DNA2NizDOnHUk6NtIZLruXZHfOWVS3RfqfR+YnccV/Na0G2Gsx61hss00jEocrsBqmshW56wJBAN6BENzpQedfubqmp3kSohfHkyQuUQDc+0Ri4w4bI33F0GWYh2vjKO9DumFa75REv75O4j9s7oX1sR+XpBCDKXUCQQDUm+Wsvan5Wd7MJwNyRa8Tsqb0+AJJMJNv8AqVuN1jJet6kPZyEcgXHjrmGVwO1WlylJk/oStDNSsqikVqj9cVAkAnKZJdP5UA82FOT+zkK3pqMw9b6+cH/t0e4UTTg8VQatPOPfV/8MCQtFwGrKnEcAFLrri1ryegXmkphVg0K9HNAkEAhQAi/d5z1tBQFwZ7gkcrUXOwC3QLZmp7Ll3ZvBj4cr3r74hM+vm2fRwJeh0+u/KS1XF8vJHy/RZy2C6+Z9kvwg==";
+
+	private static string Sign(string data)
+	{
+		using (RSA rsa = RSA.Create())
+		{
+			rsa.ImportRSAPrivateKey(Convert.FromBase64String(StorePrivateKey), out _);
+			return Convert.ToBase64String(rsa.SignData(Encoding.UTF8.GetBytes(data), HashAlgorithmName.SHA1, RSASignaturePadding.Pkcs1));
+		}
 	}
 
 	public void Consume(string sku)
