@@ -90,6 +90,8 @@ public class LobbyFixture : IDisposable
 		new GameObject("KApp").AddComponent<KApp>();
 		Game.Wait("touch");
 		KMonoSingletonGeneratable<KConfig>.Instance.m_frontServerPort = (ushort)Server.FrontPort;
+		if (!GoesToLobby)
+			return;
 		Game.Tap("btn_login");
 		Game.Tap("tgl_check");
 		Game.Tap("btn_close");
@@ -99,6 +101,14 @@ public class LobbyFixture : IDisposable
 		Game.Tap("btn_0");
 		if (!Game.Until(() => KMonoSingletonGeneratable<KGUI>.Instance.LobbyWindow != null && !Game.Screen().Contains("[root loading]"), 20))
 			throw new Exception("the lobby did not open\n" + Game.Screen());
+	}
+
+	/// <summary>
+	/// False stops at the title, ready for the tap to start.
+	/// </summary>
+	protected virtual bool GoesToLobby
+	{
+		get { return true; }
 	}
 
 	/// <summary>

@@ -19,14 +19,35 @@ public class StartTests : IClassFixture<LobbyFixture>
 	}
 
 	[Fact]
-	public void NewAccountReachesTheLobbyWithItsHero()
+	public void Job1TitleLoadsTheTablesAndSignsInWithTheStandInAccount()
+	{
+		Assert.NotNull(KMonoSingletonGeneratable<KDataManager>.Instance.GetItemData(100001));
+		Assert.Equal(m_game.Account, KMonoSingletonGeneratable<KConfig>.Instance.m_PID);
+	}
+
+	[Fact]
+	public void Job2And3FrontServerSignedInTheAccountThatAcceptedTheTerms()
+	{
+		lock (m_game.Server.State.SyncRoot)
+		{
+			AccountState account = m_game.Server.State.GetOrCreateAccount(m_game.Account);
+			Assert.True(account.m_clauseAccepted);
+			Assert.Equal(account.m_accountId, KMonoSingletonGeneratable<KNetwork>.Instance.accountId);
+		}
+	}
+
+	[Fact]
+	public void Job4And5NewAccountReachesTheLobbyWithItsWindowsAndHero()
 	{
 		string screen = Game.Screen();
 		Assert.Contains("[root lobby_new]", screen);
+		Assert.Contains("[root chat_s]", screen);
+		Assert.Contains("[root quest]", screen);
 		Assert.Contains(m_game.Nickname, screen);
 		Assert.Equal(m_game.Nickname, KMonoSingletonGeneratable<KMy>.Instance.User.m_name);
+		Assert.NotNull(KMonoSingletonGeneratable<KActorManager>.Instance.GetChampion());
 		lock (m_game.Server.State.SyncRoot)
-			Assert.True(m_game.Server.State.GetOrCreateAccount(m_game.Account).m_clauseAccepted);
+			Assert.Equal(m_game.Nickname, m_game.Server.State.FindAccountByNickName(m_game.Nickname).m_info.m_name);
 	}
 
 	[Fact]
@@ -74,5 +95,60 @@ public class QuitTests : IClassFixture<LobbyFixture>
 
 		Game.Tap("btn_1");
 		Assert.True(EngineLoop.QuitRequested);
+	}
+}
+
+/// <summary>
+/// A game stopped at the title, ready for the tap to start.
+/// </summary>
+public class TitleFixture : LobbyFixture
+{
+	protected override bool GoesToLobby
+	{
+		get { return false; }
+	}
+}
+
+/// <summary>
+/// Job 5: the nickname window refuses an empty name, a banned word and a name taken on the server
+/// with the game's messages, then takes a free one.
+/// </summary>
+public class NicknameTests : IClassFixture<TitleFixture>
+{
+	readonly TitleFixture m_game;
+
+	public NicknameTests(TitleFixture game)
+	{
+		m_game = game;
+	}
+
+	[Fact]
+	public void RefusedNamesGetTheGamesMessageAndAFreeOneEntersTheLobby()
+	{
+		lock (m_game.Server.State.SyncRoot)
+			m_game.Server.State.GetOrCreateAccount("someone else").CreateHero(1, "Taken");
+		Game.Tap("btn_login");
+		Game.Tap("tgl_check");
+		Game.Tap("btn_close");
+		Game.Tap("1");
+		Game.Wait("input");
+		Game.Frames(40);	// the nickname window takes OK only after a second
+
+		Game.Tap("btn_0");
+		Assert.DoesNotContain("[MSG]", Game.Screen());
+
+		Game.Type("input", "admin");
+		Game.Tap("btn_0");
+		Assert.Contains("That contains words that are not allowed.", Game.Screen());
+		Game.Tap("MSG/btn_0");
+
+		Game.Type("input", "Taken");
+		Game.Tap("btn_0");
+		Assert.True(Game.Until(() => Game.Screen().Contains("That nickname cannot be used.")));
+		Game.Tap("MSG/btn_0");
+
+		Game.Type("input", m_game.Nickname);
+		Game.Tap("btn_0");
+		Assert.True(Game.Until(() => KMonoSingletonGeneratable<KGUI>.Instance.LobbyWindow != null));
 	}
 }
