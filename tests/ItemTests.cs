@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using PelveVio;
 using Server;
 using TypeDefine;
 using UnityEngine;
@@ -143,7 +142,7 @@ public class ItemTests : IClassFixture<LobbyFixture>
 	static void TapItemCell(MonoBehaviour window, ulong itemId)
 	{
 		KItemButton cell = Array.Find(window.GetComponentsInChildren<KItemButton>(), b => b.m_item != null && b.m_item.m_ID == itemId);
-		Assert.True(cell != null, string.Join(",", Array.ConvertAll(window.GetComponentsInChildren<KItemButton>(true), b => b.name + ":" + (b.m_item != null ? b.m_item.m_index + "/" + b.gameObject.activeInHierarchy : "-"))) + Game.Screen());
+		Assert.NotNull(cell);
 		Assert.True(UICamera.SendClick(cell.gameObject));
 		Game.Frames(10);
 	}
@@ -458,7 +457,7 @@ public class ItemTests : IClassFixture<LobbyFixture>
 		SetToggle("pos_extract/legend", false);
 		SetToggle("pos_extract/set", false);
 		Game.Tap("btn_ok");
-		Assert.True(UntilServer(a => a.FindItem(ring) == null && a.StackCount(AccountState.RefineStoneIndex) > stones), Game.Screen());
+		Assert.True(UntilServer(a => a.FindItem(ring) == null && a.StackCount(AccountState.RefineStoneIndex) > stones));
 		Assert.True(OnServer(a => a.FindItem(legend) != null && a.FindItem(locked) != null));
 	}
 

@@ -362,12 +362,12 @@ public class ShopTests : IClassFixture<LobbyFixture>
 		Game.Tap("btn_package_reward");
 		WaitFor("[root package reward]");
 		Game.Tap("grid_tab/103");
-		int items = User.GetItemCountByIndex(900001);
+		int cash = (int)User.m_diamond;
 		GameObject first = Program.Find("root package reward/scroll view/grid").transform.GetChild(0).gameObject;
 		UICamera.SendClick(first.transform.Find("btn").gameObject);
 		WaitFor(Text(64));
 		Game.Tap("btn_0");
-		Assert.True(Game.Until(() => User.GetItemCountByIndex(900001) == items + 30));
+		Assert.True(Game.Until(() => (int)User.m_diamond == cash + 30));
 		lock (m_game.Server.State.SyncRoot)
 			Assert.Equal(1, Account.FindPackage(103).m_receivedIndex);
 
@@ -481,7 +481,7 @@ public class ShopTests : IClassFixture<LobbyFixture>
 			Assert.Equal(50, Account.m_info.m_cash);
 		lock (m_game.Server.State.SyncRoot)
 		{
-			List<W2Item> stone = new List<W2Item> { Account.CreateItem(900010, 1, 1) };
+			List<W2Item> stone = new List<W2Item> { Account.AddToStack(900010, 1) };
 			Account.m_session.Push(HS_C_Protocol.HS2C_GET_MY_ITEMS, new PKT_HS2C_GET_MY_ITEMS(ref stone).Serialize);
 		}
 		Assert.True(Game.Until(() => User.GetGambleStonCount() == 1));

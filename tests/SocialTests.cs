@@ -146,6 +146,8 @@ public class SocialTests : IClassFixture<SocialFixture>
 		Assert.Contains("Chatty", Game.Screen());
 		Game.Tap("Chatty");
 		Assert.False(KMonoSingletonGeneratable<KChattingManager>.Instance.IsBanNick("Chatty"));
+		Game.Tap("root ban/btn_close");
+		Game.Tap("root chatting_new/btn_close");
 	}
 
 	[Fact]
@@ -170,6 +172,42 @@ public class SocialTests : IClassFixture<SocialFixture>
 		Until(() => Game.Screen().Contains("30 Lv"));
 		Assert.Equal("Veteran", KRankManager.Instance.GetCurrentRankList()[0].m_nickName);
 		Assert.True(KRankManager.Instance.GetCurrentMyRankInfo().m_rank > 0);
+	}
+
+	[Fact]
+	public void ChatFilterKeepsABannedLineOffTheServer()
+	{
+		Game.Tap("btn_chat");
+		Until(() => Game.Screen().Contains("[root chatting_new]"));
+		Game.Type("chat_input", "get freegems here");
+		Game.Wait("chat_input").GetComponent<UIInput>().Submit();
+		Until(() => Game.Screen().Contains("That contains words that are not allowed."));
+		Game.Frames(20);
+		Assert.DoesNotContain("get freegems here", Game.Screen());
+		Assert.Equal("", Game.Wait("chat_input").GetComponent<UIInput>().value);
+		Game.Tap("root chatting_new/btn_close");
+	}
+
+	[Fact]
+	public void BlockListRefusesATwiceBlockedNickAndAFullListAndIsSaved()
+	{
+		KIOSystem io = KMonoSingletonGeneratable<KIOSystem>.Instance;
+		List<string> nicks = Enumerable.Range(1, 20).Select(i => "Pest" + i).ToList();
+		try
+		{
+			Assert.Equal(0, io.AddBan(nicks[0]));
+			Assert.Equal(1, io.AddBan(nicks[0]));
+			for (int i = 1; i < nicks.Count; ++i)
+				Assert.Equal(0, io.AddBan(nicks[i]));
+			Assert.Equal(2, io.AddBan("OneTooMany"));
+			Assert.Contains("Pest20", PlayerPrefs.GetString("BAN_LIST", "").Split('\n'));
+		}
+		finally
+		{
+			foreach (string nick in nicks)
+				io.ReleaseBan(nick);
+		}
+		Assert.DoesNotContain("Pest1", PlayerPrefs.GetString("BAN_LIST", "").Split('\n'));
 	}
 
 	/// <summary>
@@ -526,7 +564,7 @@ public class ModeTests : IClassFixture<ModeFixture>
 		Game.Tap(cell.name);
 		Game.Tap("btn_1");
 		Until(() => KMonoSingletonGeneratable<KMy>.Instance.GetInstanceWorldInfo(1) != null);
-		Assert.Null(KMonoSingletonGeneratable<KMy>.Instance.User.GetItemByItemIndex((int)HostSession.DragonKeyIndex));
+		Until(() => KMonoSingletonGeneratable<KMy>.Instance.User.GetItemByItemIndex((int)HostSession.DragonKeyIndex) == null);
 		Game.Tap("root character/btn_close");
 		lock (m_game.Server.State.SyncRoot)
 		{
@@ -552,11 +590,15 @@ public class ModeTests : IClassFixture<ModeFixture>
 	public void Job60OpensTheGuildDungeonPicksALevelFightsAndSeesTheResult()
 	{
 		ServerGuild guild;
+		ulong pieces;
 		lock (m_game.Server.State.SyncRoot)
 		{
 			guild = Account.m_guild ?? m_game.Server.State.CreateGuild(Account, "Delvers");
+			guild.m_dungeon.m_dungeonStatus = 0;
 			guild.m_dungeon.m_dungeonPoint = DEFINE.MAX_GUILD_DONATE_POINT - 1000;	// the members' donations so far
 			Account.m_actionPoint = 1000;
+			Account.m_guildDungeonJoinCount = 0;
+			pieces = Account.m_holyItemPoint;
 		}
 		Game.Tap("btn_guild");
 		Until(() => Game.Screen().Contains("Delvers"));
@@ -584,7 +626,85 @@ public class ModeTests : IClassFixture<ModeFixture>
 		lock (m_game.Server.State.SyncRoot)
 		{
 			Assert.Equal(0, Account.m_guildDungeonLevel);
-			Assert.Equal(KMonoSingletonGeneratable<KMy>.Instance.m_gainPieceCount, (int)Account.m_holyItemPoint);
+			Assert.Equal(pieces + (ulong)KMonoSingletonGeneratable<KMy>.Instance.m_gainPieceCount, Account.m_holyItemPoint);
+		}
+	}
+
+	static T ManagerState<T>(object manager)
+	{
+		return (T)manager.GetType().GetField("m_currentState", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(manager);
+	}
+
+	/// <summary>
+	/// Starts a fight against Rival from the lobby and waits until it is being played.
+	/// </summary>
+	AccountState StartFight()
+	{
+		AccountState rival;
+		lock (m_game.Server.State.SyncRoot)
+		{
+			rival = m_game.OtherPlayer("Rival");
+			Account.m_pvpCurrSeason.m_ticketCount = 5;
+		}
+		Game.Tap("btn_challenge");
+		Game.Tap("btn_ready");
+		Game.Tap(rival.m_hero.m_heroId.ToString());
+		Until(() => ManagerState<eTOWER_STATE>(KMonoSingletonGeneratable<KChallengeManager>.Instance) == eTOWER_STATE.PLAY);
+		return rival;
+	}
+
+	[Fact]
+	public void ChallengeClearWinsPointsAndFailMarksTheOpponentForRevenge()
+	{
+		StartFight();
+		long points;
+		lock (m_game.Server.State.SyncRoot)
+			points = Account.m_pvpCurrSeason.m_point;
+		KMonoSingletonGeneratable<KChallengeManager>.Instance.SetNextState(eTOWER_STATE.CLEAR);
+		Assert.True(Game.Until(() => KMonoSingletonGeneratable<KSceneManager>.Instance.GetCurrentSceneType() == eSCENE_TYPE.LOBBY, 30), Game.Screen());
+		Assert.Equal(points + HostSession.PvpWinPoint, User.m_pvpCurrentInfo.m_point);
+
+		Until(() => KMonoSingletonGeneratable<KGUI>.Instance.LobbyWindow != null && !Game.Screen().Contains("[root loading]"));
+		AccountState rival = StartFight();
+		KMonoSingletonGeneratable<KChallengeManager>.Instance.SetNextState(eTOWER_STATE.FAIL);
+		Assert.True(Game.Until(() => KMonoSingletonGeneratable<KSceneManager>.Instance.GetCurrentSceneType() == eSCENE_TYPE.LOBBY, 30), Game.Screen());
+		Assert.Equal(points + HostSession.PvpWinPoint, User.m_pvpCurrentInfo.m_point);
+		lock (m_game.Server.State.SyncRoot)
+			Assert.Contains(rival.m_hero.m_heroId, Account.m_pvpBeatenBy);
+	}
+
+	[Fact]
+	public void GuildDungeonClearShowsThePiecesWonAndFailGoesStraightBack()
+	{
+		ServerGuild guild;
+		lock (m_game.Server.State.SyncRoot)
+		{
+			guild = Account.m_guild ?? m_game.Server.State.CreateGuild(Account, "Delvers");
+			if (guild.m_dungeon.m_dungeonStatus != 1)
+				m_game.Server.State.OpenGuildDungeon(guild);
+			Account.m_guildDungeonJoinCount = 0;
+		}
+		foreach (eGUILDDUNGEON_STATE end in new[] { eGUILDDUNGEON_STATE.CLEAR, eGUILDDUNGEON_STATE.FAIL })
+		{
+			Until(() => KMonoSingletonGeneratable<KGUI>.Instance.LobbyWindow != null && !Game.Screen().Contains("[root loading]"));
+			Game.Tap("btn_guild");
+			Game.Tap("GUILD_DUNGEON");
+			Game.Tap("btn_EnterDungeon");
+			Game.Tap("cell_guild_dungeon(Clone)/1");
+			Until(() => ManagerState<eGUILDDUNGEON_STATE>(KMonoSingletonGeneratable<KGuildDungeonManager>.Instance) == eGUILDDUNGEON_STATE.PLAY);
+			ulong pieces;
+			lock (m_game.Server.State.SyncRoot)
+				pieces = Account.m_holyItemPoint;
+			KMonoSingletonGeneratable<KGuildDungeonManager>.Instance.SetNextState(end);
+			if (end == eGUILDDUNGEON_STATE.CLEAR)
+			{
+				Until(() => Game.Screen().Contains("[root guilddungeon_result]"));
+				Assert.Contains("x 1", Game.Screen());		// level 1: one piece
+				Game.Tap("btn_leave");
+			}
+			Assert.True(Game.Until(() => KMonoSingletonGeneratable<KSceneManager>.Instance.GetCurrentSceneType() == eSCENE_TYPE.LOBBY, 30), Game.Screen());
+			lock (m_game.Server.State.SyncRoot)
+				Assert.Equal(pieces + (end == eGUILDDUNGEON_STATE.CLEAR ? 1ul : 0ul), Account.m_holyItemPoint);
 		}
 	}
 }

@@ -251,7 +251,7 @@ namespace Server
 		/// <summary>
 		/// Takes a floor report (exp, gold, kills, loot into the travel bag); false and nothing
 		/// taken when the numbers are negative or the loot is unknown or does not fit the bag.
-		/// Pushes the money, the new items and a level-up.
+		/// Pushes the money, the travel bag and a level-up.
 		/// </summary>
 		private bool TakeFloorReport(byte returnType, int floor, int exp, int gold, MonsterKillInfo kills, List<W2SimpleItem> loot)
 		{
@@ -276,9 +276,18 @@ namespace Server
 
 			account.m_info.m_gold += gold;
 			PushFieldMoney();
-			if (added.Count > 0)
+			// The client empties its bag when it reports, so the whole travel bag comes back.
+			List<W2Item> bag = new List<W2Item>();
+			foreach (W2Item item in account.m_items.Values)
 			{
-				Push(HS_C_Protocol.HS2C_GET_MY_ITEMS, new PKT_HS2C_GET_MY_ITEMS(ref added).Serialize);
+				if (item.m_inTravelBag == 1)
+				{
+					bag.Add(item);
+				}
+			}
+			if (bag.Count > 0)
+			{
+				Push(HS_C_Protocol.HS2C_GET_MY_ITEMS, new PKT_HS2C_GET_MY_ITEMS(ref bag).Serialize);
 			}
 			if (account.AddHeroExp(exp))
 			{

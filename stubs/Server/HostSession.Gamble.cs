@@ -54,7 +54,7 @@ namespace Server
 				result = (byte)PKT_HS2C_GAMBLE_ITEM.Result.NOT_HAVE_STORAGE_SLOT;
 			}
 			else if (withStones
-				? !m_account.PayWithItems((uint)table.GetInt(row, "m_priceItemIdx"), table.GetInt(row, "m_priceItemCount") * count, this)
+				? !PayWithStones((uint)table.GetInt(row, "m_priceItemIdx"), table.GetInt(row, "m_priceItemCount") * count)
 				: !m_account.Pay((ePRICE_TYPE)table.GetInt(row, "m_priceType"), (long)table.GetInt(row, "m_price") * count))
 			{
 				result = (byte)PKT_HS2C_GAMBLE_ITEM.Result.NOT_MONEY;
@@ -140,44 +140,21 @@ namespace Server
 			int fever = m_account.m_info.m_gambleFeverCount;
 			Reply(pkt.m_taskId, HS_C_Protocol.HS2C_OPEN_GAMBLE_FEVER_BOX, new PKT_HS2C_OPEN_GAMBLE_FEVER_BOX(ref result, ref fever, ref itemId).Serialize);
 		}
-	}
 
-	public partial class AccountState
-	{
 		/// <summary>
-		/// Takes count items of the index from the warehouse stacks and sends the changed stacks
-		/// (GET_MY_ITEMS; an emptied stack is sent with count 0 and removed); false, and nothing
-		/// taken, when the warehouse holds fewer.
+		/// Takes count gamble stones (the item index) from their warehouse stack and sends the
+		/// stack (kept at 0 when emptied, as the client keeps it); false, and nothing taken, when
+		/// there are fewer.
 		/// </summary>
-		public bool PayWithItems(uint itemIndex, int count, HostSession session)
+		private bool PayWithStones(uint itemIndex, int count)
 		{
-			List<W2Item> stacks = new List<W2Item>();
-			int have = 0;
-			foreach (W2Item item in m_items.Values)
-			{
-				if (item.m_itemBase.m_itemIndex == itemIndex && item.m_equipSlot == 0 && item.m_runeSlot == 0 && item.m_inTravelBag != 1 && item.m_inItemBook != 1)
-				{
-					stacks.Add(item);
-					have += item.m_itemBase.m_itemCount;
-				}
-			}
-			if (itemIndex == 0 || count <= 0 || have < count)
+			if (itemIndex == 0 || count <= 0 || !m_account.TakeFromStack(itemIndex, count, false))
 			{
 				return false;
 			}
-			List<W2Item> changed = new List<W2Item>();
-			for (int i = 0; i < stacks.Count && count > 0; ++i)
-			{
-				int take = Math.Min(count, stacks[i].m_itemBase.m_itemCount);
-				stacks[i].m_itemBase.m_itemCount -= take;
-				count -= take;
-				if (stacks[i].m_itemBase.m_itemCount == 0)
-				{
-					RemoveItem(stacks[i].m_itemBase.m_itemId);
-				}
-				changed.Add(stacks[i]);
-			}
-			session.Push(HS_C_Protocol.HS2C_GET_MY_ITEMS, new PKT_HS2C_GET_MY_ITEMS(ref changed).Serialize);
+			List<W2Item> stack = new List<W2Item>();
+			stack.Add(m_account.FindStack(itemIndex));
+			Push(HS_C_Protocol.HS2C_GET_MY_ITEMS, new PKT_HS2C_GET_MY_ITEMS(ref stack).Serialize);
 			return true;
 		}
 	}

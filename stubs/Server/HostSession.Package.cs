@@ -107,7 +107,7 @@ namespace Server
 
 		/// <summary>
 		/// Gives the account the package (a new id, nothing received yet, bought now, one day's
-		/// reward open at a time) and tells
+		/// reward open at a time) and the costume of that index if there is one, and tells
 		/// the client: its status (PACKAGE_STATUS_INFO), then ACTIVE_PACKAGE.
 		/// </summary>
 		private W2PackageInfo ActivatePackage(int packageIndex)
@@ -119,6 +119,11 @@ namespace Server
 			package.m_lastRecvTime = ServerState.FormatTime(m_server.State.Now);
 			package.m_receivedDiffDay = 1;
 			m_account.m_packages.Add(package);
+			// A costume is sold as the package of the same index.
+			if (m_account.AddCostume(packageIndex) != null)
+			{
+				PushCostumes();
+			}
 			PushPackageStatus(package);
 			ulong packageId = package.m_packageID;
 			Push(HS_C_Protocol.HS2C_ACTIVE_PACKAGE, new PKT_HS2C_ACTIVE_PACKAGE(ref packageId).Serialize);
@@ -137,7 +142,8 @@ namespace Server
 		/// INVALID_RECV_INDEX unless it is the next step (or the next unlocked days of the new
 		/// climbing king), INVALID_CONDITION_DAY when its condition (hero level, top floor, a new
 		/// day) is not met, CHECK_YOUR_INVENTORY without warehouse room. The items go to the
-		/// warehouse (GET_MY_ITEMS), then the package status, then the reply.
+		/// warehouse (GET_MY_ITEMS) or the balances (CURRENT_MONEY), then the package status,
+		/// then the reply.
 		/// </summary>
 		[HostHandler(HS_C_Protocol.C2HS_REWARD_PACKAGE)]
 		private void OnRewardPackage(ref PacketReader reader)
@@ -212,10 +218,13 @@ namespace Server
 				return (byte)PKT_HS2C_REWARD_PACKAGE.Result.INVALID_CONDITION_DAY;
 			}
 
+			// Diamonds and gold are the currencies, consumables go onto their stack, other items
+			// take a warehouse slot each (as mail is received).
 			int count = 0;
 			for (int i = 1; i <= 4; ++i)
 			{
-				if (table.GetInt(row, "m_itemIndex" + i) != 0)
+				uint index = (uint)table.GetInt(row, "m_itemIndex" + i);
+				if (index != 0 && index != AccountState.DiamondIndex && index != AccountState.GoldIndex && (!IsStackedItem(index) || m_account.FindStack(index) == null))
 				{
 					++count;
 				}
@@ -227,9 +236,30 @@ namespace Server
 			List<W2Item> made = new List<W2Item>();
 			for (int i = 1; i <= 4; ++i)
 			{
-				int itemIndex = table.GetInt(row, "m_itemIndex" + i);
-				W2Item item = itemIndex != 0 ? m_account.CreateItem((uint)itemIndex, table.GetInt(row, "m_itemCount" + i), Math.Max(1, m_account.m_hero.m_worldInfo.m_topFloor)) : null;
-				if (item != null)
+				uint index = (uint)table.GetInt(row, "m_itemIndex" + i);
+				int itemCount = table.GetInt(row, "m_itemCount" + i);
+				W2Item item = null;
+				if (index == 0)
+				{
+					continue;
+				}
+				else if (index == AccountState.DiamondIndex)
+				{
+					m_account.m_info.m_cash += itemCount;
+				}
+				else if (index == AccountState.GoldIndex)
+				{
+					m_account.m_info.m_gold += itemCount;
+				}
+				else if (IsStackedItem(index))
+				{
+					item = m_account.AddToStack(index, itemCount);
+				}
+				else
+				{
+					item = m_account.CreateItem(index, itemCount, Math.Max(1, m_account.m_hero.m_worldInfo.m_topFloor));
+				}
+				if (item != null && !made.Contains(item))
 				{
 					made.Add(item);
 				}
@@ -238,6 +268,7 @@ namespace Server
 			{
 				Push(HS_C_Protocol.HS2C_GET_MY_ITEMS, new PKT_HS2C_GET_MY_ITEMS(ref made).Serialize);
 			}
+			PushShopMoney();
 			package.m_receivedIndex = rewardIndex;
 			package.m_lastRecvTime = ServerState.FormatTime(now);
 			PushPackageStatus(package);
