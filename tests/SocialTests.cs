@@ -147,6 +147,27 @@ public class SocialTests : IClassFixture<SocialFixture>
 		Game.Tap("Chatty");
 		Assert.False(KMonoSingletonGeneratable<KChattingManager>.Instance.IsBanNick("Chatty"));
 		Game.Tap("root ban/btn_close");
+
+		// The guild tab: a line goes to the guild's members only.
+		AccountState guildmate;
+		lock (m_game.Server.State.SyncRoot)
+		{
+			LeaveAnyGuild();
+			ServerGuild guild = m_game.Server.State.CreateGuild(Account, "Talkers");
+			guildmate = m_game.OtherPlayer("Guildmate");
+			if (guildmate.m_guild == null)
+				m_game.Server.State.JoinGuild(guild, guildmate);
+		}
+		Game.Tap("GUILD");
+		Game.Type("chat_input", "guild meeting");
+		Game.Wait("chat_input").GetComponent<UIInput>().Submit();
+		Until(() => Game.Screen().Contains("guild meeting"));
+		lock (m_game.Server.State.SyncRoot)
+			m_game.Server.State.Chat(guildmate, (byte)eCHATTING_TYPE.GUILD, "see you there");
+		Until(() => Game.Screen().Contains("see you there"));
+		Assert.Equal(eCHATTING_TYPE.GUILD, KMonoSingletonGeneratable<KChattingManager>.Instance.ChattingType);
+		Game.Tap("CHANNEL");
+		Assert.DoesNotContain("see you there", Game.Screen());
 		Game.Tap("root chatting_new/btn_close");
 	}
 
@@ -463,8 +484,8 @@ public class ModeTests : IClassFixture<ModeFixture>
 		Until(() => User.m_honor == 190);
 		Game.Tap("btn_0");
 		Game.Tap("btn_quickclear_max");
-		Until(() => User.m_honor == 0);
-		Assert.Contains("38,000", Game.Screen());	// 19 clears x 2,000 exp
+		Until(() => Game.Screen().Contains("38,000"));	// 19 clears x 2,000 exp
+		Assert.Equal(0, User.m_honor);
 		lock (m_game.Server.State.SyncRoot)
 		{
 			Assert.Equal(0, Account.m_info.m_honorPoint);
@@ -664,7 +685,7 @@ public class ModeTests : IClassFixture<ModeFixture>
 		Assert.True(Game.Until(() => KMonoSingletonGeneratable<KSceneManager>.Instance.GetCurrentSceneType() == eSCENE_TYPE.LOBBY, 30), Game.Screen());
 		Assert.Equal(points + HostSession.PvpWinPoint, User.m_pvpCurrentInfo.m_point);
 
-		Until(() => KMonoSingletonGeneratable<KGUI>.Instance.LobbyWindow != null && !Game.Screen().Contains("[root loading]"));
+		Assert.True(Game.Until(() => KMonoSingletonGeneratable<KGUI>.Instance.LobbyWindow != null && !Game.Screen().Contains("[root loading]"), 30), Game.Screen());
 		AccountState rival = StartFight();
 		KMonoSingletonGeneratable<KChallengeManager>.Instance.SetNextState(eTOWER_STATE.FAIL);
 		Assert.True(Game.Until(() => KMonoSingletonGeneratable<KSceneManager>.Instance.GetCurrentSceneType() == eSCENE_TYPE.LOBBY, 30), Game.Screen());
@@ -686,7 +707,7 @@ public class ModeTests : IClassFixture<ModeFixture>
 		}
 		foreach (eGUILDDUNGEON_STATE end in new[] { eGUILDDUNGEON_STATE.CLEAR, eGUILDDUNGEON_STATE.FAIL })
 		{
-			Until(() => KMonoSingletonGeneratable<KGUI>.Instance.LobbyWindow != null && !Game.Screen().Contains("[root loading]"));
+			Assert.True(Game.Until(() => KMonoSingletonGeneratable<KGUI>.Instance.LobbyWindow != null && !Game.Screen().Contains("[root loading]"), 30), Game.Screen());
 			Game.Tap("btn_guild");
 			Game.Tap("GUILD_DUNGEON");
 			Game.Tap("btn_EnterDungeon");

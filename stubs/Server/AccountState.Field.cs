@@ -99,15 +99,16 @@ namespace Server
 		}
 
 		/// <summary>
-		/// Puts floor loot into the travel bag (one slot per item) as new identified items; the
-		/// new items, or null and nothing added when an item is unknown or the bag has too few
-		/// free slots.
+		/// Puts floor loot into the travel bag (one slot per item) as new identified items, as
+		/// many as the bag has free slots for; the new items, or null and nothing added when an
+		/// item is unknown.
 		/// </summary>
 		public List<W2Item> AddFloorLoot(List<W2SimpleItem> loot, int floor)
 		{
-			if (loot.Count > m_hero.m_travelBagSlotCount - TravelBagItemCount())
+			int free = m_hero.m_travelBagSlotCount - TravelBagItemCount();
+			if (loot.Count > free)
 			{
-				return null;
+				loot = loot.GetRange(0, Math.Max(0, free));
 			}
 			for (int i = 0; i < loot.Count; ++i)
 			{

@@ -25,7 +25,9 @@ namespace Server
 			}
 			else
 			{
+				m_account.CheckAttendance(m_server.State.Now);
 				PushMyInfo();
+				PushAchievementInfos();
 				PushSocialInfo();
 			}
 			Reply(pkt.m_taskId, HS_C_Protocol.HS2C_GET_MY_INFO, new PKT_HS2C_GET_MY_INFO(ref result).Serialize);
