@@ -238,6 +238,8 @@ public class KLobbyScene : KScene
 
     public void CheckNewbiReward()
     {
+        // The lobby checks run in a chain (review, newcomer reward, kind vote); nothing else starts the vote.
+        CheckKindUserVote();
     }
 
     public void CheckKindUserVote()

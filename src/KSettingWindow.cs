@@ -55,6 +55,8 @@ public class KSettingWindow : KWindow
 		go = KUtil.FindGameObjectByName(base.gameObject, "dev");
 		m_btnCredit = KUtil.FindComponentByName<UIButton>(go, "btn");
 		UIEventListener.Get(m_btnCredit.gameObject).onClick = OnClickCredit;
+		// The other-games row is wired here like the credits row.
+		UIEventListener.Get(KUtil.FindGameObjectByName(KUtil.FindGameObjectByName(base.gameObject, "games"), "btn")).onClick = OnClickOtherGames;
 		
 		go = KUtil.FindGameObjectByName(base.gameObject, "coupon");
 		m_btnCoupon = KUtil.FindComponentByName<UIButton>(go, "btn");

@@ -28,11 +28,6 @@ namespace Server
 		public FieldReport						m_lastFieldReport;
 
 		/// <summary>
-		/// The hero died on the current floor and has not been revived (RESURRECTION).
-		/// </summary>
-		public bool									m_fieldDead;
-
-		/// <summary>
 		/// The use numbers of USE_ITEM requests taken (a number is used once).
 		/// </summary>
 		public HashSet<int>							m_useSeqNumbers = new HashSet<int>();

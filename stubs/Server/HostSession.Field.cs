@@ -33,7 +33,6 @@ namespace Server
 			else
 			{
 				m_account.m_fieldFloor = floor;
-				m_account.m_fieldDead = false;
 				m_account.m_hero.m_worldInfo.m_currentFloor = floor;
 				List<W2MonsterInfo> monsters = AccountState.FloorMonsters(floor);
 				Push(HS_C_Protocol.HS2C_DROP_ITEM_COUNT, new PKT_HS2C_DROP_ITEM_COUNT(ref monsters).Serialize);

@@ -113,13 +113,13 @@ namespace Server
 		}
 
 		/// <summary>
-		/// Stores a known language (eLANGUAGE) and answers the language now stored.
+		/// Stores a known language (a LANG_KIND row) and answers the language now stored.
 		/// </summary>
 		[HostHandler(HS_C_Protocol.C2HS_UPDATE_LANGUAGE_CODE)]
 		private void OnUpdateLanguageCode(ref PacketReader reader)
 		{
 			PKT_C2HS_UPDATE_LANGUAGE_CODE pkt = new PKT_C2HS_UPDATE_LANGUAGE_CODE(ref reader);
-			if (Enum.IsDefined(typeof(eLANGUAGE), pkt.m_languageCode))
+			if (ServerTables.Get("LANG_KIND").FindRow(pkt.m_languageCode) != null)
 			{
 				m_account.m_info.m_languageCode = pkt.m_languageCode;
 			}

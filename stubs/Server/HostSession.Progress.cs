@@ -8,14 +8,6 @@ using TypeDefine;
 
 namespace Server
 {
-	public partial class AccountState
-	{
-		/// <summary>
-		/// The like reward (C2HS_REWARD_FACEBOOK_EVENT) was taken.
-		/// </summary>
-		public bool									m_facebookRewarded;
-	}
-
 	public partial class HostSession
 	{
 		/// <summary>
@@ -316,6 +308,11 @@ namespace Server
 				taken.m_dayIndex = pkt.m_dayIndex;
 				taken.m_recvTime = ServerState.FormatTime(now);
 				MailProgressReward(info.m_eventTitleIndex, items);
+				// The client keeps the day taken on the event's record, which it has only once
+				// one is sent.
+				List<W2EventRecompenseInfo> record = new List<W2EventRecompenseInfo>();
+				record.Add(taken);
+				Push(HS_C_Protocol.HS2C_GET_EVENT_RECOMPENSE, new PKT_HS2C_GET_EVENT_RECOMPENSE(ref record).Serialize);
 				result = PKT_HS2C_GET_REWARD_EVENT_ITEM.Result.SUCCESS;
 			}
 			byte value = (byte)result;
@@ -325,7 +322,8 @@ namespace Server
 		}
 
 		/// <summary>
-		/// The like reward, once per account: the items set for event 0 day 0 (the window's like
+		/// The like reward, once per account (m_faceBookEventStatus, which hides the row at the next
+		/// login): the items set for event 0 day 0 (the window's like
 		/// row), or the diamonds that row shows when none are set, by mail.
 		/// </summary>
 		[HostHandler(HS_C_Protocol.C2HS_REWARD_FACEBOOK_EVENT)]
@@ -333,7 +331,7 @@ namespace Server
 		{
 			PKT_C2HS_REWARD_FACEBOOK_EVENT pkt = new PKT_C2HS_REWARD_FACEBOOK_EVENT(ref reader);
 			byte value = (byte)PKT_HS2C_REWARD_FACEBOOK_EVENT.Result.UNKNOWN_ERROR;
-			if (!m_account.m_facebookRewarded)
+			if (m_account.m_info.m_commonAccountContents.m_faceBookEventStatus == 0)
 			{
 				List<W2SimpleItem> items = new List<W2SimpleItem>();
 				m_server.State.m_eventItems.ForEach(delegate (W2EventItem item) { if (item.m_eventId == 0 && item.m_dayIndex == 0) items.Add(item.m_item); });
@@ -346,7 +344,7 @@ namespace Server
 					items.Add(diamonds);
 				}
 				MailProgressReward(0, items);
-				m_account.m_facebookRewarded = true;
+				m_account.m_info.m_commonAccountContents.m_faceBookEventStatus = 1;
 				value = (byte)PKT_HS2C_REWARD_FACEBOOK_EVENT.Result.SUCCESS;
 			}
 			Reply(pkt.m_tranTaskId, HS_C_Protocol.HS2C_REWARD_FACEBOOK_EVENT, new PKT_HS2C_REWARD_FACEBOOK_EVENT(ref value).Serialize);
