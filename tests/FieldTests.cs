@@ -320,6 +320,8 @@ public class FieldTests : FieldTestBase, IClassFixture<LobbyFixture>
 			Assert.Equal(goldBefore + report.m_gold, Account.m_info.m_gold);
 			Assert.True(Account.m_hero.m_worldInfo.m_topFloor >= 1);
 			Assert.Equal(2, Account.m_fieldFloor);
+			// The kills count towards the quest (the first one is a kill quest).
+			Assert.True(Account.m_info.m_questProgress > 0);
 		}
 
 		// The last floor (kept as the floor to come back to): the dungeon is finished instead of

@@ -222,7 +222,7 @@ public class RuneTests : IClassFixture<RuneFixture>
 	}
 
 	[Fact]
-	public void Job48PreviewsWearsAndTakesOffACostume()
+	public void Job48PreviewsWearsTakesOffAndBuysACostume()
 	{
 		KActorManager actors = KMonoSingletonGeneratable<KActorManager>.Instance;
 		KAvatar heroModel = actors.Chamion.GetComponentInChildren<KAvatar>();
@@ -243,6 +243,25 @@ public class RuneTests : IClassFixture<RuneFixture>
 		Until(() => User.m_equipedSkinID == 0);
 		lock (m_game.Server.State.SyncRoot)
 			Assert.Equal(0, Account.m_costumes.Single().m_equipSlot);
+
+		// Knight Plate is bought as its package through the store: unpaid, nothing is granted.
+		Game.Tap("btn_buy");
+		Game.Frames(30);
+		lock (m_game.Server.State.SyncRoot)
+		{
+			Assert.Contains(Account.m_bills.Values, b => b.m_productId == "pkg_skin_knight");
+			Assert.Single(Account.m_costumes);
+		}
+		AndroidInAppPurchaseManager.TestCompleteNextPurchase();
+		Game.Tap("btn_buy");
+		Until(() => User.GetSkinInfoByIndex(5002) != null);
+		// The window shows it owned once opened again.
+		Game.Tap("btn_0");
+		Game.Tap("root skin/btn_close");
+		Game.Tap("btn_skin");
+		Assert.Contains("Costumes owned : 2", Game.Screen());
+		lock (m_game.Server.State.SyncRoot)
+			Assert.Equal(2, Account.m_costumes.Count);
 	}
 
 	[Fact]

@@ -69,7 +69,7 @@ public class ShopTests : IClassFixture<LobbyFixture>
 			Account.m_info.m_gold = gold;
 			Account.m_info.m_mileageRemainCount = mileage;
 			Account.m_info.m_ADTicket = adTickets;
-			Account.m_session.PushShopMoney();
+			Account.m_session.PushCurrentMoney();
 		}
 		Assert.True(Game.Until(() => User.m_mPoint == mileage && User.m_gold == gold && User.m_diamond == cash));
 	}

@@ -81,6 +81,15 @@ namespace Server
 			case FR_C_Protocol.C2FR_AUTH_CHECK_NEW:
 				{
 					PKT_C2FR_AUTH_CHECK_NEW pkt = new PKT_C2FR_AUTH_CHECK_NEW(ref reader);
+					if (pkt.m_userId != null && m_server.State.m_guestDevices.Contains(pkt.m_userId))
+					{
+						// The device holds a guest record: the client asks to link it to Game Center.
+						byte haveDevice = (byte)PKT_FR2C_AUTH_CHECK_NEW.Result.HAVE_DEVICE_INFO;
+						int noClause = 0;
+						bool noInspect = false;
+						SendReply(pkt.m_taskId, (ushort)FR_C_Protocol.FR2C_AUTH_CHECK_NEW, new PKT_FR2C_AUTH_CHECK_NEW(ref haveDevice, ref noClause, ref noInspect).Serialize);
+						break;
+					}
 					// Google sign-in: the account is the signed-in e-mail, the token its proof.
 					OnAuthCheck(pkt.m_taskId, !string.IsNullOrEmpty(pkt.m_authToken) ? pkt.m_email : null);
 					break;
@@ -116,6 +125,7 @@ namespace Server
 					else
 					{
 						m_account = account;
+						m_server.State.m_guestDevices.Remove(pkt.m_deviceId);
 					}
 					int clauseCheck = (m_account != null && m_account.m_clauseAccepted) ? 1 : 0;
 					bool inspect = false;
@@ -126,6 +136,7 @@ namespace Server
 				{
 					// The device's guest account is let go; the Game Center sign-in follows.
 					PKT_C2FR_DELETE_GUEST_INFO pkt = new PKT_C2FR_DELETE_GUEST_INFO(ref reader);
+					m_server.State.m_guestDevices.Remove(pkt.m_deviceId ?? "");
 					byte result = 0;
 					SendReply(pkt.m_taskId, (ushort)FR_C_Protocol.FR2C_DELETE_GUEST_INFO, new PKT_FR2C_DELETE_GUEST_INFO(ref result).Serialize);
 					break;

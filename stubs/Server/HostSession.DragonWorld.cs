@@ -122,7 +122,7 @@ namespace Server
 				if (count == 1)
 				{
 					m_account.m_info.m_cash -= DragonWorldReentryCost;
-					PushSocialMoney();
+					PushCurrentMoney();
 				}
 				entered.m_dragonWorldEnteredID = pkt.m_instanceWorldId;
 				entered.m_enteredCount = count + 1;
@@ -187,7 +187,7 @@ namespace Server
 				return false;
 			}
 			m_account.m_info.m_gold += gold;
-			PushSocialMoney();
+			PushCurrentMoney();
 			if (added.Count > 0)
 			{
 				Push(HS_C_Protocol.HS2C_GET_MY_ITEMS, new PKT_HS2C_GET_MY_ITEMS(ref added).Serialize);

@@ -58,6 +58,7 @@ namespace Server
 			if (account.m_hero != null && pkt.m_floorId == account.m_fieldFloor && pkt.m_floorId < WorldDefine.DUGEON_MAX_FLOOR
 				&& TakeFloorReport(0, pkt.m_floorId, pkt.m_getCurrentFloorExp, pkt.m_getGold, pkt.m_monsterKillInfo, pkt.m_dropItems))
 			{
+				ProgressAfterFloor(pkt.m_monsterKillInfo, true);
 				if (account.m_hero.m_worldInfo.m_topFloor < pkt.m_floorId)
 				{
 					int top = pkt.m_floorId;
@@ -102,6 +103,8 @@ namespace Server
 			}
 			else
 			{
+				// Type 2 is the last floor finished.
+				ProgressAfterFloor(pkt.m_monsterKillInfo, pkt.m_returnType == 2);
 				if (pkt.m_returnType == 0)
 				{
 					if (!account.HasPackage(10))
@@ -147,7 +150,7 @@ namespace Server
 			}
 			else if (account.Pay(ePRICE_TYPE.DIAMOND, AccountState.RESURRECTION_DIAMONDS))
 			{
-				PushFieldMoney();
+				PushCurrentMoney();
 			}
 			else
 			{
@@ -239,7 +242,7 @@ namespace Server
 				}
 				granted.RemoveAll(delegate (W2Item item) { return item == null; });
 				Push(HS_C_Protocol.HS2C_GET_MY_ITEMS, new PKT_HS2C_GET_MY_ITEMS(ref granted).Serialize);
-				PushFieldMoney();
+				PushCurrentMoney();
 				account.m_info.m_ClimbingRewardIndex = claimed + rows.Count;
 			}
 			byte res = (byte)result;
@@ -274,7 +277,7 @@ namespace Server
 			account.m_lastFieldReport = report;
 
 			account.m_info.m_gold += gold;
-			PushFieldMoney();
+			PushCurrentMoney();
 			// The client empties its bag when it reports, so the whole travel bag comes back.
 			List<W2Item> bag = new List<W2Item>();
 			foreach (W2Item item in account.m_items.Values)
@@ -314,15 +317,6 @@ namespace Server
 				return null;
 			}
 			return m_account.CreateItem((uint)itemIndex, count, origin);
-		}
-
-		private void PushFieldMoney()
-		{
-			int cash = m_account.m_info.m_cash;
-			long gold = m_account.m_info.m_gold;
-			int mileage = m_account.m_info.m_mileageRemainCount;
-			int honor = m_account.m_info.m_honorPoint;
-			Push(HS_C_Protocol.HS2C_CURRENT_MONEY, new PKT_HS2C_CURRENT_MONEY(ref cash, ref gold, ref mileage, ref honor).Serialize);
 		}
 
 		/// <summary>

@@ -72,7 +72,7 @@ namespace Server
 				}
 				m_account.m_info.m_gambleFeverCount += count;
 				Push(HS_C_Protocol.HS2C_GET_MY_ITEMS, new PKT_HS2C_GET_MY_ITEMS(ref made).Serialize);
-				PushShopMoney();
+				PushCurrentMoney();
 			}
 			int gambleType = 1;
 			int fever = m_account.m_info.m_gambleFeverCount;

@@ -134,24 +134,11 @@ namespace Server
 			{
 				m_account.m_info.m_cash -= ServerState.GuildCreateCost;
 				state.CreateGuild(m_account, pkt.m_guildName);
-				PushSocialMoney();
+				PushCurrentMoney();
 				PushGuildInfo();
 			}
 			byte code = (byte)result;
 			Reply(pkt.m_taskId, HS_C_Protocol.HS2C_GUILD_CREATE_GUILD, new PKT_HS2C_GUILD_CREATE_GUILD(ref code).Serialize);
-		}
-
-		/// <summary>
-		/// The account's currencies (head-0 CURRENT_MONEY).
-		/// </summary>
-		private void PushSocialMoney()
-		{
-			AccountInfo info = m_account.m_info;
-			int cash = info.m_cash;
-			long gold = info.m_gold;
-			int mileage = info.m_mileageRemainCount;
-			int honor = info.m_honorPoint;
-			Push(HS_C_Protocol.HS2C_CURRENT_MONEY, new PKT_HS2C_CURRENT_MONEY(ref cash, ref gold, ref mileage, ref honor).Serialize);
 		}
 
 		[HostHandler(HS_C_Protocol.C2HS_GUILD_JOIN_WAITING)]

@@ -35,7 +35,7 @@ namespace Server
 					levelUps = m_account.m_hero.m_heroLevel - level;
 					result = (byte)PKT_HS2C_QUICK_REWARD_LEVEL_DUNGEON.Result.SUCCESS;
 
-					PushSocialMoney();
+					PushCurrentMoney();
 					long total = m_account.m_hero.m_exp;
 					int heroLevel = m_account.m_hero.m_heroLevel;
 					HeroStatus status = m_account.m_hero.m_statusInfo;

@@ -99,7 +99,7 @@ namespace Server
 				}
 				if (money)
 				{
-					PushSocialMoney();
+					PushCurrentMoney();
 				}
 			}
 			Reply(pkt.m_taskId, HS_C_Protocol.HS2C_READ_MAILS, new PKT_HS2C_READ_MAILS(ref result, ref readIds).Serialize);

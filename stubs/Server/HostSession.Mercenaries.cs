@@ -57,7 +57,7 @@ namespace Server
 				&& m_account.m_info.m_gold >= gold && (needStones == 0 || (stones != null && stones.m_itemBase.m_itemCount >= needStones)))
 			{
 				m_account.m_info.m_gold -= gold;
-				PushSlotShopMoney();
+				PushCurrentMoney();
 				if (needStones > 0)
 				{
 					TakeMercenaryStones(stones, needStones);

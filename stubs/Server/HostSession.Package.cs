@@ -98,7 +98,7 @@ namespace Server
 				else
 				{
 					packageId = ActivatePackage(pkt.m_shopPackageIdx).m_packageID;
-					PushShopMoney();
+					PushCurrentMoney();
 					result = (byte)PKT_HS2C_BUY_SHOP_PACKAGE_ITEM.Result.SUCCESS;
 				}
 			}
@@ -268,7 +268,7 @@ namespace Server
 			{
 				Push(HS_C_Protocol.HS2C_GET_MY_ITEMS, new PKT_HS2C_GET_MY_ITEMS(ref made).Serialize);
 			}
-			PushShopMoney();
+			PushCurrentMoney();
 			package.m_receivedIndex = rewardIndex;
 			package.m_lastRecvTime = ServerState.FormatTime(now);
 			PushPackageStatus(package);

@@ -82,15 +82,6 @@ namespace Server
 			return m_account.CreateItem(itemIndex, count, 1);
 		}
 
-		private void PushProgressMoney()
-		{
-			int cash = m_account.m_info.m_cash;
-			long gold = m_account.m_info.m_gold;
-			int mileage = m_account.m_info.m_mileageRemainCount;
-			int honor = m_account.m_info.m_honorPoint;
-			Push(HS_C_Protocol.HS2C_CURRENT_MONEY, new PKT_HS2C_CURRENT_MONEY(ref cash, ref gold, ref mileage, ref honor).Serialize);
-		}
-
 		/// <summary>
 		/// Mails items to the account (coupons, event days, the like reward).
 		/// </summary>
@@ -139,7 +130,7 @@ namespace Server
 					simple.m_itemCount = count;
 					shown.Add(simple);
 				}
-				PushProgressMoney();
+				PushCurrentMoney();
 				Push(HS_C_Protocol.HS2C_REWARD_QUEST_GET_ITEMS, new PKT_HS2C_REWARD_QUEST_GET_ITEMS(ref gold, ref diamond, ref shown).Serialize);
 				m_account.NextQuest();
 				result = PKT_HS2C_REWARD_QUEST.Result.SUCCESS;
@@ -197,7 +188,7 @@ namespace Server
 			}
 			if (claimed.Count > 0)
 			{
-				PushProgressMoney();
+				PushCurrentMoney();
 			}
 			for (int i = 0; i < claimed.Count; ++i)
 			{
@@ -228,7 +219,7 @@ namespace Server
 					items.Add(item);
 					Push(HS_C_Protocol.HS2C_GET_MY_ITEMS, new PKT_HS2C_GET_MY_ITEMS(ref items).Serialize);
 				}
-				PushProgressMoney();
+				PushCurrentMoney();
 				m_account.m_info.m_attendRewardIndex = 0;
 				value = (byte)PKT_HS2C_REWARD_ATTEND_EVENT.Result.SUCCESS;
 			}

@@ -184,7 +184,7 @@ namespace Server
 				}
 			}
 			prev.m_rewardFlag = 1;
-			PushSocialMoney();
+			PushCurrentMoney();
 			if (made.Count > 0)
 			{
 				Push(HS_C_Protocol.HS2C_GET_MY_ITEMS, new PKT_HS2C_GET_MY_ITEMS(ref made).Serialize);

@@ -9,18 +9,6 @@ namespace Server
 	public partial class HostSession
 	{
 		/// <summary>
-		/// The account's balances (HS2C_CURRENT_MONEY, head 0).
-		/// </summary>
-		public void PushShopMoney()
-		{
-			int cash = m_account.m_info.m_cash;
-			long gold = m_account.m_info.m_gold;
-			int mileage = m_account.m_info.m_mileageRemainCount;
-			int honor = m_account.m_info.m_honorPoint;
-			Push(HS_C_Protocol.HS2C_CURRENT_MONEY, new PKT_HS2C_CURRENT_MONEY(ref cash, ref gold, ref mileage, ref honor).Serialize);
-		}
-
-		/// <summary>
 		/// The rows of a shop table (SHOP, SHOPMILEAGE) as the client's selling list.
 		/// </summary>
 		private static List<W2SellingItem> SellingItems(string tableName)
@@ -131,7 +119,7 @@ namespace Server
 					// BuyShopItemTask takes the new mail (the mileage shop's task does not).
 					SendNewMail(taskId, mail);
 				}
-				PushShopMoney();
+				PushCurrentMoney();
 				return (byte)PKT_HS2C_BUY_SHOP_ITEM.Result.SUCCESS;
 			}
 			return (byte)PKT_HS2C_BUY_SHOP_ITEM.Result.ERROR_CONDITION;

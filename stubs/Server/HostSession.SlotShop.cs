@@ -61,7 +61,7 @@ namespace Server
 				if (bought)
 				{
 					m_account.m_info.m_cash -= shop.GetInt(row, "m_price");
-					PushSlotShopMoney();
+					PushCurrentMoney();
 					result = (byte)PKT_HS2C_BUY_SHOP_SLOT.Result.SUCCESS;
 				}
 			}
@@ -70,18 +70,6 @@ namespace Server
 			int presets = m_account.m_hero != null ? m_account.m_hero.m_presetCount : 0;
 			int runePages = m_account.m_info.m_runePageCount;
 			Reply(pkt.m_taskId, HS_C_Protocol.HS2C_BUY_SHOP_SLOT, new PKT_HS2C_BUY_SHOP_SLOT(ref result, ref storage, ref bag, ref presets, ref runePages).Serialize);
-		}
-
-		/// <summary>
-		/// The account's currencies now (head 0).
-		/// </summary>
-		private void PushSlotShopMoney()
-		{
-			int cash = m_account.m_info.m_cash;
-			long gold = m_account.m_info.m_gold;
-			int mileage = m_account.m_info.m_mileageRemainCount;
-			int honor = m_account.m_info.m_honorPoint;
-			Push(HS_C_Protocol.HS2C_CURRENT_MONEY, new PKT_HS2C_CURRENT_MONEY(ref cash, ref gold, ref mileage, ref honor).Serialize);
 		}
 	}
 }

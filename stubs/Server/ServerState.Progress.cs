@@ -1,4 +1,4 @@
-// Stand-in game server: the server-wide coupon codes (C2HS_USE_CUPON), set up by the server's owner (a test's setup); no code is built in.
+// Stand-in game server: the server-wide coupon codes (C2HS_USE_CUPON), set up by the server's owner (a test's setup), no code built in; the devices holding a guest record (the iOS link prompt).
 using System;
 using System.Collections.Generic;
 using TypeDefine;
@@ -21,6 +21,13 @@ namespace Server
 		/// The valid coupon codes (case-insensitive).
 		/// </summary>
 		public Dictionary<string, Coupon>				m_coupons = new Dictionary<string, Coupon>(StringComparer.OrdinalIgnoreCase);
+
+		/// <summary>
+		/// The device ids that hold a guest record (an account named by the device id): the
+		/// front server answers their sign-in with HAVE_DEVICE_INFO (6) until the record is
+		/// linked to Game Center or deleted (C2FR_DELETE_GUEST_INFO).
+		/// </summary>
+		public HashSet<string>							m_guestDevices = new HashSet<string>(StringComparer.Ordinal);
 
 		/// <summary>
 		/// Makes a code valid; it mails count of itemIndex to whoever uses it.
