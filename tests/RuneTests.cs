@@ -246,12 +246,10 @@ public class RuneTests : IClassFixture<RuneFixture>
 
 		// Knight Plate is bought as its package through the store: unpaid, nothing is granted.
 		Game.Tap("btn_buy");
+		Assert.True(Game.Until(() => { lock (m_game.Server.State.SyncRoot) return Account.m_bills.Values.Any(b => b.m_productId == "pkg_skin_knight"); }));
 		Game.Frames(30);
 		lock (m_game.Server.State.SyncRoot)
-		{
-			Assert.Contains(Account.m_bills.Values, b => b.m_productId == "pkg_skin_knight");
 			Assert.Single(Account.m_costumes);
-		}
 		AndroidInAppPurchaseManager.TestCompleteNextPurchase();
 		Game.Tap("btn_buy");
 		Until(() => User.GetSkinInfoByIndex(5002) != null);
