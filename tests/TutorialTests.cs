@@ -1,0 +1,39 @@
+using Xunit;
+
+/// <summary>
+/// Job 69: a tutorial started as the game starts it (the cube button opens tutorial 2 over the
+/// cube while it is incomplete) runs its steps through the player's taps to its end.
+/// </summary>
+public class TutorialTests : IClassFixture<LobbyFixture>
+{
+	readonly LobbyFixture m_game;
+
+	public TutorialTests(LobbyFixture game)
+	{
+		m_game = game;
+	}
+
+	[Fact]
+	public void CubeMixTutorialRunsThroughTheTapsToItsEnd()
+	{
+		KTutorialManager tutorials = KMonoSingletonGeneratable<KTutorialManager>.Instance;
+		Assert.True(Game.Until(() => !tutorials.IsOnGoingTutorial()));
+		Game.Tap("btn_cube");
+		Assert.True(Game.Until(() => tutorials.IsOnGoingTutorial() && Game.Screen().Contains("Put three items in the cube")));
+
+		Game.Tap("touch");
+		// The three practice items of the tutorial's own warehouse, then the mix.
+		for (int i = 0; i < 3; ++i)
+			Game.Tap("tuto_cube_mix/warehouse_slots/" + i + "/inven_" + i);
+		Game.Tap("tuto_cube_mix/pos_itemmix/btn_mix");
+		Assert.True(Game.Until(() => Game.Screen().Contains("Here is the new item the cube made.")));
+		Assert.Equal(100032, tutorials.m_warehouse[0].m_index);
+
+		Game.Tap("touch");
+		Assert.True(Game.Until(() => !tutorials.IsOnGoingTutorial()));
+		Assert.True(tutorials.IsCompleteTutorial(2));
+		Assert.Null(UnityEngine.GameObject.Find("tuto_cube_mix"));
+		lock (m_game.Server.State.SyncRoot)
+			Assert.Contains(2u, m_game.Server.State.FindAccount(m_game.Account).m_info.m_completeTutorial);
+	}
+}
