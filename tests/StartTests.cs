@@ -152,3 +152,27 @@ public class NicknameTests : IClassFixture<TitleFixture>
 		Assert.True(Game.Until(() => KMonoSingletonGeneratable<KGUI>.Instance.LobbyWindow != null));
 	}
 }
+
+/// <summary>
+/// Job 12: a task the server never answers is retried over a new connection, and after the third
+/// time-out the game asks whether to try again. (The stand-in has no handler for the special item
+/// request, which nothing in the game's screens sends.)
+/// </summary>
+public class StalledTaskTests : IClassFixture<LobbyFixture>
+{
+	public StalledTaskTests(LobbyFixture game)
+	{
+	}
+
+	[Fact]
+	public void StalledTaskIsRetriedThenTheGameAsks()
+	{
+		KMonoSingletonGeneratable<KNetwork>.Instance.REQ_BUY_FAST_GAMESPEED();
+		TransactionTask task = Singleton<TransactionTaskManager>.Instance.GetWaitingTransactionTask();
+		Assert.NotNull(task);
+
+		Assert.True(Game.Until(() => Game.Screen().Contains("The connection is slow. Try again?"), 40));
+		Assert.Same(task, Singleton<TransactionTaskManager>.Instance.GetWaitingTransactionTask());
+		Assert.False(EngineLoop.QuitRequested);
+	}
+}
