@@ -219,12 +219,25 @@ public abstract class FieldTestBase
 }
 
 /// <summary>
+/// A hero who has used up the portal scrolls a new account starts with.
+/// </summary>
+public class SpentScrollsFixture : LobbyFixture
+{
+	protected override void Seed(AccountState account)
+	{
+		while (account.FieldTakeOne(KUser.PORTAL_INDEX) != null)
+		{
+		}
+	}
+}
+
+/// <summary>
 /// Jobs 14-17: the floor window and the portal scroll, the hero's own fight, pick-ups, floor clears and the dungeon's end, in the order the player meets them.
 /// </summary>
 [TestCaseOrderer("ByNameOrderer", "Game.Tests")]
-public class FieldTests : FieldTestBase, IClassFixture<LobbyFixture>
+public class FieldTests : FieldTestBase, IClassFixture<SpentScrollsFixture>
 {
-	public FieldTests(LobbyFixture game) : base(game)
+	public FieldTests(SpentScrollsFixture game) : base(game)
 	{
 	}
 

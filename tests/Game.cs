@@ -85,7 +85,12 @@ public class LobbyFixture : IDisposable
 		Server.Log = null;
 		Server.KeepAliveInterval = TimeSpan.FromSeconds(1);
 		lock (Server.State.SyncRoot)
+		{
+			// The player has been through the first floor's tutorial (it leads into the dungeon);
+			// FirstFloorFixture takes it from the start.
+			Server.State.GetOrCreateAccount(Account).m_info.m_completeTutorial.Add(1);
 			Seed(Server.State.GetOrCreateAccount(Account));
+		}
 
 		new GameObject("KApp").AddComponent<KApp>();
 		Game.Wait("touch");

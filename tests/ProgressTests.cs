@@ -403,15 +403,6 @@ public class KindVoteHelpTests : IClassFixture<LobbyFixture>
 		Game.Tap("root help/btn_close");
 		Assert.DoesNotContain("[root help]", Game.Screen());
 	}
-
-	[Fact]
-	public void LobbyStartsTheFirstTutorialOnce()
-	{
-		lock (m_game.Server.State.SyncRoot)
-			Assert.Contains(1u, m_game.Server.State.FindAccount(m_game.Account).m_info.m_completeTutorial);
-		Assert.True(Game.Until(() => KMonoSingletonGeneratable<KTutorialManager>.Instance.IsCompleteTutorial(1)));
-		Assert.False(KMonoSingletonGeneratable<KTutorialManager>.Instance.CheckCompleteTutorial(1));
-	}
 }
 
 /// <summary>

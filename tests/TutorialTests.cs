@@ -1,3 +1,5 @@
+using Server;
+using UnityEngine;
 using Xunit;
 
 /// <summary>
@@ -35,5 +37,57 @@ public class TutorialTests : IClassFixture<LobbyFixture>
 		Assert.Null(UnityEngine.GameObject.Find("tuto_cube_mix"));
 		lock (m_game.Server.State.SyncRoot)
 			Assert.Contains(2u, m_game.Server.State.FindAccount(m_game.Account).m_info.m_completeTutorial);
+	}
+}
+
+/// <summary>
+/// A new player's account: no tutorial done yet.
+/// </summary>
+public class FirstFloorFixture : LobbyFixture
+{
+	protected override void Seed(AccountState account)
+	{
+		account.m_info.m_completeTutorial.Remove(1);
+	}
+}
+
+/// <summary>
+/// Job 69: tutorial 1 starts in a new player's first lobby, leads through the battle button and
+/// the floor list into the first floor, and holds the fight while it explains it.
+/// </summary>
+public class FirstFloorTutorialTests : IClassFixture<FirstFloorFixture>
+{
+	readonly FirstFloorFixture m_game;
+
+	public FirstFloorTutorialTests(FirstFloorFixture game)
+	{
+		m_game = game;
+	}
+
+	[Fact]
+	public void TheFirstLobbyLeadsIntoTheFirstFloorAndThroughItsFight()
+	{
+		KTutorialManager tutorials = KMonoSingletonGeneratable<KTutorialManager>.Instance;
+		Assert.True(Game.Until(() => Game.Screen().Contains("Welcome, wanderer.")));
+		Assert.True(tutorials.IsOnGoingTutorial());
+		Game.Tap("touch");
+		Assert.Contains("Tap Battle to choose a floor.", Game.Screen());
+		Game.Tap("touch");
+		Game.Tap("btn_battle");
+		Assert.Contains("Enter the first floor.", Game.Screen());
+		Game.Tap("touch");
+		Game.Tap("1");
+
+		// On the floor the guide stops the fight until it is read.
+		Assert.True(Game.Until(() => Game.Screen().Contains("Monsters come to you."), 20), Game.Screen());
+		Assert.Equal(0f, Time.timeScale);
+		Game.Tap("touch");
+		Assert.True(Time.timeScale > 0f);
+		Assert.True(Game.Until(() => Game.Screen().Contains("Clear the floor, then step into the portal"), 30), Game.Screen());
+		Game.Tap("touch");
+		Assert.True(Game.Until(() => !tutorials.IsOnGoingTutorial()));
+		lock (m_game.Server.State.SyncRoot)
+			Assert.Contains(1u, m_game.Server.State.FindAccount(m_game.Account).m_info.m_completeTutorial);
+		Assert.False(tutorials.CheckCompleteTutorial(1));
 	}
 }

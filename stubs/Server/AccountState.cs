@@ -82,6 +82,8 @@ namespace Server
 			{
 				m_info.m_questIndex = quests.GetInt(quests.m_rows[0], "m_index");
 			}
+			// A new hero starts with a few portal scrolls to enter the first floors.
+			CreateItem(KUser.PORTAL_INDEX, 5, 1);
 		}
 
 		/// <summary>
