@@ -246,8 +246,8 @@ public class RuneTests : IClassFixture<RuneFixture>
 
 		// Knight Plate is bought as its package through the store: unpaid, nothing is granted.
 		Game.Tap("btn_buy");
-		Assert.True(Game.Until(() => { lock (m_game.Server.State.SyncRoot) return Account.m_bills.Values.Any(b => b.m_productId == "pkg_skin_knight"); }));
-		Game.Frames(30);
+		// The bill comes before the buy's answer, so once the buy is answered the store was asked.
+		Until(() => { lock (m_game.Server.State.SyncRoot) return Account.m_bills.Values.Any(b => b.m_productId == "pkg_skin_knight"); });
 		lock (m_game.Server.State.SyncRoot)
 			Assert.Single(Account.m_costumes);
 		AndroidInAppPurchaseManager.TestCompleteNextPurchase();
