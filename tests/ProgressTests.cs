@@ -50,8 +50,7 @@ public class ProgressTests : IClassFixture<LobbyFixture>
 		Game.Tap("btn_ok");
 
 		Assert.True(Game.Until(() => KMonoSingletonGeneratable<KMy>.Instance.User.m_name == nick));
-		Game.Frames(5);
-		Assert.Contains("Your nickname was changed.", Game.Screen());
+		Assert.True(Game.Until(() => Game.Screen().Contains("Your nickname was changed.")), Game.Screen());
 		Assert.Contains(nick, Game.Screen());
 		lock (m_game.Server.State.SyncRoot)
 			Assert.Equal(nick, Account.m_info.m_name);
@@ -170,9 +169,9 @@ public class ProgressTests : IClassFixture<LobbyFixture>
 
 		Game.Tap("btn_quest_reward");
 		Assert.True(Game.Until(() => KMonoSingletonGeneratable<KQuestManager>.Instance.CurrentQuestIndex == 2));
-		Game.Frames(5);
 		Assert.Contains("(0/30)", Game.Screen());
-		Assert.Contains("Quest reward received.", Game.Screen());
+		// Notices show one at a time; another test's may still be on screen.
+		Assert.True(Game.Until(() => Game.Screen().Contains("Quest reward received.")), Game.Screen());
 		lock (m_game.Server.State.SyncRoot)
 		{
 			Assert.Equal(gold + 500, Account.m_info.m_gold);
