@@ -1,7 +1,7 @@
 // The start: does what the Unity engine does with the game's first scene (one object carrying KApp,
 // then frames until Application.Quit), takes the player's taps from standard input and prints the
-// screen as text. A line names an object to tap; "name=text" types into an input; "!Escape" presses
-// a key; an empty line prints the screen.
+// screen as text. A line names an object to tap; "name=text" types into an input (and selects it);
+// "!Escape" presses a key ("!Return" submits the selected input); an empty line prints the screen.
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
@@ -71,7 +71,7 @@ public static class Program
 
 	/// <summary>
 	/// Clicks the newest active object with that name (or whose path ends with it), waiting for it to
-	/// appear and take clicks; "name=text" types the text into that object's input instead.
+	/// appear and take clicks; "name=text" selects that object's input and types the text into it instead.
 	/// </summary>
 	static void Tap(string line)
 	{
@@ -81,7 +81,10 @@ public static class Program
 		{
 			GameObject target = Find(name);
 			if (target != null && split >= 0)
+			{
+				UICamera.selectedObject = target;	// typing goes to the selected input, as after a tap on it
 				target.GetComponent<UIInput>().value = line.Substring(split + 1);
+			}
 			if (target != null && (split >= 0 || UICamera.SendClick(target)))
 			{
 				Console.WriteLine("> " + line);

@@ -47,6 +47,9 @@ public class KApp : KMonoSingleton< KApp > {
 		
 		// Config is loaded first, so later services can read m_cfgData.
 		KMonoSingletonGeneratable<KConfig>.Instance.Init();
+		// The version shown on the title and the settings, and sent in the version check.
+		BundleVersion = Application.version;
+		BundleVersionCode = KMonoSingletonGeneratable<KConfig>.Instance.m_bundleVersionCode;
 		KMonoSingletonGeneratable<KSettingManager>.Instance.Init();
 		KMonoSingletonGeneratable<KNetwork>.Instance.Init();
 		KMonoSingletonGeneratable<KCameraManager>.Instance.Init();

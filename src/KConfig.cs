@@ -22,6 +22,8 @@ public class KConfig : KMonoSingletonGeneratable<KConfig>
 	// Front-server address and port; when set, KNetwork.ConnectFrontServer uses them instead of the target's.
 	public string m_frontServerAddress;
 	public ushort m_frontServerPort;
+	// The build's version code (the store's bundle version code), sent in the version check.
+	public int m_bundleVersionCode;
 	[HideInInspector]
 	public KConfigData m_cfgData = null;
 	
@@ -41,6 +43,7 @@ public class KConfig : KMonoSingletonGeneratable<KConfig>
 		m_PID = cfg.m_PID;
 		m_frontServerAddress = cfg.m_frontServerAddress;
 		m_frontServerPort = cfg.m_frontServerPort;
+		m_bundleVersionCode = cfg.m_bundleVersionCode;
 		
 	}
 	

@@ -47,6 +47,11 @@ public class KConfigData : MonoBehaviour
 	/// Time in seconds is not shown here; the field is copied as is.
 	/// </summary>
 	public float m_ignoreCrowdControlTime = 10.0f;
+
+	/// <summary>
+	/// The cleared floor each lobby content (KUser.IsPossibleContents 1-6, in that order) needs.
+	/// </summary>
+	public int[] m_contentsFloors = new int[0];
 	
 	/// <summary>
 	/// Copies every tunable field into dest; a new field must be added here too, or it keeps its
@@ -82,6 +87,7 @@ public class KConfigData : MonoBehaviour
 		dest.m_minDEF = m_minDEF; 
 		dest.m_maxDEF = m_maxDEF;
 		dest.m_ignoreCrowdControlTime = m_ignoreCrowdControlTime;
+		dest.m_contentsFloors = m_contentsFloors;
 		
 		dest.m_isDebug = m_isDebug;
 		dest.m_isDebugChatting = m_isDebugChatting;

@@ -449,11 +449,13 @@ public class KUser
 	// 컨텐츠
 
 	/// <summary>
-	/// Lobby contents open once a hero has been loaded; no content has a further lock.
+	/// A lobby content (1 level dungeon, 2 cube, 3 tower, 4 PvP, 6 runes) opens once the hero has
+	/// cleared the floor ConfigData gives it (m_contentsFloors, contents 1-6 in order).
 	/// </summary>
 	public bool IsPossibleContents(int contentsIndex)
 	{
-		return null != m_currentChampion;
+		int[] floors = KMonoSingletonGeneratable<KConfig>.Instance.m_cfgData.m_contentsFloors;
+		return null != m_currentChampion && (int)m_currentChampion.m_clearFloorNumber >= floors[contentsIndex - 1];
 	}
 
 	/// <summary>

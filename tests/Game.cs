@@ -53,9 +53,23 @@ public static class Game
 		Frames(frames);
 	}
 
+	/// <summary>
+	/// Selects the input (as a tap on it does) and types the text into it, as Player does.
+	/// </summary>
 	public static void Type(string name, string text)
 	{
-		Wait(name).GetComponent<UIInput>().value = text;
+		GameObject input = Wait(name);
+		UICamera.selectedObject = input;
+		input.GetComponent<UIInput>().value = text;
+	}
+
+	/// <summary>
+	/// Presses Enter, which submits the selected input, then lets the game answer.
+	/// </summary>
+	public static void Enter()
+	{
+		EngineLoop.PressKey(KeyCode.Return);
+		Frames(10);
 	}
 
 	public static string Screen()
@@ -121,6 +135,21 @@ public class LobbyFixture : IDisposable
 	/// </summary>
 	protected virtual void Seed(AccountState account)
 	{
+	}
+
+	/// <summary>
+	/// The hero has reached floor (a test's setup of progress the account would have made in
+	/// the field): the server keeps it and tells the signed-in client, as after a floor.
+	/// </summary>
+	public void Reach(int floor)
+	{
+		lock (Server.State.SyncRoot)
+		{
+			AccountState account = Server.State.FindAccount(Account);
+			account.m_hero.m_worldInfo.m_topFloor = floor;
+			account.m_session.Push(HS_C_Packet.HS_C_Protocol.HS2C_UPDATE_TOP_FLOOR, new HS_C_Packet.PKT_HS2C_UPDATE_TOP_FLOOR(ref floor).Serialize);
+		}
+		Game.Until(() => KMonoSingletonGeneratable<KMy>.Instance.ChampInfo.m_clearFloorNumber == floor);
 	}
 
 	public void Dispose()

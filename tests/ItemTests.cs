@@ -232,6 +232,7 @@ public class ItemTests : IClassFixture<LobbyFixture>
 		ulong second = Give(300005);
 		OpenCharacter();
 		Game.Tap("tgl_sell");
+		Assert.Equal("Sell", Game.Wait("btn_action").GetComponentInChildren<UILabel>().text);
 		TapWarehouseItem(first);
 		TapWarehouseItem(second);
 		Game.Tap("btn_action");
@@ -497,6 +498,7 @@ public class ItemTests : IClassFixture<LobbyFixture>
 			Account.m_session.Push(HS_C_Packet.HS_C_Protocol.HS2C_GET_MY_ACCOUNT_INFO, new HS_C_Packet.PKT_HS2C_GET_MY_ACCOUNT_INFO(ref info).Serialize);
 		}
 		Assert.True(Game.Until(() => KMonoSingletonGeneratable<KTutorialManager>.Instance.IsCompleteTutorial(2)));
+		m_game.Reach(2);		// the cube opens on floor 2
 		Game.Tap("btn_cube");
 		Assert.NotNull(Gui.CubeWindow);
 		Game.Tap("ACCESSORY");

@@ -15,6 +15,11 @@ public class RuneFixture : LobbyFixture
 {
 	public const int KA = 600001, LO = 600002, MI = 600003, NE = 600004, SU = 600005;
 
+	public RuneFixture()
+	{
+		Reach(3);		// a player who has climbed to the runes and the cube (content locks)
+	}
+
 	protected override void Seed(AccountState account)
 	{
 		account.m_info.m_completeTutorial.AddRange(new uint[] { 2, 3, 4, 7 });

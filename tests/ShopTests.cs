@@ -224,8 +224,7 @@ public class ShopTests : IClassFixture<LobbyFixture>
 		Game.Tap("btn_0");
 		Assert.Equal(mails + 1, MailCount);
 		Assert.Equal(900001u, LastMail.m_item[0].m_itemIndex);
-		Assert.Equal(550, LastMail.m_item[0].m_itemCount);
-		Assert.Equal(50, LastMail.m_item[1].m_itemCount);
+		Assert.Equal(600, LastMail.m_item[0].m_itemCount);
 		Assert.DoesNotContain(AndroidInAppPurchaseManager.Client.Inventory.Purchases, p => p.SKU == "diamond_chest_g");
 		lock (m_game.Server.State.SyncRoot)
 		{

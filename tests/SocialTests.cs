@@ -121,11 +121,11 @@ public class SocialTests : IClassFixture<SocialFixture>
 		Until(() => Game.Screen().Contains("[root chatting_new]"));
 		Game.Tap("btn_channel");
 		Game.Type("channel_input", "7");
-		Game.Wait("channel_input").GetComponent<UIInput>().Submit();
+		Game.Enter();
 		Until(() => KMonoSingletonGeneratable<KChattingManager>.Instance.ChannelName == "7");
 
 		Game.Type("chat_input", "hello there");
-		Game.Wait("chat_input").GetComponent<UIInput>().Submit();
+		Game.Enter();
 		Until(() => Game.Screen().Contains("hello there"));
 		lock (m_game.Server.State.SyncRoot)
 		{
@@ -160,7 +160,7 @@ public class SocialTests : IClassFixture<SocialFixture>
 		}
 		Game.Tap("GUILD");
 		Game.Type("chat_input", "guild meeting");
-		Game.Wait("chat_input").GetComponent<UIInput>().Submit();
+		Game.Enter();
 		Until(() => Game.Screen().Contains("guild meeting"));
 		lock (m_game.Server.State.SyncRoot)
 			m_game.Server.State.Chat(guildmate, (byte)eCHATTING_TYPE.GUILD, "see you there");
@@ -201,7 +201,7 @@ public class SocialTests : IClassFixture<SocialFixture>
 		Game.Tap("btn_chat");
 		Until(() => Game.Screen().Contains("[root chatting_new]"));
 		Game.Type("chat_input", "get freegems here");
-		Game.Wait("chat_input").GetComponent<UIInput>().Submit();
+		Game.Enter();
 		Until(() => Game.Screen().Contains("That contains words that are not allowed."));
 		Game.Frames(20);
 		Assert.DoesNotContain("get freegems here", Game.Screen());
@@ -407,6 +407,11 @@ public class SocialTests : IClassFixture<SocialFixture>
 /// </summary>
 public class ModeFixture : SocialFixture
 {
+	public ModeFixture()
+	{
+		Reach(10);		// a player who has climbed to the modes (content locks)
+	}
+
 	protected override void Seed(AccountState account)
 	{
 		account.m_info.m_honorPoint = 300;
@@ -416,21 +421,6 @@ public class ModeFixture : SocialFixture
 		account.m_pvpCurrSeason.m_ticketCount = 5;
 		account.m_pvpPrevPoint = 40;
 		account.CreateItem(HostSession.DragonKeyIndex, 1, 1);
-	}
-
-	/// <summary>
-	/// The hero has reached floor (a test's setup of progress the account would have made in
-	/// the field): the server keeps it and tells the signed-in client, as after a floor.
-	/// </summary>
-	public void Reach(int floor)
-	{
-		lock (Server.State.SyncRoot)
-		{
-			AccountState account = Server.State.FindAccount(Account);
-			account.m_hero.m_worldInfo.m_topFloor = floor;
-			account.m_session.Push(HS_C_Packet.HS_C_Protocol.HS2C_UPDATE_TOP_FLOOR, new HS_C_Packet.PKT_HS2C_UPDATE_TOP_FLOOR(ref floor).Serialize);
-		}
-		Game.Until(() => KMonoSingletonGeneratable<KMy>.Instance.ChampInfo.m_clearFloorNumber == floor);
 	}
 }
 
@@ -467,6 +457,19 @@ public class ModeTests : IClassFixture<ModeFixture>
 	static void Until(Func<bool> condition)
 	{
 		Assert.True(Game.Until(condition), Game.Screen());
+	}
+
+	[Fact]
+	public void TheLevelDungeonOpensOnItsFirstFloor()
+	{
+		m_game.Reach(9);
+		Game.Tap("btn_lvdungeon");
+		Assert.Contains("Clear more floors to unlock this.", Game.Screen());
+		Assert.DoesNotContain("[root level dungeon]", Game.Screen());
+		Game.Tap("btn_0");
+		m_game.Reach(10);
+		Game.Tap("btn_lvdungeon");
+		Until(() => Game.Screen().Contains("[root level dungeon]"));
 	}
 
 	[Fact]

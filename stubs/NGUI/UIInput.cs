@@ -1,4 +1,4 @@
-// Small working replacement for NGUI's UIInput: keeps the typed value and shows it on its label (the label's own text is the default shown while empty); Submit runs onSubmit.
+// Small working replacement for NGUI's UIInput: keeps the typed value and shows it on its label (the label's own text is the default shown while empty); Enter on the selected input, or Submit, runs onSubmit.
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -132,6 +132,15 @@ public class UIInput : MonoBehaviour
 			selection = this;
 		else if (selection == this)
 			selection = null;
+	}
+
+	/// <summary>
+	/// Enter (Return or the keypad's) submits the input being typed in.
+	/// </summary>
+	void Update()
+	{
+		if (isSelected && (Input.GetKeyDown(KeyCode.Return) || Input.GetKeyDown(KeyCode.KeypadEnter)))
+			Submit();
 	}
 
 	/// <summary>

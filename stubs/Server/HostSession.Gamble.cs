@@ -67,6 +67,7 @@ namespace Server
 				{
 					string[] drawn = candidates[ms_gambleRandom.Next(candidates.Count)];
 					W2Item item = m_account.CreateItem(uint.Parse(drawn[0]), 1, origin);
+					m_account.RollOptions(item);
 					made.Add(item);
 					items.Add(item.m_itemBase);
 				}
@@ -131,6 +132,7 @@ namespace Server
 					}
 				}
 				W2Item item = m_account.CreateItem(legends[ms_gambleRandom.Next(legends.Count)], 1, Math.Max(1, m_account.m_hero.m_worldInfo.m_topFloor));
+				m_account.RollOptions(item);
 				itemId = item.m_itemBase.m_itemId;
 				m_account.m_info.m_gambleFeverCount -= DEFINE.GAMBLE_REWARD_MAX_COUNT;
 				List<W2Item> made = new List<W2Item>();

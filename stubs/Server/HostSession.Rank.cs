@@ -62,17 +62,18 @@ namespace Server
 		}
 
 		/// <summary>
-		/// Every account with a hero (for the tower and PvP seasons, with points), most points
-		/// first (then higher level, then older account); mine gets the place and points of me
-		/// (place 0: not ranked).
+		/// Every account with a hero (for the tower and PvP seasons, with points; me in this
+		/// season's even without), most points first (then higher level, then older account);
+		/// mine gets the place and points of me (place 0: not ranked).
 		/// </summary>
 		public List<W2RankingInfo> Ranking(eRANK_TYPE type, AccountState me, W2RankingInfo mine)
 		{
 			List<AccountState> accounts = new List<AccountState>();
 			bool seasonal = type != eRANK_TYPE.RANK_DUNGEON && type != eRANK_TYPE.RANK_LEVEL;
+			bool lastSeason = type == eRANK_TYPE.RANK_TOWER_BEFORE || type == eRANK_TYPE.RANK_CHALLENGE_BEFORE;
 			foreach (AccountState account in Accounts)
 			{
-				if (account.m_hero != null && (!seasonal || RankPoint(account, type) > 0))
+				if (account.m_hero != null && (!seasonal || RankPoint(account, type) > 0 || account == me && !lastSeason))
 				{
 					accounts.Add(account);
 				}

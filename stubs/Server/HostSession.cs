@@ -113,13 +113,14 @@ namespace Server
 		}
 
 		/// <summary>
-		/// Tells the client it is kicked (HS2C_SESSION_KICKED, a KICKCODE index) and signs this
-		/// connection out.
+		/// Tells the client it is kicked (HS2C_SESSION_KICKED, a KICKCODE index), signs this
+		/// connection out and closes it.
 		/// </summary>
 		public void Kick(byte kickCode)
 		{
 			Push(HS_C_Protocol.HS2C_SESSION_KICKED, new PKT_HS2C_SESSION_KICKED(ref kickCode).Serialize);
 			SignOut();
+			Close();
 		}
 
 		public override void Tick(DateTime now)
