@@ -498,7 +498,7 @@ public class ItemTests : IClassFixture<LobbyFixture>
 			Account.m_session.Push(HS_C_Packet.HS_C_Protocol.HS2C_GET_MY_ACCOUNT_INFO, new HS_C_Packet.PKT_HS2C_GET_MY_ACCOUNT_INFO(ref info).Serialize);
 		}
 		Assert.True(Game.Until(() => KMonoSingletonGeneratable<KTutorialManager>.Instance.IsCompleteTutorial(2)));
-		m_game.Reach(2);		// the cube opens on floor 2
+		m_game.Reach(1);		// the cube opens on floor 1
 		Game.Tap("btn_cube");
 		Assert.NotNull(Gui.CubeWindow);
 		Game.Tap("ACCESSORY");

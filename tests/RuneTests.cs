@@ -17,7 +17,7 @@ public class RuneFixture : LobbyFixture
 
 	public RuneFixture()
 	{
-		Reach(3);		// a player who has climbed to the runes and the cube (content locks)
+		Reach(2);		// a player who has climbed to the runes and the cube (content locks)
 	}
 
 	protected override void Seed(AccountState account)

@@ -20,7 +20,7 @@ public class TutorialTests : IClassFixture<LobbyFixture>
 	{
 		KTutorialManager tutorials = KMonoSingletonGeneratable<KTutorialManager>.Instance;
 		Assert.True(Game.Until(() => !tutorials.IsOnGoingTutorial()));
-		m_game.Reach(2);		// the cube opens on floor 2
+		m_game.Reach(1);		// the cube opens on floor 1
 		Game.Tap("btn_cube");
 		Assert.True(Game.Until(() => tutorials.IsOnGoingTutorial() && Game.Screen().Contains("Put three items in the cube")));
 
