@@ -515,6 +515,8 @@ public class ShopTests : IClassFixture<LobbyFixture>
 			items = Account.m_items.Count;
 		Game.Tap("btn_accum");
 		Assert.True(Game.Until(() => Game.Screen().Contains("[root item]")), Game.Screen());
+		// The box's legendary item comes with its options and shows under its own class.
+		Assert.DoesNotContain(KItem.GetItemClassName(eITEM_CLASS.NORMAL) + " ", Game.Screen());
 		lock (m_game.Server.State.SyncRoot)
 		{
 			Assert.Equal(0, Account.m_info.m_gambleFeverCount);
