@@ -4,9 +4,9 @@ using CodeStage.AntiCheat.ObscuredTypes;
 
 /// <summary>
 /// The field screen ("gui/root game"): the hero's HP, MP and fury, level, floor, bag, potions with
-/// their cooldowns, the portal button and cast gauge, the game speed, the pause button and the
-/// damage meter. Every widget is looked up by name and may be missing from a view; a missing one is
-/// simply not updated.
+/// their cooldowns, the portal button and cast gauge, the game speed, the pause button, the
+/// auto-extract settings and the damage meter. Every widget is looked up by name and may be
+/// missing from a view; a missing one is simply not updated.
 /// </summary>
 public class TalreLorWindow : KWindow
 {
@@ -40,6 +40,7 @@ public class TalreLorWindow : KWindow
 	UILabel			m_labTowerPoint;
 
 	UIGrid			m_gridDamageMeter;
+	KWindow			m_extractDetail;
 	List<KCellDemageMeter> m_damageMeters = new List<KCellDemageMeter>();
 
 	bool			m_isChallengeTower;
@@ -85,11 +86,22 @@ public class TalreLorWindow : KWindow
 		SetClick("btn_hp_potion", OnClickHpPotion);
 		SetClick("btn_mp_potion", OnClickMpPotion);
 		SetClick("btn_speed", OnClickGameSpeed);
+		SetClick("btn_extract", OnClickExtractDetail);
 
 		SetVisiblePortalGauge(false);
 		SetActive(m_goTowerPoint, false);
 
 		return true;
+	}
+
+	/// <summary>
+	/// The extract window opened from this screen closes with it.
+	/// </summary>
+	public override void Release()
+	{
+		base.Release();
+		if (null != m_extractDetail)
+			KMonoSingletonGeneratable<KGUI>.Instance.PopWindow(m_extractDetail);
 	}
 
 	public override void UpdateWindow()
@@ -417,13 +429,28 @@ public class TalreLorWindow : KWindow
 		KMonoSingletonGeneratable<KNetwork>.Instance.SND_USE_ITEM(item.m_ID, MP_POTION_INDEX);
 	}
 
+	/// <summary>
+	/// 1x, 2x and, with the speed buff, 3x. Without it, the game speed package in the mailbox
+	/// offers 3x: it is used, and the answer turns 3x on (ActiveFastGameSpeed).
+	/// </summary>
 	private void OnClickGameSpeed(GameObject go)
 	{
 		int speed = KMonoSingletonGeneratable<KSettingManager>.Instance.GameSpeed + 1;
+		if (3 == speed && 3 > MaxGameSpeed() && KMonoSingletonGeneratable<KMailManager>.Instance.IsHaveGameSpeedPackage())
+			KMonoSingletonGeneratable<KNetwork>.Instance.REQ_BUY_FAST_GAMESPEED();
+
 		if (speed > MaxGameSpeed())
 			speed = 1;
 
 		SetGameSpeed(speed);
+	}
+
+	/// <summary>
+	/// The auto-extract grades, which the extract after each floor follows.
+	/// </summary>
+	private void OnClickExtractDetail(GameObject go)
+	{
+		m_extractDetail = KMonoSingletonGeneratable<KGUI>.Instance.CreateUIExtractDetail().GetComponent<KExtractDetailWindow>();
 	}
 
 	//=====================================

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Reflection;
 using HS_C_Packet;
 using Server;
@@ -447,7 +448,7 @@ public class FieldPotionTests : FieldTestBase, IClassFixture<LobbyFixture>
 }
 
 /// <summary>
-/// Jobs 22-23: pause, and the game speed with the speed item.
+/// Jobs 22-23: pause, and the game speed with the speed package.
 /// </summary>
 [TestCaseOrderer("ByNameOrderer", "Game.Tests")]
 public class FieldControlTests : FieldTestBase, IClassFixture<LobbyFixture>
@@ -473,34 +474,58 @@ public class FieldControlTests : FieldTestBase, IClassFixture<LobbyFixture>
 	}
 
 	[Fact]
-	public void J23_TheSpeedItemAllowsThreeTimesTheGameSpeed()
+	public void J23_TheSpeedPackageFromTheMailboxAllowsThreeTimesTheGameSpeedOnce()
 	{
+		// The speed package is sold through the store: unpaid, nothing is mailed; the test's own
+		// purchase mails it.
+		Game.Tap("btn_point_shop");
+		Game.Tap("3");
+		Game.Tap("btn_buy");
+		Assert.True(Game.Until(() => { lock (m_game.Server.State.SyncRoot) return Account.m_bills.Values.Any(b => b.m_productId == "pkg_game_speed"); }));
+		Game.Frames(20);
+		Assert.False(KMonoSingletonGeneratable<KMailManager>.Instance.IsHaveGameSpeedPackage());
+		lock (m_game.Server.State.SyncRoot)
+			Assert.DoesNotContain(Account.m_mails, m => m.m_item.Exists(i => i.m_itemIndex == 23));
+		AndroidInAppPurchaseManager.TestCompleteNextPurchase();
+		Game.Tap("btn_buy");
+		Assert.True(Game.Until(() => Game.Screen().Contains(KMonoSingletonGeneratable<KLanguageManager>.Instance.GetText(46))), Report());
+		Game.Tap("btn_0");
+		Game.Tap("root shop_package/btn_close");
+		Game.Tap("btn_mail");
+		Assert.True(Game.Until(() => Game.Screen().Contains("[root mail]")), Report());
+		Assert.Contains("Speed Package", Game.Screen());
+		Game.Tap("root mail/btn_close");
+
 		EnterFloor(1);
 		Game.Tap("btn_speed");
 		Assert.Contains("x2", Game.Screen());
 		Game.Tap("btn_speed");
-		Assert.Contains("x1", Game.Screen());
-		Assert.Equal(1f, Time.timeScale);
-
-		// The speed item's buff (as the server grants it) opens the third step.
+		Assert.True(Game.Until(() => Game.Screen().Contains("x3")), Report());
+		Assert.Equal(3f, Time.timeScale);
 		lock (m_game.Server.State.SyncRoot)
 		{
-			W2BuffInfo buff = new W2BuffInfo();
-			buff.m_buffId = 2301;
-			buff.m_buffIndex = (uint)DEFINE.GAME_SPEED_3;
-			buff.m_beginTime = ServerState.FormatTime(m_game.Server.State.Now);
-			buff.m_endTime = ServerState.FormatTime(m_game.Server.State.Now.AddDays(30));
-			Account.m_buffs.Add(buff);
-			List<W2BuffInfo> buffs = Account.m_buffs;
-			Account.m_session.Push(HS_C_Protocol.HS2C_GET_USER_BUFF_LIST, new PKT_HS2C_GET_USER_BUFF_LIST(ref buffs).Serialize);
+			Assert.DoesNotContain(Account.m_mails, m => m.m_item.Exists(i => i.m_itemIndex == 23));
+			Assert.Single(Account.m_buffs, b => b.m_buffIndex == DEFINE.GAME_SPEED_3);
 		}
-		Assert.True(Game.Until(() => KMonoSingletonGeneratable<KMy>.Instance.User.IsGetAssistBuff(DEFINE.GAME_SPEED_3)));
+		Game.Tap("btn_speed");
 		Game.Tap("btn_speed");
 		Game.Tap("btn_speed");
 		Assert.Contains("x3", Game.Screen());
-		Assert.Equal(3f, Time.timeScale);
-		Game.Tap("btn_speed");
-		Assert.Equal(1f, Time.timeScale);
+
+		// A second use while the speed is on is refused.
+		List<string> log = new List<string>();
+		m_game.Server.Log = line => { lock (log) log.Add(line); };
+		try
+		{
+			KMonoSingletonGeneratable<KNetwork>.Instance.REQ_BUY_FAST_GAMESPEED();
+			Assert.True(Game.Until(() => { lock (log) return log.Exists(l => l.Contains("USE_SPECIAL_ITEM DUPULICATE_USE")); }));
+		}
+		finally
+		{
+			m_game.Server.Log = null;
+		}
+		lock (m_game.Server.State.SyncRoot)
+			Assert.Single(Account.m_buffs, b => b.m_buffIndex == DEFINE.GAME_SPEED_3);
 	}
 }
 
@@ -540,7 +565,8 @@ public class FieldRewardTests : FieldTestBase, IClassFixture<LobbyFixture>
 }
 
 /// <summary>
-/// Job 18: with the auto-extract package, a floor's plain gear is extracted into refine stones.
+/// Job 18: with the auto-extract package, a floor's plain gear, and the grades set in the field's
+/// extract window, are extracted into refine stones.
 /// </summary>
 public class FieldExtractTests : FieldTestBase, IClassFixture<LobbyFixture>
 {
@@ -558,38 +584,44 @@ public class FieldExtractTests : FieldTestBase, IClassFixture<LobbyFixture>
 	}
 
 	[Fact]
-	public void J18_PlainLootIsExtractedAfterTheFloorWithThePackage()
+	public void J18_LootIsExtractedAfterTheFloorByTheGradesSetInTheField()
 	{
+		// The auto-extract package, bought through the store (the test's own purchase).
+		AndroidInAppPurchaseManager.TestCompleteNextPurchase();
+		KMonoSingletonGeneratable<KNetwork>.Instance.REQ_BUY_PACKAGE(19);
+		Assert.True(Game.Until(() => Game.Screen().Contains(KMonoSingletonGeneratable<KLanguageManager>.Instance.GetText(46))), Report());
+		Game.Tap("btn_0");
 		int stones;
+		W2Item sword, blade, mail;
 		lock (m_game.Server.State.SyncRoot)
 		{
-			W2PackageInfo package = new W2PackageInfo();
-			package.m_packageID = 1901;
-			package.m_packageIndex = 19;
-			package.m_lastRecvTime = ServerState.FormatTime(m_game.Server.State.Now);
-			Account.m_packages.Add(package);
-			List<W2PackageInfo> packages = Account.m_packages;
-			Account.m_session.Push(HS_C_Protocol.HS2C_PACKAGE_STATUS_INFO, new PKT_HS2C_PACKAGE_STATUS_INFO(ref packages).Serialize);
 			stones = Account.StackCount(AccountState.RefineStoneIndex);
-			// Plain loot from an earlier floor waits in the bag.
-			W2Item sword = Account.CreateItem(100001, 1, 1);
-			sword.m_inTravelBag = 1;
-			List<W2Item> bag = new List<W2Item> { sword };
+			// Loot from an earlier floor waits in the bag: plain, and a rare weapon and armor.
+			sword = Account.CreateItem(100001, 1, 1);
+			blade = Account.CreateItem(100002, 1, 1);
+			mail = Account.CreateItem(200002, 1, 1);
+			List<W2Item> bag = new List<W2Item> { sword, blade, mail };
+			bag.ForEach(i => i.m_inTravelBag = 1);
 			Account.m_session.Push(HS_C_Protocol.HS2C_GET_MY_ITEMS, new PKT_HS2C_GET_MY_ITEMS(ref bag).Serialize);
 		}
-		Assert.True(Game.Until(() => KMonoSingletonGeneratable<KPackageManager>.Instance.GetPackageInfoByPackageIndex(19) != null && ChampInfo.m_inventory.Count > 0));
+		Assert.True(Game.Until(() => KMonoSingletonGeneratable<KPackageManager>.Instance.GetPackageInfoByPackageIndex(19) != null && ChampInfo.m_inventory.Count >= 3));
 		EnterFloor(1);
+		// Rare weapons are extracted too, set in the field's extract window.
+		Game.Tap("btn_extract");
+		Assert.Contains("[root detail]", Game.Screen());
+		Game.Tap("rare/WEAPON");
+		Game.Tap("root detail/btn_close");
+		Assert.Equal(0x10000000, KMonoSingletonGeneratable<KSettingManager>.Instance.ExtractRareValue);
 		ClearFloor();
 		Assert.True(Game.Until(() =>
 		{
 			lock (m_game.Server.State.SyncRoot)
-				return Account.StackCount(AccountState.RefineStoneIndex) > stones;
+				return Account.StackCount(AccountState.RefineStoneIndex) > stones && !Account.m_items.ContainsKey(blade.m_itemBase.m_itemId);
 		}, 10), Loot() + Report());
-		Assert.True(Game.Until(() => false == ChampInfo.m_inventory.Exists(i => i.m_type != eITEM_TYPE.CONSUMABLE && i.m_class == eITEM_CLASS.NORMAL)), Report());
 		lock (m_game.Server.State.SyncRoot)
 		{
-			foreach (W2Item item in Account.m_items.Values)
-				Assert.False(item.m_inTravelBag == 1 && AccountState.IsGear(item) && item.m_itemBase.m_itemClass == (ushort)eITEM_CLASS.NORMAL);
+			Assert.False(Account.m_items.ContainsKey(sword.m_itemBase.m_itemId));
+			Assert.True(Account.m_items.ContainsKey(mail.m_itemBase.m_itemId));
 		}
 	}
 }

@@ -155,8 +155,8 @@ public class NicknameTests : IClassFixture<TitleFixture>
 
 /// <summary>
 /// Job 12: a task the server never answers is retried over a new connection, and after the third
-/// time-out the game asks whether to try again. (The stand-in has no handler for the special item
-/// request, which nothing in the game's screens sends.)
+/// time-out the game asks whether to try again. (The stand-in has no handler for the recommended
+/// communities request, which nothing in the game's screens sends.)
 /// </summary>
 public class StalledTaskTests : IClassFixture<LobbyFixture>
 {
@@ -167,7 +167,7 @@ public class StalledTaskTests : IClassFixture<LobbyFixture>
 	[Fact]
 	public void StalledTaskIsRetriedThenTheGameAsks()
 	{
-		KMonoSingletonGeneratable<KNetwork>.Instance.REQ_BUY_FAST_GAMESPEED();
+		new GetRecommendCommunityTask();
 		TransactionTask task = Singleton<TransactionTaskManager>.Instance.GetWaitingTransactionTask();
 		Assert.NotNull(task);
 

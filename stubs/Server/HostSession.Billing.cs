@@ -43,7 +43,7 @@ namespace Server
 		/// Checks a store purchase: the signature must be the store's, the purchase made
 		/// (purchaseState 0) for a bill of this account (developerPayload = its transaction id)
 		/// with the bill's product (plus the client's "_g") and shop index. Then the goods are
-		/// granted (SHOP: mailed; SHOPPACKAGE: the package activated), once per order id;
+		/// granted (SHOP and the game speed package: mailed; SHOPPACKAGE: the package activated), once per order id;
 		/// a granted order answers ALREADY_CONSUM. Anything else: UNKNOWN_ERROR, nothing granted.
 		/// </summary>
 		[HostHandler(HS_C_Protocol.C2HS_CHECK_BILL)]
@@ -83,7 +83,12 @@ namespace Server
 				{
 					ServerTable table = ServerTables.Get(bill.m_table);
 					string[] row = table.FindRow(bill.m_index);
-					if (bill.m_table == "SHOPPACKAGE")
+					if (bill.m_table == "SHOPPACKAGE" && bill.m_index == GameSpeedPackageIndex)
+					{
+						m_account.MailPackageItem(table, row);
+						m_account.m_info.m_vPoint += table.GetInt(row, "m_price");
+					}
+					else if (bill.m_table == "SHOPPACKAGE")
 					{
 						ActivatePackage(bill.m_index);
 						m_account.m_info.m_vPoint += table.GetInt(row, "m_price");
