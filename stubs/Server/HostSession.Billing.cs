@@ -43,8 +43,9 @@ namespace Server
 		/// Checks a store purchase: the signature must be the store's, the purchase made
 		/// (purchaseState 0) for a bill of this account (developerPayload = its transaction id)
 		/// with the bill's product (plus the client's "_g") and shop index. Then the goods are
-		/// granted (SHOP and the game speed package: mailed; SHOPPACKAGE: the package activated), once per order id;
-		/// a granted order answers ALREADY_CONSUM. Anything else: UNKNOWN_ERROR, nothing granted.
+		/// granted (SHOP and the game speed package: mailed; SHOPPACKAGE: the package activated),
+		/// once per order id; a granted order answers ALREADY_CONSUM. Anything else: UNKNOWN_ERROR,
+		/// nothing granted.
 		/// </summary>
 		[HostHandler(HS_C_Protocol.C2HS_CHECK_BILL)]
 		private void OnCheckBill(ref PacketReader reader)
