@@ -505,8 +505,7 @@ public class ShopTests : IClassFixture<LobbyFixture>
 		Assert.Contains("29 / 30", Game.Screen());
 		Assert.False(Program.Find("btn_accum").GetComponent<UIButton>().isEnabled);
 
-		EngineLoop.PressKey(KeyCode.Escape);
-		Game.Frames(10);
+		Game.Tap("root gamble/btn_close");
 		SeedWarehouse(100, 30);
 		Game.Tap("btn_gamble");
 		WaitFor("30 / 30");
