@@ -333,6 +333,8 @@ public class ShopTests : IClassFixture<LobbyFixture>
 		{
 			Assert.Equal(owned + 1, Account.m_packages.Count);
 			package = Account.m_packages[owned];
+			// Its bonus diamonds come by mail.
+			Assert.Contains(LastMail.m_item, i => i.m_itemIndex == AccountState.DiamondIndex && i.m_itemCount > 0);
 		}
 		Assert.True(Game.Until(() => KMonoSingletonGeneratable<KPackageManager>.Instance.GetPackageInfoByPackageIndex(package.m_packageIndex) != null));
 		Assert.Equal(package.m_packageID, KMonoSingletonGeneratable<KPackageManager>.Instance.GetPackageInfoByPackageIndex(package.m_packageIndex).m_ID);

@@ -86,12 +86,13 @@ namespace Server
 					string[] row = table.FindRow(bill.m_index);
 					if (bill.m_table == "SHOPPACKAGE" && bill.m_index == GameSpeedPackageIndex)
 					{
-						m_account.MailPackageItem(table, row);
+						m_account.MailPackageItem(table, row, true);
 						m_account.m_info.m_vPoint += table.GetInt(row, "m_price");
 					}
 					else if (bill.m_table == "SHOPPACKAGE")
 					{
 						ActivatePackage(bill.m_index);
+						m_account.MailPackageItem(table, row, false);
 						m_account.m_info.m_vPoint += table.GetInt(row, "m_price");
 					}
 					else
