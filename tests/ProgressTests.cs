@@ -59,8 +59,7 @@ public class ProgressTests : IClassFixture<LobbyFixture>
 	[Fact]
 	public void CouponIsMailedOnceAndAnEmptyFieldSendsNothing()
 	{
-		lock (m_game.Server.State.SyncRoot)
-			m_game.Server.State.AddCoupon("WELCOME2024", 900002, 1000, false);
+		// WELCOME2024 is one of the server's own codes (ServerData.txt): 1,000 gold, once an account.
 		Game.Tap("btn_tool");
 		Game.Tap("coupon/btn");
 		Game.Frames(40);	// the coupon window takes OK after a second
@@ -104,7 +103,10 @@ public class ProgressTests : IClassFixture<LobbyFixture>
 		Game.Tap("recommander/btn");
 		Assert.True(Game.Until(() => Game.Screen().Contains("Welcome gift received.")));
 		lock (m_game.Server.State.SyncRoot)
+		{
 			Assert.Equal((int)eNEWBIE_REWARD_STATUS.REWARDED, Account.m_info.m_recommanderStatus);
+			Assert.Contains(Account.m_mails, m => m.m_item.Exists(i => i.m_itemIndex == AccountState.DiamondIndex && i.m_itemCount == 300));
+		}
 		Game.Tap("MSG/btn_0");
 		Game.Tap("recommander/btn");
 		Assert.Contains("You already received the newcomer reward.", Game.Screen());
@@ -113,27 +115,7 @@ public class ProgressTests : IClassFixture<LobbyFixture>
 	[Fact]
 	public void EventDayAndLikeRewardsAreMailed()
 	{
-		lock (m_game.Server.State.SyncRoot)
-		{
-			ServerState state = m_game.Server.State;
-			EventInfo info = new EventInfo();
-			info.m_eventId = 7;
-			info.m_eventTitle = "Winter festival";
-			info.m_beginTime = ServerState.FormatTime(state.Now.AddDays(-1));
-			info.m_endTime = ServerState.FormatTime(state.Now.AddDays(6));
-			info.m_isEnable = 1;
-			state.m_events.Add(info);
-			for (int day = 1; day <= 2; ++day)
-			{
-				W2EventItem item = new W2EventItem();
-				item.m_eventId = 7;
-				item.m_dayIndex = day;
-				item.m_item.m_itemIndex = AccountState.GoldIndex;
-				item.m_item.m_itemType = (ushort)eITEM_TYPE.CONSUMABLE;
-				item.m_item.m_itemCount = 300 * day;
-				state.m_eventItems.Add(item);
-			}
-		}
+		// The server's own event 7 (ServerData.txt): day 1 mails 300 gold.
 		Game.Tap("btn_event");
 		Assert.True(Game.Until(() => Game.Screen().Contains("Winter festival")));
 
@@ -233,17 +215,7 @@ public class ProgressTests : IClassFixture<LobbyFixture>
 	[Fact]
 	public void NoticeTickerAndWhatsNewBoard()
 	{
-		lock (m_game.Server.State.SyncRoot)
-		{
-			W2NoticeData notice = new W2NoticeData();
-			notice.m_idx = 1;
-			notice.m_notice = "The tavern opens at dawn.";
-			m_game.Server.State.m_notices.Add(notice);
-			KNoticeInfoManager.NewFeature feature = new KNoticeInfoManager.NewFeature();
-			feature.m_title = "Rune words";
-			feature.m_contents = "Rune words can now be put on rings.";
-			m_game.Server.State.m_newFeatures.Add(feature);
-		}
+		// The server's own notice and new feature (ServerData.txt).
 		// The lobby asks for the notices ten minutes after login: frames of ten seconds.
 		float step = EngineLoop.FrameStep;
 		EngineLoop.FrameStep = 10f;
@@ -550,13 +522,13 @@ public class GameCenterLinkTests : IDisposable
 		Game.Tap("MSG/btn_2", 0);
 		Assert.True(EngineLoop.QuitRequested);
 		lock (m_server.State.SyncRoot)
-			Assert.Single(m_server.State.m_guestDevices);
+			Assert.Contains(SystemInfo.deviceUniqueIdentifier, m_server.State.m_guestDevices);
 	}
 
 	[Fact]
 	public void DeletingTheGuestRecordReachesTheServer()
 	{
 		Game.Tap("MSG/btn_1");
-		Assert.True(Game.Until(() => { lock (m_server.State.SyncRoot) return m_server.State.m_guestDevices.Count == 0; }));
+		Assert.True(Game.Until(() => { lock (m_server.State.SyncRoot) return !m_server.State.m_guestDevices.Contains(SystemInfo.deviceUniqueIdentifier); }));
 	}
 }

@@ -402,8 +402,9 @@ public class SocialTests : IClassFixture<SocialFixture>
 }
 
 /// <summary>
-/// The account of the mode tests: honor for the level dungeon's quick clears, tower and PvP
-/// tickets and a place in their last seasons, diamonds, a dragon gate key.
+/// The account of the mode tests: honor for the level dungeon's quick clears, a place in the
+/// tower's and PvP's last seasons, diamonds, a dragon gate key (the day's tickets come with the
+/// login).
 /// </summary>
 public class ModeFixture : SocialFixture
 {
@@ -411,9 +412,7 @@ public class ModeFixture : SocialFixture
 	{
 		account.m_info.m_honorPoint = 300;
 		account.m_info.m_cash = 1000;
-		account.m_towerCurrSeason.m_ticketCount = 5;
 		account.m_towerPrevPoint = 120;		// last season's climb
-		account.m_pvpCurrSeason.m_ticketCount = 5;
 		account.m_pvpPrevPoint = 40;
 		account.CreateItem(HostSession.DragonKeyIndex, 1, 1);
 	}
@@ -473,23 +472,30 @@ public class ModeTests : IClassFixture<ModeFixture>
 	public void Job63QuickClearsTheLevelDungeonOnceTenTimesAndMax()
 	{
 		m_game.Reach(25);
+		int honor;
+		long exp;
+		lock (m_game.Server.State.SyncRoot)
+		{
+			honor = Account.m_info.m_honorPoint;	// 300, and 10 for each PvP fight won so far
+			exp = Account.m_hero.m_exp;
+		}
 		Game.Tap("btn_lvdungeon");
 		Until(() => Game.Screen().Contains("[root level dungeon]"));
 		Assert.Contains("20", Game.Screen());		// the floor 20 row: 10 honor, 2,000 exp
 
 		Game.Tap("btn_quickclear_1");
-		Until(() => User.m_honor == 290);
+		Until(() => User.m_honor == honor - 10);
 		Game.Tap("btn_0");
 		Game.Tap("btn_quickclear_10");
-		Until(() => User.m_honor == 190);
+		Until(() => User.m_honor == honor - 110);
 		Game.Tap("btn_0");
 		Game.Tap("btn_quickclear_max");
-		Until(() => Game.Screen().Contains("38,000"));	// 19 clears x 2,000 exp
+		Until(() => Game.Screen().Contains(((honor - 110) / 10 * 2000).ToString("N0")));	// the clears left x 2,000 exp
 		Assert.Equal(0, User.m_honor);
 		lock (m_game.Server.State.SyncRoot)
 		{
 			Assert.Equal(0, Account.m_info.m_honorPoint);
-			Assert.Equal(30 * 2000, Account.m_hero.m_exp);
+			Assert.Equal(exp + honor / 10 * 2000, Account.m_hero.m_exp);
 			Assert.Equal(Account.m_hero.m_heroLevel, KMonoSingletonGeneratable<KMy>.Instance.ChampInfo.m_level);
 		}
 	}
@@ -681,9 +687,11 @@ public class ModeTests : IClassFixture<ModeFixture>
 		long points;
 		lock (m_game.Server.State.SyncRoot)
 			points = Account.m_pvpCurrSeason.m_point;
+		int honor = User.m_honor;
 		KMonoSingletonGeneratable<KChallengeManager>.Instance.SetNextState(eTOWER_STATE.CLEAR);
 		Assert.True(Game.Until(() => KMonoSingletonGeneratable<KSceneManager>.Instance.GetCurrentSceneType() == eSCENE_TYPE.LOBBY, 30), Game.Screen());
 		Assert.Equal(points + HostSession.PvpWinPoint, User.m_pvpCurrentInfo.m_point);
+		Assert.True(Game.Until(() => User.m_honor == honor + HostSession.PvpWinHonor), Game.Screen());	// honor for the level dungeon
 
 		Assert.True(Game.Until(() => KMonoSingletonGeneratable<KGUI>.Instance.LobbyWindow != null && !Game.Screen().Contains("[root loading]"), 30), Game.Screen());
 		AccountState rival = StartFight();

@@ -1,4 +1,4 @@
-// Stand-in game server: an account's progress rules: the current quest and its progress (QUEST), achievement counts and claimed steps (ACHIEVEMENT), the attendance day (EVENTATTENDANCE), used coupons.
+// Stand-in game server: an account's progress rules: the current quest and its progress (QUEST), achievement counts and claimed steps (ACHIEVEMENT), the attendance day (EVENTATTENDANCE) and the day's tickets, used coupons.
 using System;
 using System.Collections.Generic;
 using TypeDefine;
@@ -148,8 +148,15 @@ namespace Server
 		}
 
 		/// <summary>
-		/// A login on a new day moves attendance one day on (after the last day it starts again at
-		/// 1) and makes that day's reward claimable (m_attendRewardIndex).
+		/// What a day's first login tops the tickets up to: the challenge tower's (its window
+		/// shows "n / 5"), PvP's, and the ad tickets (the ad shop row's five a day).
+		/// </summary>
+		public const int							DailyTickets = 5;
+
+		/// <summary>
+		/// A login on a new day (a new account's first login too) moves attendance one day on
+		/// (after the last day it starts again at 1), makes that day's reward claimable
+		/// (m_attendRewardIndex) and tops the tower, PvP and ad tickets up to DailyTickets.
 		/// </summary>
 		public void CheckAttendance(DateTime now)
 		{
@@ -157,6 +164,9 @@ namespace Server
 			{
 				return;
 			}
+			m_towerCurrSeason.m_ticketCount = Math.Max(m_towerCurrSeason.m_ticketCount, DailyTickets);
+			m_pvpCurrSeason.m_ticketCount = Math.Max(m_pvpCurrSeason.m_ticketCount, DailyTickets);
+			m_info.m_ADTicket = Math.Max(m_info.m_ADTicket, DailyTickets);
 			m_lastAttendDate = now.Date;
 			m_attendDay = m_attendDay >= DEFINE.ACCUM_REWARD_MAX_DAY ? 1 : m_attendDay + 1;
 			m_info.m_attendRewardIndex = m_attendDay;

@@ -119,8 +119,7 @@ namespace Server
 
 		/// <summary>
 		/// The newcomer reward, once, from level 300: the account is marked rewarded
-		/// (m_recommanderStatus, eNEWBIE_REWARD_STATUS). The gift itself goes by mail, which is
-		/// not kept here yet.
+		/// (m_recommanderStatus, eNEWBIE_REWARD_STATUS) and the gift (ServerData.txt) is mailed.
 		/// </summary>
 		[HostHandler(HS_C_Protocol.C2HS_REWARD_NEWVI_USER)]
 		private void OnRewardNewViUser(ref PacketReader reader)
@@ -130,6 +129,7 @@ namespace Server
 			if (m_account.m_hero != null && m_account.m_info.m_recommanderStatus == 0 && m_account.m_hero.m_heroLevel >= NewcomerRewardLevel)
 			{
 				m_account.m_info.m_recommanderStatus = (int)eNEWBIE_REWARD_STATUS.REWARDED;
+				MailProgressReward(0, m_server.State.m_newcomerGift);
 				result = PKT_HS2C_REWARD_NEWVI_USER.Result.SUCCESS;
 			}
 			byte value = (byte)result;

@@ -1,4 +1,4 @@
-// Stand-in game server: host handlers for progress and rewards: quests, achievements, attendance, coupons, event days and the like reward; the push after a floor report.
+// Stand-in game server: host handlers for progress and rewards: quests, achievements, attendance, coupons, event days and the like reward; the action points and pushes after a floor report.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -17,13 +17,21 @@ namespace Server
 		public const int FacebookRewardDiamonds = 2500;
 
 		/// <summary>
-		/// Counts a floor report towards the quest and the achievements (kills, a cleared floor,
-		/// the hero's level) and tells the client what moved (PROGRESS_QUEST,
-		/// UPDATE_ACHIEVEMENT_DATA). The floor report's handler calls it.
+		/// Guild action points (to donate towards the guild dungeon) each monster killed in the
+		/// dungeon earns: the guild window donates 1,000 to 10,000 at a time, and a hundred kills'
+		/// worth opens the dungeon (MAX_GUILD_DONATE_POINT).
+		/// </summary>
+		public const int ActionPointsPerKill = 1000;
+
+		/// <summary>
+		/// Counts a floor report towards the action points, the quest and the achievements
+		/// (kills, a cleared floor, the hero's level) and tells the client what moved
+		/// (PROGRESS_QUEST, UPDATE_ACHIEVEMENT_DATA). The floor report's handler calls it.
 		/// </summary>
 		public void ProgressAfterFloor(MonsterKillInfo kills, bool floorCleared)
 		{
 			int killed = kills == null ? 0 : kills.m_monsterKill + kills.m_championMonsterKill + kills.m_epicMonsterKill + kills.m_bossMonsterKill;
+			m_account.m_actionPoint += (long)killed * ActionPointsPerKill;
 			if (m_account.AddQuestProgress(eQUEST_TYPE.KILL_MONSTER, killed))
 			{
 				PushQuestProgress();

@@ -1,4 +1,4 @@
-// Stand-in game server: the server-wide coupon codes (C2HS_USE_CUPON), set up by the server's owner (a test's setup), no code built in; the devices holding a guest record (the iOS link prompt).
+// Stand-in game server: the server-wide coupon codes (C2HS_USE_CUPON) and the devices holding a guest record (the iOS link prompt), both read from ServerData.txt at the start.
 using System;
 using System.Collections.Generic;
 using TypeDefine;

@@ -54,6 +54,7 @@ namespace Server
 		{
 			StandInServer server = new StandInServer();
 			server.State = new ServerState();
+			server.State.LoadData(System.IO.Path.Combine(AppContext.BaseDirectory, ServerState.DataFileName));
 			server.m_frontListener = new TcpListener(IPAddress.Loopback, frontPort);
 			server.m_hostListener = new TcpListener(IPAddress.Loopback, hostPort);
 			server.m_frontListener.Start();

@@ -147,10 +147,12 @@ namespace UnityEngine
 
 	public sealed class SystemInfo
 	{
-		/// <summary>Fixed for this machine: the stand-in servers see one device.</summary>
+		private static string ms_deviceId = Environment.GetEnvironmentVariable("STANDIN_DEVICE") ?? "standin-device-0001";
+
+		/// <summary>The device the stand-in servers see: STANDIN_DEVICE, else one fixed id.</summary>
 		public static string deviceUniqueIdentifier
 		{
-			get { return "standin-device-0001"; }
+			get { return ms_deviceId; }
 		}
 
 	}
