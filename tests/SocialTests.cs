@@ -476,7 +476,7 @@ public class ModeTests : IClassFixture<ModeFixture>
 		long exp;
 		lock (m_game.Server.State.SyncRoot)
 		{
-			honor = Account.m_info.m_honorPoint;	// 300, and 10 for each PvP fight won so far
+			honor = Account.m_info.m_honorPoint;	// 300, and more for each PvP fight so far
 			exp = Account.m_hero.m_exp;
 		}
 		Game.Tap("btn_lvdungeon");
@@ -491,10 +491,10 @@ public class ModeTests : IClassFixture<ModeFixture>
 		Game.Tap("btn_0");
 		Game.Tap("btn_quickclear_max");
 		Until(() => Game.Screen().Contains(((honor - 110) / 10 * 2000).ToString("N0")));	// the clears left x 2,000 exp
-		Assert.Equal(0, User.m_honor);
+		Assert.Equal(honor % 10, User.m_honor);
 		lock (m_game.Server.State.SyncRoot)
 		{
-			Assert.Equal(0, Account.m_info.m_honorPoint);
+			Assert.Equal(honor % 10, Account.m_info.m_honorPoint);
 			Assert.Equal(exp + honor / 10 * 2000, Account.m_hero.m_exp);
 			Assert.Equal(Account.m_hero.m_heroLevel, KMonoSingletonGeneratable<KMy>.Instance.ChampInfo.m_level);
 		}
@@ -698,6 +698,7 @@ public class ModeTests : IClassFixture<ModeFixture>
 		KMonoSingletonGeneratable<KChallengeManager>.Instance.SetNextState(eTOWER_STATE.FAIL);
 		Assert.True(Game.Until(() => KMonoSingletonGeneratable<KSceneManager>.Instance.GetCurrentSceneType() == eSCENE_TYPE.LOBBY, 30), Game.Screen());
 		Assert.Equal(points + HostSession.PvpWinPoint, User.m_pvpCurrentInfo.m_point);
+		Assert.True(Game.Until(() => User.m_honor == honor + HostSession.PvpWinHonor + HostSession.PvpLoseHonor), Game.Screen());
 		lock (m_game.Server.State.SyncRoot)
 			Assert.Contains(rival.m_hero.m_heroId, Account.m_pvpBeatenBy);
 	}

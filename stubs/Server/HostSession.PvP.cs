@@ -1,4 +1,4 @@
-// Stand-in game server: host handlers for PvP (job 62): the waiting room, the attack and defence presets, the match list, a fight against another player's hero and its result (a win gives honor), the last season's reward.
+// Stand-in game server: host handlers for PvP (job 62): the waiting room, the attack and defence presets, the match list, a fight against another player's hero and its result (honor for each fight), the last season's reward.
 using System.Collections.Generic;
 using HS_C_Packet;
 using PelveVio;
@@ -9,12 +9,13 @@ namespace Server
 	public partial class HostSession
 	{
 		/// <summary>
-		/// Opponents one match list offers, and the season points and honor (spent on the level
-		/// dungeon's quick clears) a won fight gives.
+		/// Opponents one match list offers, the season points a won fight gives, and the honor
+		/// (spent on the level dungeon's quick clears) a won and a lost fight give.
 		/// </summary>
 		public const int MatchingCount = 5;
 		public const int PvpWinPoint = 10;
 		public const int PvpWinHonor = 10;
+		public const int PvpLoseHonor = 5;
 
 		/// <summary>
 		/// The last season's reward state (head 0), then this season's points and tickets.
@@ -144,7 +145,7 @@ namespace Server
 		}
 
 		/// <summary>
-		/// The fight's end: a win gives PvpWinPoint points and PvpWinHonor honor, a loss marks the opponent for revenge
+		/// The fight's end: honor either way (PvpWinHonor, PvpLoseHonor); a win gives PvpWinPoint points, a loss marks the opponent for revenge
 		/// (YOU_LOSE). UNKNOWN_ERROR for another hero than the one fought. The new place and
 		/// the opponent (head 0), then the season's points and tickets.
 		/// </summary>
@@ -160,8 +161,6 @@ namespace Server
 				if (pkt.m_victoryFlag == 1)
 				{
 					m_account.m_pvpCurrSeason.m_point += PvpWinPoint;
-					m_account.m_info.m_honorPoint += PvpWinHonor;
-					PushCurrentMoney();
 					m_account.m_pvpBeatenBy.Remove(target.m_hero.m_heroId);
 					result = PKT_HS2C_PVP_END_BATTLE.Result.SUCCESS;
 				}
@@ -173,6 +172,8 @@ namespace Server
 					}
 					result = PKT_HS2C_PVP_END_BATTLE.Result.YOU_LOSE;
 				}
+				m_account.m_info.m_honorPoint += result == PKT_HS2C_PVP_END_BATTLE.Result.SUCCESS ? PvpWinHonor : PvpLoseHonor;
+				PushCurrentMoney();
 				List<AccountState> ladder = m_server.State.PvpLadder();
 				W2RankingInfo mine = new W2RankingInfo();
 				mine.m_rank = ladder.IndexOf(m_account) + 1;
