@@ -29,14 +29,13 @@ public static class GameCenterManager
 	private static GK_Player ms_player = PlayerNamed(Environment.GetEnvironmentVariable("STANDIN_GAMECENTER"));
 
 	// The Game Center player, named by the STANDIN_GAMECENTER environment variable (its id and
-	// alias); null when unset: nobody is signed in. Tests may set it.
+	// alias); null when unset: nobody is signed in.
 	public static GK_Player Player
 	{
 		get { return ms_player; }
-		set { ms_player = value; }
 	}
 
-	public static GK_Player PlayerNamed(string name)
+	private static GK_Player PlayerNamed(string name)
 	{
 		if (string.IsNullOrEmpty(name))
 			return null;
