@@ -145,8 +145,8 @@ namespace Server
 		}
 
 		/// <summary>
-		/// The fight's end: honor either way (PvpWinHonor, PvpLoseHonor); a win gives PvpWinPoint points, a loss marks the opponent for revenge
-		/// (YOU_LOSE). UNKNOWN_ERROR for another hero than the one fought. The new place and
+		/// The fight's end: honor either way (PvpWinHonor, PvpLoseHonor); a win gives PvpWinPoint
+		/// points, a loss marks the opponent for revenge (YOU_LOSE). UNKNOWN_ERROR for another hero than the one fought. The new place and
 		/// the opponent (head 0), then the season's points and tickets.
 		/// </summary>
 		[HostHandler(HS_C_Protocol.C2HS_PVP_END_BATTLE)]
