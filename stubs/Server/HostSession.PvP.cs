@@ -1,4 +1,4 @@
-// Stand-in game server: host handlers for PvP (job 62): the waiting room, the attack and defence presets, the match list, a fight against another player's hero and its result, the last season's reward.
+// Stand-in game server: host handlers for PvP (job 62): the waiting room, the attack and defence presets, the match list, a fight against another player's hero and its result (honor for each fight), the last season's reward.
 using System.Collections.Generic;
 using HS_C_Packet;
 using PelveVio;
@@ -9,10 +9,13 @@ namespace Server
 	public partial class HostSession
 	{
 		/// <summary>
-		/// Opponents one match list offers, and the points a won fight gives.
+		/// Opponents one match list offers, the season points a won fight gives, and the honor
+		/// (spent on the level dungeon's quick clears) a won and a lost fight give.
 		/// </summary>
 		public const int MatchingCount = 5;
 		public const int PvpWinPoint = 10;
+		public const int PvpWinHonor = 10;
+		public const int PvpLoseHonor = 5;
 
 		/// <summary>
 		/// The last season's reward state (head 0), then this season's points and tickets.
@@ -142,8 +145,8 @@ namespace Server
 		}
 
 		/// <summary>
-		/// The fight's end: a win gives PvpWinPoint points, a loss marks the opponent for revenge
-		/// (YOU_LOSE). UNKNOWN_ERROR for another hero than the one fought. The new place and
+		/// The fight's end: honor either way (PvpWinHonor, PvpLoseHonor); a win gives PvpWinPoint
+		/// points, a loss marks the opponent for revenge (YOU_LOSE). UNKNOWN_ERROR for another hero than the one fought. The new place and
 		/// the opponent (head 0), then the season's points and tickets.
 		/// </summary>
 		[HostHandler(HS_C_Protocol.C2HS_PVP_END_BATTLE)]
@@ -169,6 +172,8 @@ namespace Server
 					}
 					result = PKT_HS2C_PVP_END_BATTLE.Result.YOU_LOSE;
 				}
+				m_account.m_info.m_honorPoint += result == PKT_HS2C_PVP_END_BATTLE.Result.SUCCESS ? PvpWinHonor : PvpLoseHonor;
+				PushCurrentMoney();
 				List<AccountState> ladder = m_server.State.PvpLadder();
 				W2RankingInfo mine = new W2RankingInfo();
 				mine.m_rank = ladder.IndexOf(m_account) + 1;
