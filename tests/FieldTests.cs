@@ -302,6 +302,8 @@ public class FieldTests : FieldTestBase, IClassFixture<SpentScrollsFixture>
 		Assert.True(Game.Until(() => FloorState == eGAME_STATE.FLOOR_CLEAR, 30), Report());
 		int gold = ChampInfo.m_gainGold;
 		int items = ChampInfo.m_floorInventory.Count;
+		// Rune letters go to the server's letters, not the bag.
+		int letters = ChampInfo.m_floorInventory.FindAll(i => i.m_type == eITEM_TYPE.RUNE).Count;
 		Assert.True(gold > 0, Report());
 		Assert.True(items > 0, Report());
 		Assert.Contains(KString.FormatSubstring("{0:N}", ".", (int)ChampInfo.m_pickupGold), Game.Screen());
@@ -309,7 +311,7 @@ public class FieldTests : FieldTestBase, IClassFixture<SpentScrollsFixture>
 		// The floor report puts them in the server's travel bag, and the bag comes back with ids.
 		Assert.True(Game.Until(() => Playing() && (int)ChampInfo.m_floorNumber == 2, 30), Report());
 		lock (m_game.Server.State.SyncRoot)
-			Assert.Equal(bagBefore + items, Account.TravelBagItemCount());
+			Assert.Equal(bagBefore + items - letters, Account.TravelBagItemCount());
 		Assert.True(ChampInfo.m_inventory.Count > 0, Report());
 		Assert.True(ChampInfo.m_inventory.TrueForAll(i => i.m_ID != 0));
 	}
@@ -335,6 +337,8 @@ public class FieldTests : FieldTestBase, IClassFixture<SpentScrollsFixture>
 			Assert.Equal(2, Account.m_fieldFloor);
 			// The kills count towards the quest (the first one is a kill quest).
 			Assert.True(Account.m_info.m_questProgress > 0);
+			// And on the worn gear (the item quest of an evolving item).
+			Assert.Contains(Account.m_items.Values, i => i.m_equipSlot != 0 && i.m_killedMonsterCount >= report.m_kills.m_monsterKill);
 		}
 
 		// The last floor (kept as the floor to come back to): the dungeon is finished instead of

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using Server;
@@ -453,6 +454,25 @@ public class ProgressRuleTests
 		Assert.Equal(12, account.AddAchievementCount(eACHIEVEMENT_TYPE.LEVEL_UP, 0).m_currentCount);
 		account.m_hero.m_heroLevel = 3;
 		Assert.Null(account.AddAchievementCount(eACHIEVEMENT_TYPE.LEVEL_UP, 0));
+	}
+
+	[Fact]
+	public void FloorLootTakesRuneLettersAndKeepsDroppedGearUnidentified()
+	{
+		AccountState account = new ServerState().GetOrCreateAccount("rules");
+		account.CreateHero(1, "Rules");
+		// The client sends its gear and rune drops without an index, its consumables with one.
+		W2SimpleItem sword = new W2SimpleItem { m_itemType = (ushort)eITEM_TYPE.WEAPON, m_itemClass = (ushort)eITEM_CLASS.RARE, m_itemCount = 1 };
+		W2SimpleItem letter = new W2SimpleItem { m_itemType = (ushort)eITEM_TYPE.RUNE, m_itemClass = (ushort)eITEM_CLASS.RARE, m_itemCount = 1 };
+		W2SimpleItem scroll = new W2SimpleItem { m_itemIndex = 900005, m_itemType = (ushort)eITEM_TYPE.CONSUMABLE, m_itemCount = 1 };
+		List<W2Item> added = account.AddFloorLoot(new List<W2SimpleItem> { sword, letter, scroll }, 1);
+		Assert.Equal(2, added.Count);
+		Assert.Equal(0, added[0].m_itemBase.m_isIdentifyed);
+		Assert.Equal("RARE", ServerTables.Get("ITEM_WEAPON").Get(ServerTables.FindItem(added[0].m_itemBase.m_itemIndex).m_row, "m_class"));
+		Assert.Equal(1, added[1].m_itemBase.m_isIdentifyed);
+		Assert.InRange(letter.m_itemIndex, 600001u, 600005u);
+		Assert.Equal(1, account.RuneLetterCount((int)letter.m_itemIndex));
+		Assert.Null(account.AddFloorLoot(new List<W2SimpleItem> { new W2SimpleItem { m_itemIndex = 123, m_itemCount = 1 } }, 1));
 	}
 
 	[Fact]

@@ -94,9 +94,11 @@ namespace Server
 		}
 
 		/// <summary>
-		/// Puts floor loot into the travel bag (one slot per item) as new identified items, as
-		/// many as the bag has free slots for; the new items, or null and nothing added when an
-		/// item is unknown.
+		/// Puts floor loot into the travel bag (one slot per item) as new items, as many as the
+		/// bag has free slots for; gear stays unidentified, as the client makes it. Loot the client
+		/// sent without an index (its gear and rune drops) becomes an item the floor drops of its
+		/// type (DropIndex); a rune letter goes to the letters. The new items, or null and nothing
+		/// added when an item is unknown.
 		/// </summary>
 		public List<W2Item> AddFloorLoot(List<W2SimpleItem> loot, int floor)
 		{
@@ -107,6 +109,10 @@ namespace Server
 			}
 			for (int i = 0; i < loot.Count; ++i)
 			{
+				if (loot[i].m_itemIndex == 0)
+				{
+					loot[i].m_itemIndex = ServerTables.DropIndex((eITEM_TYPE)loot[i].m_itemType, (eITEM_CLASS)loot[i].m_itemClass, floor, m_server.m_itemRandom);
+				}
 				if (ServerTables.FindItem(loot[i].m_itemIndex) == null || loot[i].m_itemCount < 1)
 				{
 					return null;
@@ -115,8 +121,14 @@ namespace Server
 			List<W2Item> added = new List<W2Item>();
 			for (int i = 0; i < loot.Count; ++i)
 			{
+				if (ServerTables.FindItem(loot[i].m_itemIndex).m_table == "ITEM_RUNEALPHABET")
+				{
+					AddRuneLetters((int)loot[i].m_itemIndex, loot[i].m_itemCount);
+					continue;
+				}
 				W2Item item = CreateItem(loot[i].m_itemIndex, loot[i].m_itemCount, floor);
 				item.m_itemBase.m_itemClass = loot[i].m_itemClass;
+				item.m_itemBase.m_isIdentifyed = (byte)(IsGear(item) ? 0 : 1);
 				item.m_inTravelBag = 1;
 				added.Add(item);
 			}
@@ -125,7 +137,7 @@ namespace Server
 
 		/// <summary>
 		/// Adds exp and sets the level the LEVELTABLE m_exp thresholds give (the total a level
-		/// ends at); true when the level rose.
+		/// ends at) and that level's stats; true when the level rose.
 		/// </summary>
 		public bool AddHeroExp(long exp)
 		{
@@ -143,6 +155,14 @@ namespace Server
 			}
 			bool up = level != m_hero.m_heroLevel;
 			m_hero.m_heroLevel = level;
+			if (up)
+			{
+				// The stats of the level, as the client's KChampionInfo.LevelUp sets them.
+				string[] row = levels.FindRow(level);
+				m_hero.m_statusInfo.m_str = levels.GetInt(row, "m_str");
+				m_hero.m_statusInfo.m_vit = levels.GetInt(row, "m_vit");
+				m_hero.m_statusInfo.m_int = levels.GetInt(row, "m_int");
+			}
 			return up;
 		}
 

@@ -98,7 +98,7 @@ namespace Server
 		/// <summary>
 		/// The item tables; an item index is looked up in each.
 		/// </summary>
-		private static readonly string[] ms_itemTables = { "ITEM_WEAPON", "ITEM_ARMOR", "ITEM_ACCESSORY", "ITEM_CONSUMABLE", "ITEM_RUNE" };
+		private static readonly string[] ms_itemTables = { "ITEM_WEAPON", "ITEM_ARMOR", "ITEM_ACCESSORY", "ITEM_CONSUMABLE", "ITEM_RUNE", "ITEM_RUNEALPHABET" };
 
 		private static Dictionary<string, ServerTable> ms_tables = new Dictionary<string, ServerTable>();
 
@@ -149,6 +149,36 @@ namespace Server
 				return item;
 			}
 			return null;
+		}
+
+		/// <summary>
+		/// An item a floor drops for a drop of that type and class: drawn among the item rows of
+		/// the type whose m_dropFloor is 1..floor, of the class when some are; 0 when none.
+		/// </summary>
+		public static uint DropIndex(eITEM_TYPE type, eITEM_CLASS itemClass, int floor, Random random)
+		{
+			List<uint> all = new List<uint>();
+			List<uint> ofClass = new List<uint>();
+			for (int i = 0; i < ms_itemTables.Length; ++i)
+			{
+				ServerTable table = Get(ms_itemTables[i]);
+				for (int r = 0; table != null && table.Column("m_dropFloor") >= 0 && r < table.m_rows.Count; ++r)
+				{
+					string[] row = table.m_rows[r];
+					int dropFloor = table.GetInt(row, "m_dropFloor");
+					if (table.Get(row, "m_type") != type.ToString() || dropFloor < 1 || dropFloor > floor)
+					{
+						continue;
+					}
+					all.Add(uint.Parse(row[0], CultureInfo.InvariantCulture));
+					if (table.Get(row, "m_class") == itemClass.ToString())
+					{
+						ofClass.Add(all[all.Count - 1]);
+					}
+				}
+			}
+			List<uint> pool = ofClass.Count > 0 ? ofClass : all;
+			return pool.Count > 0 ? pool[random.Next(pool.Count)] : 0;
 		}
 
 		private static string FindDataFolder()
