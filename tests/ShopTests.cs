@@ -516,13 +516,24 @@ public class ShopTests : IClassFixture<LobbyFixture>
 			items = Account.m_items.Count;
 		Game.Tap("btn_accum");
 		Assert.True(Game.Until(() => Game.Screen().Contains("[root item]")), Game.Screen());
-		// The box's legendary item comes with its options and shows under its own class.
-		Assert.DoesNotContain(KItem.GetItemClassName(eITEM_CLASS.NORMAL) + " ", Game.Screen());
+		uint boxItem = 0;
+		ulong newest = 0;
 		lock (m_game.Server.State.SyncRoot)
 		{
 			Assert.Equal(0, Account.m_info.m_gambleFeverCount);
 			Assert.Equal(items + 1, Account.m_items.Count);
+			foreach (W2Item item in Account.m_items.Values)
+			{
+				if (item.m_itemBase.m_itemId > newest)
+				{
+					newest = item.m_itemBase.m_itemId;
+					boxItem = item.m_itemBase.m_itemIndex;
+				}
+			}
 		}
+		// The box's legendary item comes with its options and shows under its own class (the
+		// window may also show the worn item, which is normal).
+		Assert.DoesNotContain(KMonoSingletonGeneratable<KLanguageManager>.Instance.GetItemText((int)boxItem) + " | " + KItem.GetItemClassName(eITEM_CLASS.NORMAL) + " ", Game.Screen());
 		Assert.Equal(0, KMonoSingletonGeneratable<KMy>.Instance.m_gambleFeverCount);
 	}
 
