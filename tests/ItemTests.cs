@@ -63,7 +63,7 @@ public class ItemTests : IClassFixture<LobbyFixture>
 		int total;
 		lock (m_game.Server.State.SyncRoot)
 		{
-			W2Item stack = Account.AddToStack(itemIndex, count);
+			W2Item stack = Account.AddToStack(itemIndex, count, null);
 			total = stack.m_itemBase.m_itemCount;
 			Account.m_session.PushChangedItems(new W2Item[] { stack });
 		}

@@ -482,7 +482,7 @@ public class ShopTests : IClassFixture<LobbyFixture>
 			Assert.Equal(50, Account.m_info.m_cash);
 		lock (m_game.Server.State.SyncRoot)
 		{
-			List<W2Item> stone = new List<W2Item> { Account.AddToStack(900010, 1) };
+			List<W2Item> stone = new List<W2Item> { Account.AddToStack(900010, 1, null) };
 			Account.m_session.Push(HS_C_Protocol.HS2C_GET_MY_ITEMS, new PKT_HS2C_GET_MY_ITEMS(ref stone).Serialize);
 		}
 		Assert.True(Game.Until(() => User.GetGambleStonCount() == 1));

@@ -562,7 +562,7 @@ public class ModeTests : IClassFixture<ModeFixture>
 		lock (m_game.Server.State.SyncRoot)
 		{
 			Assert.Equal(1, Account.m_pvpPrevSeason.m_rewardFlag);
-			Assert.Equal(2, Account.StackCount(29));
+			Assert.Equal(2, Account.m_items.Values.Count(i => i.m_itemBase.m_itemIndex == 29));
 		}
 
 		Game.Tap("RANK_CHALLENGE");

@@ -46,9 +46,19 @@ namespace Server
 
 		/// <summary>
 		/// Adds count to the warehouse stack of itemIndex (made if there is none) and returns it.
+		/// A random box is kept one item per box instead (the client's "open all" opens one item
+		/// a box): the new boxes but the one returned go into made.
 		/// </summary>
-		public W2Item AddToStack(uint itemIndex, int count)
+		public W2Item AddToStack(uint itemIndex, int count, List<W2Item> made)
 		{
+			if (Array.IndexOf(HostSession.ms_randomBoxes, itemIndex) >= 0)
+			{
+				for (; count > 1; --count)
+				{
+					made.Add(CreateItem(itemIndex, 1, 1));
+				}
+				return CreateItem(itemIndex, 1, 1);
+			}
 			W2Item stack = FindStack(itemIndex);
 			if (stack == null)
 			{

@@ -13,7 +13,7 @@ namespace Server
 		/// The random boxes (enigmatic symbols) KCharacterWindow opens, and the ITEM_RANDOMBOX
 		/// count column each one draws from (m_count1..6).
 		/// </summary>
-		private static readonly uint[]		ms_randomBoxes = { 8, 27, 28, 29, 910001, 910002, 910003, 910004 };
+		internal static readonly uint[]		ms_randomBoxes = { 8, 27, 28, 29, 910001, 910002, 910003, 910004 };
 		private static readonly int[]		ms_randomBoxCountColumns = { 1, 2, 3, 4, 5, 5, 6, 6 };
 
 		/// <summary>
@@ -199,7 +199,7 @@ namespace Server
 					extracted.Add(items[i].m_itemBase.m_itemId);
 					m_account.RemoveItem(items[i].m_itemBase.m_itemId);
 				}
-				W2Item stack = m_account.AddToStack(AccountState.RefineStoneIndex, stones);
+				W2Item stack = m_account.AddToStack(AccountState.RefineStoneIndex, stones, null);
 				PushChangedItems(new W2Item[] { stack });
 				W2Item got = new W2Item();
 				got.m_itemBase.m_itemIndex = AccountState.RefineStoneIndex;
@@ -334,7 +334,7 @@ namespace Server
 						}
 						else if (row != null)
 						{
-							changed.Add(m_account.AddToStack(index, count));
+							changed.Add(m_account.AddToStack(index, count, changed));
 						}
 					}
 					opened.Add(draw);

@@ -79,7 +79,7 @@ namespace Server
 						}
 						else if (IsStackedItem(content.m_itemIndex))
 						{
-							item = m_account.AddToStack(content.m_itemIndex, content.m_itemCount);
+							item = m_account.AddToStack(content.m_itemIndex, content.m_itemCount, made);
 						}
 						else
 						{

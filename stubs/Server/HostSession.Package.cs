@@ -253,7 +253,7 @@ namespace Server
 				}
 				else if (IsStackedItem(index))
 				{
-					item = m_account.AddToStack(index, itemCount);
+					item = m_account.AddToStack(index, itemCount, made);
 				}
 				else
 				{

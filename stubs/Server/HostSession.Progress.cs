@@ -71,7 +71,7 @@ namespace Server
 		/// Gives a reward item: diamonds and gold to the purse, a consumable onto its stack,
 		/// anything else as a new item. Returns the item the client must be sent, or null.
 		/// </summary>
-		private W2Item GrantProgressReward(uint itemIndex, int count)
+		private W2Item GrantProgressReward(uint itemIndex, int count, List<W2Item> made)
 		{
 			switch (itemIndex)
 			{
@@ -85,7 +85,7 @@ namespace Server
 			ServerItemRow row = ServerTables.FindItem(itemIndex);
 			if (row != null && row.m_type == eITEM_TYPE.CONSUMABLE)
 			{
-				return m_account.AddToStack(itemIndex, count);
+				return m_account.AddToStack(itemIndex, count, made);
 			}
 			return m_account.CreateItem(itemIndex, count, 1);
 		}
@@ -127,10 +127,10 @@ namespace Server
 				int gold = itemIndex == AccountState.GoldIndex ? count : 0;
 				int diamond = itemIndex == AccountState.DiamondIndex ? count : 0;
 				List<W2SimpleItem> shown = new List<W2SimpleItem>();
-				W2Item item = GrantProgressReward(itemIndex, count);
+				List<W2Item> items = new List<W2Item>();
+				W2Item item = GrantProgressReward(itemIndex, count, items);
 				if (item != null)
 				{
-					List<W2Item> items = new List<W2Item>();
 					items.Add(item);
 					Push(HS_C_Protocol.HS2C_GET_MY_ITEMS, new PKT_HS2C_GET_MY_ITEMS(ref items).Serialize);
 					W2SimpleItem simple = new W2SimpleItem();
@@ -177,7 +177,7 @@ namespace Server
 						uint itemIndex = (uint)table.GetInt(steps[s], "m_rewardItemIndex");
 						int count = table.GetInt(steps[s], "m_rewardItemCount");
 						diamonds += itemIndex == AccountState.DiamondIndex ? count : 0;
-						W2Item item = GrantProgressReward(itemIndex, count);
+						W2Item item = GrantProgressReward(itemIndex, count, items);
 						if (item != null && !items.Contains(item))
 						{
 							items.Add(item);
@@ -220,10 +220,10 @@ namespace Server
 			byte value = (byte)PKT_HS2C_REWARD_ATTEND_EVENT.Result.UNKNOWN_ERROR;
 			if (row != null)
 			{
-				W2Item item = GrantProgressReward((uint)table.GetInt(row, "m_itemIndex"), table.GetInt(row, "m_itemCount"));
+				List<W2Item> items = new List<W2Item>();
+				W2Item item = GrantProgressReward((uint)table.GetInt(row, "m_itemIndex"), table.GetInt(row, "m_itemCount"), items);
 				if (item != null)
 				{
-					List<W2Item> items = new List<W2Item>();
 					items.Add(item);
 					Push(HS_C_Protocol.HS2C_GET_MY_ITEMS, new PKT_HS2C_GET_MY_ITEMS(ref items).Serialize);
 				}

@@ -170,7 +170,7 @@ namespace Server
 					m_account.m_info.m_gold += count;
 					continue;
 				}
-				W2Item item = IsStackedItem(index) ? m_account.AddToStack(index, count) : m_account.CreateItem(index, count, 1);
+				W2Item item = IsStackedItem(index) ? m_account.AddToStack(index, count, made) : m_account.CreateItem(index, count, 1);
 				if (item != null)
 				{
 					made.Add(item);
