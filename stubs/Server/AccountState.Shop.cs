@@ -84,6 +84,23 @@ namespace Server
 			return AddMail(mail);
 		}
 
+		/// <summary>
+		/// Mails a bought package's bonus (m_bonusIndex x m_bonusCount), and for a package that is
+		/// sold as its item, that item (m_itemIndex, one), titled with its name.
+		/// </summary>
+		public W2MailInfo MailPackageItem(ServerTable table, string[] row, bool withItem)
+		{
+			W2MailInfo mail = new W2MailInfo();
+			mail.m_mailTitle = table.Get(row, "m_name");
+			mail.m_sender = "Shop";
+			if (withItem)
+			{
+				AddMailItem(mail, table.GetInt(row, "m_itemIndex"), 1);
+			}
+			AddMailItem(mail, table.GetInt(row, "m_bonusIndex"), table.GetInt(row, "m_bonusCount"));
+			return AddMail(mail);
+		}
+
 		private static void AddMailItem(W2MailInfo mail, int itemIndex, int count)
 		{
 			if (itemIndex == 0 || count <= 0)

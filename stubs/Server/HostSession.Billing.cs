@@ -43,8 +43,8 @@ namespace Server
 		/// Checks a store purchase: the signature must be the store's, the purchase made
 		/// (purchaseState 0) for a bill of this account (developerPayload = its transaction id)
 		/// with the bill's product (plus the client's "_g") and shop index. Then the goods are
-		/// granted (SHOP and the game speed package: mailed; SHOPPACKAGE: the package activated),
-		/// once per order id; a granted order answers ALREADY_CONSUM. Anything else: UNKNOWN_ERROR,
+		/// granted (SHOP and the game speed package: mailed; SHOPPACKAGE: the package activated;
+		/// a package's bonus: mailed), once per order id; a granted order answers ALREADY_CONSUM. Anything else: UNKNOWN_ERROR,
 		/// nothing granted.
 		/// </summary>
 		[HostHandler(HS_C_Protocol.C2HS_CHECK_BILL)]
@@ -84,15 +84,14 @@ namespace Server
 				{
 					ServerTable table = ServerTables.Get(bill.m_table);
 					string[] row = table.FindRow(bill.m_index);
-					if (bill.m_table == "SHOPPACKAGE" && bill.m_index == GameSpeedPackageIndex)
+					if (bill.m_table == "SHOPPACKAGE")
 					{
-						m_account.MailPackageItem(table, row, true);
-						m_account.m_info.m_vPoint += table.GetInt(row, "m_price");
-					}
-					else if (bill.m_table == "SHOPPACKAGE")
-					{
-						ActivatePackage(bill.m_index);
-						m_account.MailPackageItem(table, row, false);
+						bool soldAsItem = bill.m_index == GameSpeedPackageIndex;
+						if (!soldAsItem)
+						{
+							ActivatePackage(bill.m_index);
+						}
+						m_account.MailPackageItem(table, row, soldAsItem);
 						m_account.m_info.m_vPoint += table.GetInt(row, "m_price");
 					}
 					else

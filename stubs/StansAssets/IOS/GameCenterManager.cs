@@ -1,5 +1,5 @@
-// Plain stand-in for Stan's Assets' Game Center: the player is the one STANDIN_GAMECENTER names
-// (none when unset); Init and RetrievePlayerSignature report failure at once.
+// Plain stand-in for Stan's Assets' Game Center: the player is never authenticated; Init and
+// RetrievePlayerSignature report failure at once.
 using System;
 using SA.Common.Models;
 
@@ -26,23 +26,10 @@ public static class GameCenterManager
 	public static event Action<Result> OnAuthFinished;
 	public static event Action<GK_PlayerSignatureResult> OnPlayerSignatureRetrieveResult;
 
-	private static GK_Player ms_player = PlayerNamed(Environment.GetEnvironmentVariable("STANDIN_GAMECENTER"));
-
-	// The Game Center player, named by the STANDIN_GAMECENTER environment variable (its id and
-	// alias); null when unset: nobody is signed in.
+	// Null: nobody is signed in to Game Center.
 	public static GK_Player Player
 	{
-		get { return ms_player; }
-	}
-
-	private static GK_Player PlayerNamed(string name)
-	{
-		if (string.IsNullOrEmpty(name))
-			return null;
-		GK_Player player = new GK_Player();
-		player.Id = name;
-		player.Alias = name;
-		return player;
+		get { return null; }
 	}
 
 	public static void Init()
