@@ -342,6 +342,16 @@ public class ItemTests : IClassFixture<LobbyFixture>
 		Assert.True(Game.Until(() => My.User.GetItemByItemID(id) != null && My.ChampInfo.m_inventory.Count == 0));
 		Assert.Equal(0, OnServer(a => (int)a.FindItem(id).m_inTravelBag));
 
+		// A consumable joins its warehouse stack, which the enchant and soul-stone steps read.
+		ulong stack = Give(900102, 2);
+		ulong stones = Give(900102, 3, item => item.m_inTravelBag = 1);
+		Game.Tap("btn_bag");
+		Game.Tap("item_0");
+		Game.Tap("btn_put_warehouse");
+		Assert.True(Game.Until(() => My.User.GetItemByItemID(stack) != null && My.User.GetItemByItemID(stack).m_count == 5 && My.ChampInfo.m_inventory.Count == 0));
+		Assert.Null(My.User.GetItemByItemID(stones));
+		Assert.Equal(5, OnServer(a => a.StackCount(900102)));
+
 		Give(200012, 1, item => item.m_inTravelBag = 1);
 		Game.Tap("btn_bag");
 		int slots = My.ChampInfo.m_bagSlotCount;

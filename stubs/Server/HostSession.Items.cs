@@ -486,7 +486,8 @@ namespace Server
 		}
 
 		/// <summary>
-		/// Moves travel bag items into the warehouse, refused when they do not all fit.
+		/// Moves travel bag items into the warehouse, refused when they do not all fit. A consumable
+		/// joins its warehouse stack (AddToStack; a random box stays one item per box).
 		/// </summary>
 		[HostHandler(HS_C_Protocol.C2HS_TRAVELBAG_TO_STORAGE_ITEM)]
 		private void OnTravelBagToStorageItem(ref PacketReader reader)
@@ -504,12 +505,20 @@ namespace Server
 			List<ulong> moved = new List<ulong>();
 			if (known && m_account.FreeWarehouseSlots() >= items.Count)
 			{
+				List<W2Item> changed = new List<W2Item>();
 				for (int i = 0; i < items.Count; ++i)
 				{
-					items[i].m_inTravelBag = 0;
 					moved.Add(items[i].m_itemBase.m_itemId);
+					if (IsStackedItem(items[i].m_itemBase.m_itemIndex) && m_account.FindStack(items[i].m_itemBase.m_itemIndex) != null)
+					{
+						m_account.RemoveItem(items[i].m_itemBase.m_itemId);
+						changed.Add(m_account.AddToStack(items[i].m_itemBase.m_itemIndex, items[i].m_itemBase.m_itemCount, changed));
+						continue;
+					}
+					items[i].m_inTravelBag = 0;
+					changed.Add(items[i]);
 				}
-				PushChangedItems(items);
+				PushChangedItems(changed);
 				result = (byte)PKT_HS2C_TRAVELBAG_TO_STORAGE_ITEM.Result.SUCCESS;
 			}
 			Reply(pkt.m_taskId, HS_C_Protocol.HS2C_TRAVELBAG_TO_STORAGE_ITEM, new PKT_HS2C_TRAVELBAG_TO_STORAGE_ITEM(ref result, ref moved).Serialize);
