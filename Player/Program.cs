@@ -70,8 +70,8 @@ public static class Program
 	}
 
 	/// <summary>
-	/// Clicks the newest active object with that name (or whose path ends with it), waiting for it to
-	/// appear and take clicks; "name=text" selects that object's input and types the text into it instead.
+	/// Clicks the newest active object with that name (or whose path ends with it) that takes the click,
+	/// waiting for one; "name=text" selects the newest such object's input and types the text into it instead.
 	/// </summary>
 	static void Tap(string line)
 	{
@@ -85,7 +85,7 @@ public static class Program
 				UICamera.selectedObject = target;	// typing goes to the selected input, as after a tap on it
 				target.GetComponent<UIInput>().value = line.Substring(split + 1);
 			}
-			if (target != null && (split >= 0 || UICamera.SendClick(target)))
+			if (target != null && (split >= 0 || FindAll(name).FindLast(UICamera.SendClick) != null))
 			{
 				Console.WriteLine("> " + line);
 				return;
@@ -97,14 +97,20 @@ public static class Program
 
 	public static GameObject Find(string name)
 	{
-		GameObject found = null;
+		List<GameObject> all = FindAll(name);
+		return all.Count > 0 ? all[all.Count - 1] : null;
+	}
+
+	static List<GameObject> FindAll(string name)
+	{
+		List<GameObject> found = new List<GameObject>();
 		foreach (Transform t in UnityEngine.Object.FindObjectsOfType<Transform>())
 		{
 			string path = t.name;
 			for (Transform p = t.parent; p != null; p = p.parent)
 				path = p.name + "/" + path;
 			if (t.name == name || path.EndsWith("/" + name))
-				found = t.gameObject;
+				found.Add(t.gameObject);
 		}
 		return found;
 	}

@@ -36,7 +36,7 @@ public class RuneFixture : LobbyFixture
 		account.CreateItem(700001, 1, 1);		// Rune of Might (slot 1)
 		account.CreateItem(100003, 1, 1);		// Flame Edge, which takes the word Blazing Blade
 		account.CreateItem(200006, 1, 1);		// Feather Wings, item book entry 2 (DEF_PER 5)
-		account.CreateItem(900102, 25, 1);		// Battle Hound soul stones (20 make it)
+		account.CreateItem(900102, 8, 1);		// Battle Hound soul stones (3 make it)
 		account.AddCostume(5001);
 	}
 }
