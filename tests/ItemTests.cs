@@ -371,7 +371,7 @@ public class ItemTests : IClassFixture<LobbyFixture>
 		ulong third = Give(27);
 		OpenCharacter();
 		TapWarehouseItem(first);
-		Assert.Contains("Open it from the warehouse.", Game.Screen());
+		Assert.Contains("Open all of them? (Cancel opens one.)", Game.Screen());
 		Game.Tap("btn_2");
 		Assert.True(UntilServer(a => a.FindItem(first) == null));
 		Assert.True(Game.Until(() => My.User.GetItemByItemID(first) == null && Gui.ItemWindow != null));
