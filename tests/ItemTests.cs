@@ -473,6 +473,26 @@ public class ItemTests : IClassFixture<LobbyFixture>
 	}
 
 	[Fact]
+	public void BatchIdentifyByGradeTakesAsManyAsTheScrolls()
+	{
+		ulong[] rares = { Give(200002, 1, item => item.m_itemBase.m_isIdentifyed = 0), Give(200002, 1, item => item.m_itemBase.m_isIdentifyed = 0), Give(200002, 1, item => item.m_itemBase.m_isIdentifyed = 0) };
+		ulong legend = Give(200008, 1, item => item.m_itemBase.m_isIdentifyed = 0);
+		GiveStack(AccountState.IdentifyScrollIndex, 2);
+		OpenCharacter();
+		Game.Tap("tgl_identify");
+		Game.Tap("btn_batch");
+		Assert.Contains("[root batch] Identify all", Game.Screen());
+		SetToggle("pos_other/rare", true);
+		SetToggle("pos_other/legend", false);
+		SetToggle("pos_other/set", false);
+		Game.Tap("btn_ok");
+		Assert.True(UntilServer(a => a.StackCount(AccountState.IdentifyScrollIndex) == 0));
+		Assert.Equal(2, OnServer(a => Array.FindAll(rares, id => a.FindItem(id).m_itemBase.m_isIdentifyed == 1).Length));
+		Assert.Equal(0, OnServer(a => a.FindItem(legend).m_itemBase.m_isIdentifyed));
+		Assert.True(Game.Until(() => My.User.GetItemByItemIndex((int)AccountState.IdentifyScrollIndex) == null));
+	}
+
+	[Fact]
 	public void EvolveAMaxLevelItemThatKilledEnough()
 	{
 		ulong sword = My.ChampInfo.GetEquipWeaponItem().m_ID;
