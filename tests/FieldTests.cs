@@ -341,6 +341,8 @@ public class FieldTests : FieldTestBase, IClassFixture<SpentScrollsFixture>
 			// And on the worn gear (the item quest of an evolving item).
 			Assert.Contains(Account.m_items.Values, i => i.m_equipSlot != 0 && i.m_killedMonsterCount >= report.m_kills.m_monsterKill);
 		}
+		// The item window reads the count the server sends back.
+		Assert.True(Game.Until(() => ChampInfo.GetEquipWeaponItem().m_killedMonsterCount >= 10));
 
 		// The last floor (kept as the floor to come back to): the dungeon is finished instead of
 		// going on.

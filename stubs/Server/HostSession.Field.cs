@@ -283,16 +283,18 @@ namespace Server
 				List<W2RuneElementInfo> letters = account.m_runeElements;
 				Push(HS_C_Protocol.HS2C_GET_ITEM_RUNES, new PKT_HS2C_GET_ITEM_RUNES(ref letters).Serialize);
 			}
-			// The kills count on the gear the hero wears (the item quest of an evolving item).
+			// The kills count on the gear the hero wears (the item quest of an evolving item); the
+			// worn gear is sent with the bag, so the item window shows the count.
+			List<W2Item> bag = new List<W2Item>();
 			foreach (W2Item item in account.m_items.Values)
 			{
 				if (item.m_equipSlot != 0 && item.m_presetIndex == account.m_hero.m_selectedPresetIndex && kills != null)
 				{
 					item.m_killedMonsterCount += kills.m_monsterKill + kills.m_championMonsterKill + kills.m_epicMonsterKill + kills.m_bossMonsterKill;
+					bag.Add(item);
 				}
 			}
 			// The client empties its bag when it reports, so the whole travel bag comes back.
-			List<W2Item> bag = new List<W2Item>();
 			foreach (W2Item item in account.m_items.Values)
 			{
 				if (item.m_inTravelBag == 1)
