@@ -285,13 +285,13 @@ namespace Server
 			}
 			// The kills count on the gear the hero wears (the item quest of an evolving item); the
 			// worn gear is sent with the bag, so the item window shows the count.
-			List<W2Item> bag = new List<W2Item>();
+			List<W2Item> sent = new List<W2Item>();
 			foreach (W2Item item in account.m_items.Values)
 			{
 				if (item.m_equipSlot != 0 && item.m_presetIndex == account.m_hero.m_selectedPresetIndex && kills != null)
 				{
 					item.m_killedMonsterCount += kills.m_monsterKill + kills.m_championMonsterKill + kills.m_epicMonsterKill + kills.m_bossMonsterKill;
-					bag.Add(item);
+					sent.Add(item);
 				}
 			}
 			// The client empties its bag when it reports, so the whole travel bag comes back.
@@ -299,12 +299,12 @@ namespace Server
 			{
 				if (item.m_inTravelBag == 1)
 				{
-					bag.Add(item);
+					sent.Add(item);
 				}
 			}
-			if (bag.Count > 0)
+			if (sent.Count > 0)
 			{
-				Push(HS_C_Protocol.HS2C_GET_MY_ITEMS, new PKT_HS2C_GET_MY_ITEMS(ref bag).Serialize);
+				Push(HS_C_Protocol.HS2C_GET_MY_ITEMS, new PKT_HS2C_GET_MY_ITEMS(ref sent).Serialize);
 			}
 			if (account.AddHeroExp(exp))
 			{
