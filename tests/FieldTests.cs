@@ -486,8 +486,7 @@ public class FieldControlTests : FieldTestBase, IClassFixture<LobbyFixture>
 		// purchase mails it.
 		Game.Tap("btn_point_shop");
 		Game.Tap("3");
-		Game.Tap("btn_buy");
-		Assert.True(Game.Until(() => { lock (m_game.Server.State.SyncRoot) return Account.m_bills.Values.Any(b => b.m_productId == "pkg_game_speed"); }));
+		Assert.Equal("pkg_game_speed_g", ShopTests.TapStorePurchase("btn_buy").Purchase.SKU);
 		Game.Frames(20);
 		Assert.False(KMonoSingletonGeneratable<KMailManager>.Instance.IsHaveGameSpeedPackage());
 		lock (m_game.Server.State.SyncRoot)

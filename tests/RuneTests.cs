@@ -250,9 +250,8 @@ public class RuneTests : IClassFixture<RuneFixture>
 			Assert.Equal(0, Account.m_costumes.Single().m_equipSlot);
 
 		// Knight Plate is bought as its package through the store: unpaid, nothing is granted.
-		Game.Tap("btn_buy");
-		// The bill comes before the buy's answer, so once the buy is answered the store was asked.
-		Until(() => { lock (m_game.Server.State.SyncRoot) return Account.m_bills.Values.Any(b => b.m_productId == "pkg_skin_knight"); });
+		Assert.False(ShopTests.TapStorePurchase("btn_buy").IsSuccess);
+		Game.Frames(20);
 		lock (m_game.Server.State.SyncRoot)
 			Assert.Single(Account.m_costumes);
 		AndroidInAppPurchaseManager.TestCompleteNextPurchase();

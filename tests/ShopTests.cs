@@ -112,7 +112,7 @@ public class ShopTests : IClassFixture<LobbyFixture>
 	/// Taps the buy button and waits for the store stand-in's answer to the purchase the game
 	/// asked of it.
 	/// </summary>
-	static BillingResult TapStorePurchase(string button)
+	internal static BillingResult TapStorePurchase(string button)
 	{
 		BillingResult answer = null;
 		Action<BillingResult> take = result => answer = result;
