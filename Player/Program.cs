@@ -79,13 +79,14 @@ public static class Program
 		string name = split < 0 ? line : line.Substring(0, split);
 		for (int i = 0; i < WAIT_FRAMES && !EngineLoop.QuitRequested; ++i)
 		{
-			GameObject target = Find(name);
+			List<GameObject> all = FindAll(name);
+			GameObject target = all.Count > 0 ? all[all.Count - 1] : null;
 			if (target != null && split >= 0)
 			{
 				UICamera.selectedObject = target;	// typing goes to the selected input, as after a tap on it
 				target.GetComponent<UIInput>().value = line.Substring(split + 1);
 			}
-			if (target != null && (split >= 0 || FindAll(name).FindLast(UICamera.SendClick) != null))
+			if (target != null && (split >= 0 || all.FindLast(UICamera.SendClick) != null))
 			{
 				Console.WriteLine("> " + line);
 				return;
