@@ -172,7 +172,11 @@ public class RuneTests : IClassFixture<RuneFixture>
 		Until(() => User.m_warehouse.Any(i => i.m_index == 100003 && i.m_isAncient == 1));
 		Assert.Contains("Ancient Flame Edge", Game.Screen());
 		lock (m_game.Server.State.SyncRoot)
+		{
 			Assert.Contains(Account.m_items.Values, i => i.m_itemBase.m_itemIndex == 100003 && i.m_isAncient == 1);
+			// The maker is the word's finder, which the rune item book shows.
+			Assert.Contains(m_game.Server.State.m_runeFinders, f => f.m_buffIndex == 101 && f.m_nickName == Account.m_info.m_name);
+		}
 	}
 
 	[Fact]
@@ -274,7 +278,7 @@ public class RuneTests : IClassFixture<RuneFixture>
 		haste.Reverse();
 		Assert.Null(AccountState.FindRuneWord("RUNECOMBINATIONTABLE", haste));
 		Assert.Null(AccountState.FindRuneWord("RUNECOMBINATIONTABLE", new List<int> { RuneFixture.KA }));
-		Assert.Equal("1", AccountState.FindRuneWord("RUNEITEMCOMBINATIONTABLE", new List<int> { RuneFixture.KA, RuneFixture.SU, RuneFixture.LO, RuneFixture.MI })[0]);
+		Assert.Equal("101", AccountState.FindRuneWord("RUNEITEMCOMBINATIONTABLE", new List<int> { RuneFixture.KA, RuneFixture.SU, RuneFixture.LO, RuneFixture.MI })[0]);
 	}
 
 	[Fact]

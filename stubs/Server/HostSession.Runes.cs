@@ -42,19 +42,7 @@ namespace Server
 				Push(HS_C_Protocol.HS2C_GET_ITEM_RUNES, new PKT_HS2C_GET_ITEM_RUNES(ref letters).Serialize);
 				PushRuneItems(rune);
 
-				int wordIndex = words.GetInt(word, "m_index");
-				ServerState state = m_server.State;
-				if (!state.m_runeFinders.Exists(delegate (W2RuneFinderInfo f) { return f.m_buffIndex == wordIndex; }))
-				{
-					W2RuneFinderInfo finder = new W2RuneFinderInfo();
-					finder.m_buffIndex = wordIndex;
-					finder.m_nickName = m_account.m_info.m_name;
-					state.m_runeFinders.Add(finder);
-					List<W2RuneFinderInfo> finders = new List<W2RuneFinderInfo> { finder };
-					Push(HS_C_Protocol.HS2C_GET_RUNE_FINDER_LIST, new PKT_HS2C_GET_RUNE_FINDER_LIST(ref finders).Serialize);
-					ulong mailId = 0;
-					Push(HS_C_Protocol.HS2C_NOTICE_FIRST_FINDED_RUNE, new PKT_HS2C_NOTICE_FIRST_FINDED_RUNE(ref wordIndex, ref mailId).Serialize);
-				}
+				RecordFinder(words.GetInt(word, "m_index"));
 			}
 			byte code = (byte)result;
 			Reply(pkt.m_taskId, HS_C_Protocol.HS2C_COMBINATION_RUNE, new PKT_HS2C_COMBINATION_RUNE(ref code, ref itemId).Serialize);
@@ -170,11 +158,32 @@ namespace Server
 				{
 					item.m_isAncient = 1;
 					PushRuneItems(item);
+					RecordFinder(words.GetInt(word, "m_index"));
 				}
 			}
 			byte code = (byte)result;
 			ulong itemId = pkt.m_itemId;
 			Reply(pkt.m_taskId, HS_C_Protocol.HS2C_COMBINATION_RUNE_ITEM, new PKT_HS2C_COMBINATION_RUNE_ITEM(ref code, ref itemId).Serialize);
+		}
+
+		/// <summary>
+		/// The first maker of a word (of either rune word table; their indices do not overlap,
+		/// since the client keeps one finder list) becomes its finder, which the books show.
+		/// </summary>
+		private void RecordFinder(int wordIndex)
+		{
+			ServerState state = m_server.State;
+			if (!state.m_runeFinders.Exists(delegate (W2RuneFinderInfo f) { return f.m_buffIndex == wordIndex; }))
+			{
+				W2RuneFinderInfo finder = new W2RuneFinderInfo();
+				finder.m_buffIndex = wordIndex;
+				finder.m_nickName = m_account.m_info.m_name;
+				state.m_runeFinders.Add(finder);
+				List<W2RuneFinderInfo> finders = new List<W2RuneFinderInfo> { finder };
+				Push(HS_C_Protocol.HS2C_GET_RUNE_FINDER_LIST, new PKT_HS2C_GET_RUNE_FINDER_LIST(ref finders).Serialize);
+				ulong mailId = 0;
+				Push(HS_C_Protocol.HS2C_NOTICE_FIRST_FINDED_RUNE, new PKT_HS2C_NOTICE_FIRST_FINDED_RUNE(ref wordIndex, ref mailId).Serialize);
+			}
 		}
 
 		/// <summary>
