@@ -121,7 +121,7 @@ namespace Server
 		/// Puts a rune word on a warehouse weapon, armour or accessory: the letters, in order, must
 		/// be a RUNEITEMCOMBINATIONTABLE word made for this item (m_itemIdx, at least
 		/// m_itemLevelCondition). The letters are used up either way; a word that does not fit
-		/// destroys the item, one that fits makes it ancient.
+		/// destroys the item, one that fits makes it ancient (and its first maker the word's finder).
 		/// </summary>
 		[HostHandler(HS_C_Protocol.C2HS_COMBINATION_RUNE_ITEM)]
 		private void OnCombinationRuneItem(ref PacketReader reader)
