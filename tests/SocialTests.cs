@@ -643,12 +643,15 @@ public class ModeTests : IClassFixture<ModeFixture>
 		Until(() => KMonoSingletonGeneratable<KSceneManager>.Instance.GetCurrentSceneType() == eSCENE_TYPE.GUILDDUNGEON);
 		lock (m_game.Server.State.SyncRoot)
 			Assert.Equal(1, Account.m_guildDungeonJoinCount);
+		Until(() => ManagerState<eGUILDDUNGEON_STATE>(KMonoSingletonGeneratable<KGuildDungeonManager>.Instance) == eGUILDDUNGEON_STATE.PLAY);
+		Assert.Equal(1, KMonoSingletonGeneratable<KActorManager>.Instance.GetMonsterCount());		// the boss
 
-		// The hero fights on its own; a clear shows the pieces won, a fall goes straight back.
+		// The hero fights the boss on its own; a clear shows the pieces won, a fall goes straight back.
 		Assert.True(Game.Until(() => KMonoSingletonGeneratable<KGUI>.Instance.GuildDungeonResultWindow != null
 			|| KMonoSingletonGeneratable<KSceneManager>.Instance.GetCurrentSceneType() == eSCENE_TYPE.LOBBY, 120), Game.Screen());
 		if (KMonoSingletonGeneratable<KGUI>.Instance.GuildDungeonResultWindow != null)
 		{
+			Assert.Equal(0, KMonoSingletonGeneratable<KActorManager>.Instance.GetMonsterCount());
 			Assert.Contains("x 1", Game.Screen());
 			Game.Tap("btn_leave");
 		}
