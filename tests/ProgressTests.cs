@@ -94,7 +94,10 @@ public class ProgressTests : IClassFixture<LobbyFixture>
 
 		lock (m_game.Server.State.SyncRoot)
 		{
-			Account.m_hero.m_heroLevel = HostSession.NewcomerRewardLevel;
+			// The exp that ends level 299 (LEVELTABLE) takes the hero to 300.
+			ServerTable levels = ServerTables.Get("LEVELTABLE");
+			Assert.True(Account.AddHeroExp(long.Parse(levels.Get(levels.FindRow(HostSession.NewcomerRewardLevel - 1), "m_exp")) - Account.m_hero.m_exp));
+			Assert.Equal(HostSession.NewcomerRewardLevel, Account.m_hero.m_heroLevel);
 			byte result = 0;
 			int level = Account.m_hero.m_heroLevel;
 			HeroStatus status = Account.m_hero.m_statusInfo;
@@ -185,10 +188,11 @@ public class ProgressTests : IClassFixture<LobbyFixture>
 		Assert.Contains("6 / 5", Game.Screen());
 		Game.Tap("btn_all");
 		Assert.True(Game.Until(() => Game.Screen().Contains("6 / 20")));
+		Assert.True(Game.Until(() => Game.Screen().Contains("x 20")), Game.Screen());		// the floors' diamonds, as paid
 		lock (m_game.Server.State.SyncRoot)
 		{
-			Assert.Equal(cash + 10, Account.m_info.m_cash);
-			Assert.Equal(gold + 5000, Account.m_info.m_gold);
+			Assert.Equal(cash + 10 + 20, Account.m_info.m_cash);
+			Assert.Equal(gold, Account.m_info.m_gold);
 			Assert.Equal(100, Account.Achievement(eACHIEVEMENT_TYPE.KILL_MONSTER).m_receivedCount);
 		}
 	}
@@ -460,6 +464,33 @@ public class ProgressRuleTests
 		Assert.Equal(DEFINE.ACCUM_REWARD_MAX_DAY, account.m_info.m_attendRewardIndex);
 		account.CheckAttendance(day.AddDays(DEFINE.ACCUM_REWARD_MAX_DAY));
 		Assert.Equal(1, account.m_info.m_attendRewardIndex);
+	}
+
+	[Fact]
+	public void ASeasonEndsAfterItsLengthAndItsPointsBecomeLastSeasons()
+	{
+		ServerState state = new ServerState();
+		DateTime now = new DateTime(2026, 1, 1, 9, 0, 0);
+		state.Clock = () => now;
+		state.m_seasonLength = TimeSpan.FromMinutes(10);
+		AccountState account = state.GetOrCreateAccount("rules");
+		state.CloseSeasons();
+		account.m_towerCurrSeason.m_point = 70;
+		account.m_pvpCurrSeason.m_point = 20;
+		account.m_towerPrevSeason.m_rewardFlag = 1;
+		now = now.AddMinutes(9);
+		state.CloseSeasons();
+		Assert.Equal(0, account.m_towerPrevPoint);
+		now = now.AddMinutes(1);
+		state.CloseSeasons();
+		Assert.Equal(70, account.m_towerPrevPoint);
+		Assert.Equal(20, account.m_pvpPrevPoint);
+		Assert.Equal(0, account.m_towerCurrSeason.m_point + account.m_pvpCurrSeason.m_point);
+		Assert.Equal(0, account.m_towerPrevSeason.m_rewardFlag);
+		// A season with no points leaves nothing to claim.
+		now = now.AddMinutes(10);
+		state.CloseSeasons();
+		Assert.Equal(0, account.m_towerPrevPoint);
 	}
 
 	[Fact]

@@ -1,4 +1,5 @@
-// Stand-in game server: host handler for the rankings (job 57, and the tower and PvP rank lists): every account with a hero, ordered by the rank type's points.
+// Stand-in game server: host handler for the rankings (job 57, and the tower and PvP rank lists): every account with a hero, ordered by the rank type's points; the seasons' end and their rewards.
+using System;
 using System.Collections.Generic;
 using HS_C_Packet;
 using PelveVio;
@@ -191,6 +192,49 @@ namespace Server
 				Push(HS_C_Protocol.HS2C_GET_MY_ITEMS, new PKT_HS2C_GET_MY_ITEMS(ref made).Serialize);
 			}
 			return true;
+		}
+	}
+
+	public partial class ServerState
+	{
+		/// <summary>
+		/// How long a tower and PvP season lasts (ServerData.txt "season"); zero: seasons never
+		/// end.
+		/// </summary>
+		public TimeSpan									m_seasonLength;
+
+		/// <summary>
+		/// When the running season ends; set from the length at the first check.
+		/// </summary>
+		public DateTime									m_seasonEnd;
+
+		/// <summary>
+		/// Ends every season whose time is up (the tick calls this): each account's season points
+		/// become last season's, this season's start again from 0, and last season's reward can
+		/// be claimed once.
+		/// </summary>
+		public void CloseSeasons()
+		{
+			if (m_seasonLength <= TimeSpan.Zero)
+			{
+				return;
+			}
+			if (m_seasonEnd == default(DateTime))
+			{
+				m_seasonEnd = Now + m_seasonLength;
+			}
+			for (; Now >= m_seasonEnd; m_seasonEnd += m_seasonLength)
+			{
+				foreach (AccountState account in Accounts)
+				{
+					account.m_towerPrevPoint = (int)account.m_towerCurrSeason.m_point;
+					account.m_towerCurrSeason.m_point = 0;
+					account.m_towerPrevSeason.m_rewardFlag = 0;
+					account.m_pvpPrevPoint = (int)account.m_pvpCurrSeason.m_point;
+					account.m_pvpCurrSeason.m_point = 0;
+					account.m_pvpPrevSeason.m_rewardFlag = 0;
+				}
+			}
 		}
 	}
 

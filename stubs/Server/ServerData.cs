@@ -1,4 +1,4 @@
-// Stand-in game server: reads the server's own data (ServerData.txt beside the program: coupons, events and their days, notices, new features, guest records, the newcomer gift) at its start.
+// Stand-in game server: reads the server's own data (ServerData.txt beside the program: coupons, events and their days, notices, new features, guest records, the newcomer gift, the season length) at its start.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -74,6 +74,9 @@ namespace Server
 					break;
 				case "newcomer":
 					m_newcomerGift.Add(DataItem(f[1], f[2]));
+					break;
+				case "season":
+					m_seasonLength = TimeSpan.FromMinutes(double.Parse(f[1], CultureInfo.InvariantCulture));
 					break;
 				default:
 					throw new InvalidDataException(DataFileName + ": unknown record " + f[0]);

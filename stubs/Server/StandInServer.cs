@@ -191,6 +191,7 @@ namespace Server
 				}
 				lock (State.SyncRoot)
 				{
+					State.CloseSeasons();
 					DateTime now = DateTime.UtcNow;
 					for (int i = 0; i < connections.Count; ++i)
 					{
