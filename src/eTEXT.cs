@@ -3,6 +3,7 @@
 /// </summary>
 public enum eTEXT
 {
-	MESSEGE_TEXT_32 = 32,
-	MESSEGE_TEXT_40 = 40,
+	// The attendance claim's question and title (KAccumRewardWindow).
+	MESSEGE_TEXT_32 = 263,
+	MESSEGE_TEXT_40 = 262,
 }

@@ -352,7 +352,14 @@ public class FieldTests : FieldTestBase, IClassFixture<SpentScrollsFixture>
 		ToLobby();
 		Game.Tap("btn_portal");
 		Assert.True(Game.Until(Playing, 20), Report());
-		Assert.True(Game.Until(() => InLobby(), 60), Report());
+		// The last floor's enemies outmatch a new hero: the test fells them, as the floor rule test does.
+		Assert.True(Game.Until(() =>
+		{
+			foreach (KUnit unit in KMonoSingletonGeneratable<KActorManager>.Instance.m_units.ToArray())
+				if (unit.Team == eTEAM_TYPE.BLUE && unit.IsPossibleDamage())
+					unit.SetDamage(eELEMENT.PHYSICAL, 10000000f, Champion.ID, 1);
+			return InLobby();
+		}, 60), Report());
 		lock (m_game.Server.State.SyncRoot)
 		{
 			Assert.Equal(2, Account.m_lastFieldReport.m_returnType);

@@ -206,6 +206,7 @@ public class ProgressTests : IClassFixture<LobbyFixture>
 		Game.Tap("btn_accum_reward");
 		Assert.Contains("1 / 7", Game.Screen());
 		Game.Tap("btn_reward");
+		Assert.Contains("[MSG] Attendance | Claim your attendance reward?", Game.Screen());
 		Game.Tap("MSG/btn_1");
 
 		Assert.True(Game.Until(() => Game.Screen().Contains("Attendance reward: 10 diamonds.")));
@@ -486,11 +487,12 @@ public class ProgressRuleTests
 		Assert.Equal(70, account.m_towerPrevPoint);
 		Assert.Equal(20, account.m_pvpPrevPoint);
 		Assert.Equal(0, account.m_towerCurrSeason.m_point + account.m_pvpCurrSeason.m_point);
-		Assert.Equal(0, account.m_towerPrevSeason.m_rewardFlag);
+		Assert.Equal(0, account.m_towerPrevSeason.m_rewardFlag + account.m_pvpPrevSeason.m_rewardFlag);
 		// A season with no points leaves nothing to claim.
 		now = now.AddMinutes(10);
 		state.CloseSeasons();
 		Assert.Equal(0, account.m_towerPrevPoint);
+		Assert.Equal(1, account.m_pvpPrevSeason.m_rewardFlag);
 	}
 
 	[Fact]

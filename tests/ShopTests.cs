@@ -477,7 +477,8 @@ public class ShopTests : IClassFixture<LobbyFixture>
 		Game.Frames(10);
 
 		// Diamonds without gamble stones, then with one stone, then mileage after a question.
-		Assert.Single(Gamble("DIAMOND", "1", "btn_1"));
+		List<ulong> drawn = new List<ulong>(eleven);
+		drawn.AddRange(Gamble("DIAMOND", "1", "btn_1"));
 		lock (m_game.Server.State.SyncRoot)
 			Assert.Equal(50, Account.m_info.m_cash);
 		lock (m_game.Server.State.SyncRoot)
@@ -486,16 +487,19 @@ public class ShopTests : IClassFixture<LobbyFixture>
 			Account.m_session.Push(HS_C_Protocol.HS2C_GET_MY_ITEMS, new PKT_HS2C_GET_MY_ITEMS(ref stone).Serialize);
 		}
 		Assert.True(Game.Until(() => User.GetGambleStonCount() == 1));
-		Assert.Single(Gamble("DIAMOND", "1", "btn_1"));
+		drawn.AddRange(Gamble("DIAMOND", "1", "btn_1"));
 		Assert.Equal(0, ServerItemCount(900010));
 		lock (m_game.Server.State.SyncRoot)
 			Assert.Equal(50, Account.m_info.m_cash);
-		Assert.Single(Gamble("MILEAGE", "4", null, "btn_1"));
+		drawn.AddRange(Gamble("MILEAGE", "4", null, "btn_1"));
 		lock (m_game.Server.State.SyncRoot)
 		{
 			Assert.Equal(0, Account.m_info.m_mileageRemainCount);
 			Assert.Equal(14, Account.m_info.m_gambleFeverCount);
 		}
+		// One item a draw, and only what the floors drop: no tutorial, rune word or evolved item.
+		Assert.Equal(14, drawn.Count);
+		Assert.True(drawn.TrueForAll(id => User.GetItemByItemID(id) == null || User.GetItemByItemID(id).m_data.m_dropFloor > 0));
 	}
 
 	[Fact]

@@ -417,8 +417,9 @@ public class ModeFixture : SocialFixture
 	{
 		account.m_info.m_honorPoint = 300;
 		account.m_info.m_cash = 1000;
-		account.m_towerPrevPoint = 120;		// last season's climb
+		account.m_towerPrevPoint = 120;		// last season's climb, its reward not yet taken
 		account.m_pvpPrevPoint = 40;
+		account.m_towerPrevSeason.m_rewardFlag = account.m_pvpPrevSeason.m_rewardFlag = 0;
 		account.CreateItem(HostSession.DragonKeyIndex, 1, 1);
 	}
 }

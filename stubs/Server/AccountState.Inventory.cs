@@ -205,9 +205,9 @@ namespace Server
 
 		/// <summary>
 		/// The gear of a type and grade in the item tables (ITEM_WEAPON, ITEM_ARMOR,
-		/// ITEM_ACCESSORY), by index.
+		/// ITEM_ACCESSORY) that the floor drops (ServerTables.Drops), by index.
 		/// </summary>
-		public static List<uint> GearOf(eITEM_TYPE type, eITEM_CLASS grade)
+		public static List<uint> GearOf(eITEM_TYPE type, eITEM_CLASS grade, int floor)
 		{
 			List<uint> found = new List<uint>();
 			string[] names = { "ITEM_WEAPON", "ITEM_ARMOR", "ITEM_ACCESSORY" };
@@ -217,7 +217,7 @@ namespace Server
 				for (int i = 0; table != null && i < table.m_rows.Count; ++i)
 				{
 					string[] row = table.m_rows[i];
-					if (table.Get(row, "m_type") == type.ToString() && table.Get(row, "m_class") == grade.ToString())
+					if (table.Get(row, "m_type") == type.ToString() && table.Get(row, "m_class") == grade.ToString() && ServerTables.Drops(table, row, floor))
 					{
 						found.Add(uint.Parse(row[0], CultureInfo.InvariantCulture));
 					}

@@ -50,9 +50,10 @@ namespace Server
 		public List<W2EventRecompenseInfo>			m_eventRecompenses = new List<W2EventRecompenseInfo>();
 
 		/// <summary>
-		/// The challenge tower seasons (HS2C_GET_MY_CHALLENGE_TOWER_INFO).
+		/// The challenge tower seasons (HS2C_GET_MY_CHALLENGE_TOWER_INFO); a new account has no
+		/// last-season reward to claim (flag 1).
 		/// </summary>
-		public W2SeasonContentsPrevSeasonInfo		m_towerPrevSeason = new W2SeasonContentsPrevSeasonInfo();
+		public W2SeasonContentsPrevSeasonInfo		m_towerPrevSeason = new W2SeasonContentsPrevSeasonInfo { m_rewardFlag = 1 };
 		public W2SeasonContentsCurrSeasonInfo		m_towerCurrSeason = new W2SeasonContentsCurrSeasonInfo();
 
 		// The login ticket the front server issued (FR2C_W2_SERVER_INFO) and the host's token.

@@ -43,7 +43,8 @@ namespace Server
 			string[] row = table != null ? table.FindRow(gambleIndex) : null;
 			byte result = (byte)PKT_HS2C_GAMBLE_ITEM.Result.SUCCESS;
 			int drawCount = count == 10 ? 11 : count;
-			List<string[]> candidates = row != null ? GambleCandidates(table.GetInt(row, "m_slotType")) : null;
+			int origin = Math.Max(1, m_account.m_hero.m_worldInfo.m_topFloor);
+			List<string[]> candidates = row != null ? GambleCandidates(table.GetInt(row, "m_slotType"), origin) : null;
 			List<W2SimpleItem> items = new List<W2SimpleItem>();
 			if (row == null || (count != 1 && count != 10) || candidates.Count == 0)
 			{
@@ -62,7 +63,6 @@ namespace Server
 			else
 			{
 				List<W2Item> made = new List<W2Item>();
-				int origin = Math.Max(1, m_account.m_hero.m_worldInfo.m_topFloor);
 				for (int i = 0; i < drawCount; ++i)
 				{
 					string[] drawn = candidates[ms_gambleRandom.Next(candidates.Count)];
@@ -81,9 +81,10 @@ namespace Server
 		}
 
 		/// <summary>
-		/// The rows of the gear table that holds items of the slot (eITEM_SLOT value).
+		/// The rows of the gear table that holds items of the slot (eITEM_SLOT value) that the
+		/// floor drops (ServerTables.Drops).
 		/// </summary>
-		private static List<string[]> GambleCandidates(int slotType)
+		private static List<string[]> GambleCandidates(int slotType, int floor)
 		{
 			string slot = ((eITEM_SLOT)slotType).ToString();
 			for (int t = 0; t < ms_gambleTables.Length; ++t)
@@ -91,7 +92,7 @@ namespace Server
 				ServerTable table = ServerTables.Get(ms_gambleTables[t]);
 				if (table != null && table.m_rows.Exists(delegate (string[] r) { return table.Get(r, "m_slot") == slot; }))
 				{
-					return table.m_rows;
+					return table.m_rows.FindAll(delegate (string[] r) { return ServerTables.Drops(table, r, floor); });
 				}
 			}
 			return new List<string[]>();
@@ -100,7 +101,7 @@ namespace Server
 		/// <summary>
 		/// Opens the fever box once the draws reach DEFINE.GAMBLE_REWARD_MAX_COUNT: NOT_FEVER
 		/// before, UNKNOWN_ERROR without warehouse room. The box gives one legendary (or set)
-		/// gear item (GET_MY_ITEMS) and the count goes down by the maximum.
+		/// gear item that the top floor drops (GET_MY_ITEMS) and the count goes down by the maximum.
 		/// </summary>
 		[HostHandler(HS_C_Protocol.C2HS_OPEN_GAMBLE_FEVER_BOX)]
 		private void OnOpenGambleFeverBox(ref PacketReader reader)
@@ -118,6 +119,7 @@ namespace Server
 			}
 			else
 			{
+				int floor = Math.Max(1, m_account.m_hero.m_worldInfo.m_topFloor);
 				List<uint> legends = new List<uint>();
 				for (int t = 0; t < ms_gambleTables.Length; ++t)
 				{
@@ -125,13 +127,13 @@ namespace Server
 					for (int r = 0; table != null && r < table.m_rows.Count; ++r)
 					{
 						string itemClass = table.Get(table.m_rows[r], "m_class");
-						if (itemClass == eITEM_CLASS.LEGEND.ToString() || itemClass == eITEM_CLASS.SET.ToString())
+						if ((itemClass == eITEM_CLASS.LEGEND.ToString() || itemClass == eITEM_CLASS.SET.ToString()) && ServerTables.Drops(table, table.m_rows[r], floor))
 						{
 							legends.Add(uint.Parse(table.m_rows[r][0]));
 						}
 					}
 				}
-				W2Item item = m_account.CreateItem(legends[ms_gambleRandom.Next(legends.Count)], 1, Math.Max(1, m_account.m_hero.m_worldInfo.m_topFloor));
+				W2Item item = m_account.CreateItem(legends[ms_gambleRandom.Next(legends.Count)], 1, floor);
 				m_account.RollOptions(item);
 				itemId = item.m_itemBase.m_itemId;
 				m_account.m_info.m_gambleFeverCount -= DEFINE.GAMBLE_REWARD_MAX_COUNT;

@@ -600,7 +600,8 @@ namespace Server
 		/// <summary>
 		/// Mixes three identified, unlocked warehouse items of one type and grade into a new item
 		/// of that type one grade higher (at most LEGEND; the same grade when the tables have
-		/// none), drawn from the item tables, at the highest level of the three, options rolled.
+		/// none), drawn among the items a floor of the highest level of the three drops, at that
+		/// level, options rolled.
 		/// </summary>
 		[HostHandler(HS_C_Protocol.C2HS_ITEM_CUBE)]
 		private void OnItemCube(ref PacketReader reader)
@@ -637,15 +638,18 @@ namespace Server
 			{
 				eITEM_TYPE type = (eITEM_TYPE)items[0].m_itemBase.m_itemType;
 				eITEM_CLASS grade = (eITEM_CLASS)Math.Min(items[0].m_itemBase.m_itemClass + 1, (int)eITEM_CLASS.LEGEND);
-				List<uint> candidates = AccountState.GearOf(type, grade);
-				if (candidates.Count == 0)
-				{
-					candidates = AccountState.GearOf(type, (eITEM_CLASS)items[0].m_itemBase.m_itemClass);
-				}
 				int origin = 1;
 				for (int i = 0; i < items.Count; ++i)
 				{
 					origin = Math.Max(origin, AccountState.ItemLevel(items[i]));
+				}
+				List<uint> candidates = AccountState.GearOf(type, grade, origin);
+				if (candidates.Count == 0)
+				{
+					candidates = AccountState.GearOf(type, (eITEM_CLASS)items[0].m_itemBase.m_itemClass, origin);
+				}
+				for (int i = 0; i < items.Count; ++i)
+				{
 					used.Add(items[i].m_itemBase.m_itemId);
 					m_account.RemoveItem(items[i].m_itemBase.m_itemId);
 				}

@@ -211,7 +211,7 @@ namespace Server
 		/// <summary>
 		/// Ends every season whose time is up (the tick calls this): each account's season points
 		/// become last season's, this season's start again from 0, and last season's reward can
-		/// be claimed once.
+		/// be claimed once by an account that has last season's points (flag 1: nothing to claim).
 		/// </summary>
 		public void CloseSeasons()
 		{
@@ -229,10 +229,10 @@ namespace Server
 				{
 					account.m_towerPrevPoint = (int)account.m_towerCurrSeason.m_point;
 					account.m_towerCurrSeason.m_point = 0;
-					account.m_towerPrevSeason.m_rewardFlag = 0;
+					account.m_towerPrevSeason.m_rewardFlag = account.m_towerPrevPoint > 0 ? 0 : 1;
 					account.m_pvpPrevPoint = (int)account.m_pvpCurrSeason.m_point;
 					account.m_pvpCurrSeason.m_point = 0;
-					account.m_pvpPrevSeason.m_rewardFlag = 0;
+					account.m_pvpPrevSeason.m_rewardFlag = account.m_pvpPrevPoint > 0 ? 0 : 1;
 				}
 			}
 		}
@@ -247,9 +247,10 @@ namespace Server
 		public int									m_pvpPrevPoint;
 
 		/// <summary>
-		/// The PvP seasons (HS2C_ENTER_PVP_WAITING_ROOM, PVP_PREV_SEASON_REWARD_INFO).
+		/// The PvP seasons (HS2C_ENTER_PVP_WAITING_ROOM, PVP_PREV_SEASON_REWARD_INFO); a new
+		/// account has no last-season reward to claim (flag 1).
 		/// </summary>
-		public W2SeasonContentsPrevSeasonInfo		m_pvpPrevSeason = new W2SeasonContentsPrevSeasonInfo();
+		public W2SeasonContentsPrevSeasonInfo		m_pvpPrevSeason = new W2SeasonContentsPrevSeasonInfo { m_rewardFlag = 1 };
 		public W2SeasonContentsCurrSeasonInfo		m_pvpCurrSeason = new W2SeasonContentsCurrSeasonInfo();
 	}
 }

@@ -152,8 +152,20 @@ namespace Server
 		}
 
 		/// <summary>
+		/// Whether a floor drops the item row (an item starts at its floor's level): its
+		/// m_dropFloor is 1..floor, and an item that evolves (m_transformItemIndex) at its
+		/// m_maxEnchantLevel is found only up to that level.
+		/// </summary>
+		public static bool Drops(ServerTable table, string[] row, int floor)
+		{
+			int dropFloor = table.Column("m_dropFloor") >= 0 ? table.GetInt(row, "m_dropFloor") : 0;
+			bool evolves = table.Column("m_transformItemIndex") >= 0 && table.GetInt(row, "m_transformItemIndex") != 0;
+			return dropFloor >= 1 && dropFloor <= floor && !(evolves && table.GetInt(row, "m_maxEnchantLevel") < floor);
+		}
+
+		/// <summary>
 		/// An item a floor drops for a drop of that type and class: drawn among the item rows of
-		/// the type whose m_dropFloor is 1..floor, of the class when some are; 0 when none.
+		/// the type that the floor drops (Drops), of the class when some are; 0 when none.
 		/// </summary>
 		public static uint DropIndex(eITEM_TYPE type, eITEM_CLASS itemClass, int floor, Random random)
 		{
@@ -162,11 +174,10 @@ namespace Server
 			for (int i = 0; i < ms_itemTables.Length; ++i)
 			{
 				ServerTable table = Get(ms_itemTables[i]);
-				for (int r = 0; table != null && table.Column("m_dropFloor") >= 0 && r < table.m_rows.Count; ++r)
+				for (int r = 0; table != null && r < table.m_rows.Count; ++r)
 				{
 					string[] row = table.m_rows[r];
-					int dropFloor = table.GetInt(row, "m_dropFloor");
-					if (table.Get(row, "m_type") != type.ToString() || dropFloor < 1 || dropFloor > floor)
+					if (table.Get(row, "m_type") != type.ToString() || !Drops(table, row, floor))
 					{
 						continue;
 					}
