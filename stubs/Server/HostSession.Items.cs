@@ -642,16 +642,13 @@ namespace Server
 				for (int i = 0; i < items.Count; ++i)
 				{
 					origin = Math.Max(origin, AccountState.ItemLevel(items[i]));
+					used.Add(items[i].m_itemBase.m_itemId);
+					m_account.RemoveItem(items[i].m_itemBase.m_itemId);
 				}
 				List<uint> candidates = AccountState.GearOf(type, grade, origin);
 				if (candidates.Count == 0)
 				{
 					candidates = AccountState.GearOf(type, (eITEM_CLASS)items[0].m_itemBase.m_itemClass, origin);
-				}
-				for (int i = 0; i < items.Count; ++i)
-				{
-					used.Add(items[i].m_itemBase.m_itemId);
-					m_account.RemoveItem(items[i].m_itemBase.m_itemId);
 				}
 				W2Item mixed = m_account.CreateItem(candidates[m_server.State.m_itemRandom.Next(candidates.Count)], 1, origin);
 				m_account.RollOptions(mixed);
