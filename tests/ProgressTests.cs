@@ -524,13 +524,13 @@ public class ProgressRuleTests
 
 /// <summary>
 /// Job 7: the front server answers HAVE_DEVICE_INFO (6) for a device holding a guest record; the
-/// game asks to link it to Game Center, or else to delete it (Cancel quits). The platform is
-/// Android: nothing signs in to Game Center, so the link request and the Game Center sign-in after
-/// the deletion cannot be sent (they read the Game Center player).
+/// game asks to link it to the Game Center player (the stand-in account), or else to delete it and
+/// sign in to Game Center (Cancel quits). Both paths go on into the lobby.
 /// </summary>
 public class GameCenterLinkTests : IDisposable
 {
 	readonly StandInServer m_server;
+	readonly string m_device = SystemInfo.deviceUniqueIdentifier;
 
 	public GameCenterLinkTests()
 	{
@@ -541,8 +541,8 @@ public class GameCenterLinkTests : IDisposable
 		m_server.Log = null;
 		lock (m_server.State.SyncRoot)
 		{
-			m_server.State.GetOrCreateAccount(SystemInfo.deviceUniqueIdentifier);
-			m_server.State.m_guestDevices.Add(SystemInfo.deviceUniqueIdentifier);
+			m_server.State.GetOrCreateAccount(m_device);
+			m_server.State.m_guestDevices.Add(m_device);
 		}
 		new GameObject("KApp").AddComponent<KApp>();
 		Game.Wait("touch");
@@ -550,8 +550,6 @@ public class GameCenterLinkTests : IDisposable
 		Game.Tap("btn_login");
 		Assert.True(Game.Until(() => Game.Screen().Contains("This device has a guest record.")));
 		Assert.DoesNotContain("[root agreement]", Game.Screen());
-		Game.Tap("MSG/btn_2");
-		Assert.True(Game.Until(() => Game.Screen().Contains("Delete it? Cancel quits the game.")));
 	}
 
 	public void Dispose()
@@ -569,19 +567,63 @@ public class GameCenterLinkTests : IDisposable
 		EngineLoop.Reset();
 	}
 
-	[Fact]
-	public void KeepingTheGuestRecordQuits()
+	bool IsGuest()
 	{
-		Game.Tap("MSG/btn_2", 0);
-		Assert.True(EngineLoop.QuitRequested);
 		lock (m_server.State.SyncRoot)
-			Assert.Contains(SystemInfo.deviceUniqueIdentifier, m_server.State.m_guestDevices);
+			return m_server.State.m_guestDevices.Contains(m_device);
+	}
+
+	// The agreement, the server list and a new hero, into the lobby; the account signed in there.
+	AccountState EnterLobby()
+	{
+		Assert.True(Game.Until(() => Game.Screen().Contains("[root agreement]")));
+		Game.Tap("tgl_check");
+		Game.Tap("btn_close");
+		Game.Tap("1");
+		Game.Type("input", "Linked");
+		Game.Frames(40);
+		Game.Tap("btn_0");
+		Assert.True(Game.Until(() => KMonoSingletonGeneratable<KGUI>.Instance.LobbyWindow != null, 20));
+		lock (m_server.State.SyncRoot)
+			return m_server.State.FindAccountByNickName("Linked");
 	}
 
 	[Fact]
-	public void DeletingTheGuestRecordReachesTheServer()
+	public void LinkingKeepsTheGuestRecordForGameCenter()
 	{
 		Game.Tap("MSG/btn_1");
-		Assert.True(Game.Until(() => { lock (m_server.State.SyncRoot) return !m_server.State.m_guestDevices.Contains(SystemInfo.deviceUniqueIdentifier); }));
+		AccountState account = EnterLobby();
+		Assert.False(IsGuest());
+		lock (m_server.State.SyncRoot)
+		{
+			Assert.Same(m_server.State.FindAccount(m_device), account);
+			// The Game Center player's next sign-in finds the linked record.
+			Assert.Same(account, m_server.State.FindAccount(GooglePlayManager.StandInAccount));
+		}
+	}
+
+	[Fact]
+	public void DeletingTheGuestRecordSignsInToGameCenter()
+	{
+		Game.Tap("MSG/btn_2");
+		Assert.True(Game.Until(() => Game.Screen().Contains("Delete it? Cancel quits the game.")));
+		Game.Tap("MSG/btn_1");
+		AccountState account = EnterLobby();
+		Assert.False(IsGuest());
+		lock (m_server.State.SyncRoot)
+		{
+			Assert.Same(m_server.State.FindAccount(GooglePlayManager.StandInAccount), account);
+			Assert.NotSame(m_server.State.FindAccount(m_device), account);
+		}
+	}
+
+	[Fact]
+	public void KeepingTheGuestRecordQuits()
+	{
+		Game.Tap("MSG/btn_2");
+		Assert.True(Game.Until(() => Game.Screen().Contains("Delete it? Cancel quits the game.")));
+		Game.Tap("MSG/btn_2", 0);
+		Assert.True(EngineLoop.QuitRequested);
+		Assert.True(IsGuest());
 	}
 }

@@ -114,7 +114,8 @@ namespace Server
 				}
 			case FR_C_Protocol.C2FR_ACCOUNT_LINKED_IOS_NEW:
 				{
-					// Links the Game Center player to the account signed in on this device.
+					// Links the Game Center player to the device's guest record: this session and the
+					// player's later sign-ins use that account.
 					PKT_C2FR_ACCOUNT_LINKED_IOS_NEW pkt = new PKT_C2FR_ACCOUNT_LINKED_IOS_NEW(ref reader);
 					AccountState account = m_server.State.FindAccount(pkt.m_deviceId);
 					byte result = (byte)PKT_FR2C_AUTH_CHECK_NEW.Result.SUCCESS;
@@ -126,6 +127,7 @@ namespace Server
 					{
 						m_account = account;
 						m_server.State.m_guestDevices.Remove(pkt.m_deviceId);
+						m_server.State.LinkAccount(pkt.m_playerId, account);
 					}
 					int clauseCheck = (m_account != null && m_account.m_clauseAccepted) ? 1 : 0;
 					bool inspect = false;

@@ -71,6 +71,7 @@ namespace Server
 					break;
 				case "guest":
 					m_guestDevices.Add(f[1]);
+					GetOrCreateAccount(f[1]);
 					break;
 				case "newcomer":
 					m_newcomerGift.Add(DataItem(f[1], f[2]));

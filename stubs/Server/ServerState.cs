@@ -99,6 +99,15 @@ namespace Server
 		}
 
 		/// <summary>
+		/// Lets loginName sign in to account too (a guest record linked to Game Center), unless
+		/// loginName has an account of its own.
+		/// </summary>
+		public void LinkAccount(string loginName, AccountState account)
+		{
+			m_accountsByName.TryAdd(loginName, account);
+		}
+
+		/// <summary>
 		/// The account whose hero bears this nickname (case-insensitive), or null.
 		/// </summary>
 		public AccountState FindAccountByNickName(string nickName)

@@ -1,5 +1,6 @@
-// Plain stand-in for Stan's Assets' Game Center: the player is never authenticated; Init and
-// RetrievePlayerSignature report failure at once.
+// Plain stand-in for Stan's Assets' Game Center: the player is always signed in as the stand-in
+// account (GooglePlayManager.StandInAccount, from STANDIN_ACCOUNT), which gives its Id and Alias;
+// Init and RetrievePlayerSignature report success for that player at once, with an empty signature.
 using System;
 using SA.Common.Models;
 
@@ -11,13 +12,13 @@ public class GK_Player
 
 public class GK_PlayerSignatureResult : Result
 {
-	public GK_PlayerSignatureResult(Error error) : base(error)
+	public GK_PlayerSignatureResult()
 	{
 	}
 
 	public string PublicKeyUrl;
-	public byte[] Signature;
-	public byte[] Salt;
+	public byte[] Signature = new byte[0];
+	public byte[] Salt = new byte[0];
 	public long Timestamp;
 }
 
@@ -26,21 +27,29 @@ public static class GameCenterManager
 	public static event Action<Result> OnAuthFinished;
 	public static event Action<GK_PlayerSignatureResult> OnPlayerSignatureRetrieveResult;
 
-	// Null: nobody is signed in to Game Center.
+	// The signed-in player: the stand-in account.
 	public static GK_Player Player
 	{
-		get { return null; }
+		get
+		{
+			GK_Player player = new GK_Player();
+			player.Id = GooglePlayManager.StandInAccount;
+			player.Alias = GooglePlayManager.StandInAccount;
+			return player;
+		}
 	}
 
 	public static void Init()
 	{
 		if (null != OnAuthFinished)
-			OnAuthFinished(new Result(new Error(0, "Game Center is not available.")));
+			OnAuthFinished(new Result());
 	}
 
 	public static void RetrievePlayerSignature()
 	{
+		GK_PlayerSignatureResult result = new GK_PlayerSignatureResult();
+		result.Timestamp = DateTimeOffset.UtcNow.ToUnixTimeMilliseconds();
 		if (null != OnPlayerSignatureRetrieveResult)
-			OnPlayerSignatureRetrieveResult(new GK_PlayerSignatureResult(new Error(0, "Game Center is not available.")));
+			OnPlayerSignatureRetrieveResult(result);
 	}
 }
