@@ -43,6 +43,7 @@ public class KDamageFontManager : KMonoSingletonGeneratable<KDamageFontManager>
 	{
 		// Stops the pickup display and throws away any pickups still waiting to be shown.
 		StopAllCoroutines();
+		m_isGetItemProcessing = false;
 		m_getItemDatas.Clear();
 	}
 
