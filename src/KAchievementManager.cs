@@ -45,8 +45,8 @@ public class KAchievementManager : KMonoSingletonGeneratable<KAchievementManager
 	}
 
 	/// <summary>
-	/// True as soon as any achievement's current count reaches the target of its next step; false
-	/// if any step lookup returns null before that.
+	/// True as soon as any achievement's current count reaches the target of its next step;
+	/// achievements whose step lookup returns null are skipped.
 	/// </summary>
 	public bool IsCompleteAchievement()
 	{
@@ -55,7 +55,7 @@ public class KAchievementManager : KMonoSingletonGeneratable<KAchievementManager
 			TypeDefine.W2AchievementInfo achievementInfo = info.Value;
 			KAchievement ach = KMonoSingletonGeneratable<KDataManager>.Instance.GetAchievementData((eACHIEVEMENT_TYPE)achievementInfo.m_achievementType, achievementInfo.m_receivedCount );
 			if( ach == null )
-				return false;
+				continue;
 
 			if( ach.m_tagetCount <= achievementInfo.m_currentCount )
 				return true;
