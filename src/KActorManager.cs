@@ -878,7 +878,7 @@ public class KActorManager : KMonoSingletonGeneratable<KActorManager> {
 		
 		if( false == string.IsNullOrEmpty( monData.m_logicName ) )
 		{	
-			monster 											= go.AddComponent( System.Type.GetType( monData.m_logicName ) ) as KHyperMonster;
+			monster 											= go.AddComponent( System.Type.GetType( monData.m_logicName ) ) as KMonster;
 		}
 		else
 		{
@@ -1248,7 +1248,7 @@ public class KActorManager : KMonoSingletonGeneratable<KActorManager> {
 			float dist											= Vector3.SqrMagnitude( unit.transform.position - myUnit.transform.position );
 			// sight is in world units and is squared here before comparing with the squared
 			// distance.
-			if( dist < ( sight * sight ) )
+			if( dist < ( sight * sight ) && ( null == nearUnit || dist < distance ) )
 			{
 				distance										= dist;
 				nearUnit										= unit;

@@ -677,6 +677,17 @@ public class FieldDamageRuleTests : FieldRuleTestBase, IClassFixture<LobbyFixtur
 	}
 
 	[Fact]
+	public void TheNearestEnemyInSightIsFoundWhereverItStandsInTheList()
+	{
+		EnterFloor(1);
+		List<KUnit> enemies = null;
+		Assert.True(Game.Until(() => (enemies = KMonoSingletonGeneratable<KActorManager>.Instance.m_units.FindAll(u => u.Team == eTEAM_TYPE.BLUE && u.IsPossibleHit())).Count >= 2, 10), Report());
+		for (int i = 0; i < enemies.Count; ++i)
+			enemies[i].transform.position = Champion.transform.position + new Vector3(1f + i, 0f, 0f);
+		Assert.Same(enemies[0], KMonoSingletonGeneratable<KActorManager>.Instance.FindNearEnemeyBySight(Champion, 100f));
+	}
+
+	[Fact]
 	public void AnAttackCarriesTheAttackersElementShares()
 	{
 		EnterFloor(1);
