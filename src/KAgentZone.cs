@@ -352,7 +352,7 @@ public class KAgentZone : MonoBehaviour {
             mob.Ablility.HP = KUtil.GetPercentValue(health, monData.m_HP);
 			float attack = (float)data.m_attack;
 			mob.Ablility.m_attackMinDamage = (float)KUtil.GetPercentValue(attack, monData.m_minATK);
-			mob.Ablility.m_attackMinDamage = (float)KUtil.GetPercentValue(attack, monData.m_maxATK);
+			mob.Ablility.m_attackMaxDamage = (float)KUtil.GetPercentValue(attack, monData.m_maxATK);
 			float deffense = (float)data.m_defense;
 			mob.Ablility.m_defense = (float)KUtil.GetPercentValue(deffense, monData.m_DEF);
 			
@@ -399,7 +399,7 @@ public class KAgentZone : MonoBehaviour {
             mob.Ablility.HP = KUtil.GetPercentValue(health, monData.m_HP);
 			float attack = (float)data.m_attack;
 			mob.Ablility.m_attackMinDamage = (float)KUtil.GetPercentValue(attack, monData.m_minATK);
-			mob.Ablility.m_attackMinDamage = (float)KUtil.GetPercentValue(attack, monData.m_maxATK);
+			mob.Ablility.m_attackMaxDamage = (float)KUtil.GetPercentValue(attack, monData.m_maxATK);
 			float deffense = (float)data.m_defense;
 			mob.Ablility.m_defense = (float)KUtil.GetPercentValue(deffense, monData.m_DEF);
 			
@@ -477,7 +477,7 @@ public class KAgentZone : MonoBehaviour {
             mob.Ablility.HP = KUtil.GetPercentValue(health, monData.m_HP);
 			float attack = (float)data.m_attack;
 			mob.Ablility.m_attackMinDamage = (float)KUtil.GetPercentValue(attack, monData.m_minATK);
-			mob.Ablility.m_attackMinDamage = (float)KUtil.GetPercentValue(attack, monData.m_maxATK);
+			mob.Ablility.m_attackMaxDamage = (float)KUtil.GetPercentValue(attack, monData.m_maxATK);
 			float deffense = (float)data.m_defense;
 			mob.Ablility.m_defense = (float)KUtil.GetPercentValue(deffense, monData.m_DEF);
 			
@@ -595,7 +595,7 @@ public class KAgentZone : MonoBehaviour {
                 mob.UnitInfo = monsterInfo;
                 mob.Avatar.gameObject.transform.localPosition = new Vector3(0.0f, 50.0f, 0.0f);
                 mob.SetNextState(eUNIT_STATE.READY);
-                m_monsterCount -= count;
+                m_monsterCount -= 1;
             }
         }
 
@@ -657,7 +657,7 @@ public class KAgentZone : MonoBehaviour {
                 mob.SetNextState(eUNIT_STATE.READY);
                 KMonoSingletonGeneratable<KSoundManager>.Instance.StopBGM("kblack_and_white");
                 KMonoSingletonGeneratable<KSoundManager>.Instance.PlayBGM("kblack_and_white_1");
-                m_monsterCount -= count;
+                m_monsterCount -= 1;
             }
         }
 		
@@ -774,7 +774,7 @@ public class KAgentZone : MonoBehaviour {
                 mob.m_isBoss = true;
                 KMonoSingletonGeneratable<KSoundManager>.Instance.StopBGM("kblack_and_white");
                 KMonoSingletonGeneratable<KSoundManager>.Instance.PlayBGM("kblack_and_white_1");
-                m_monsterCount -= count;
+                m_monsterCount -= 1;
 
                 if (KMonoSingletonGeneratable<KGUI>.Instance.GameWindow)
                 {
@@ -1070,6 +1070,10 @@ public class KAgentZone : MonoBehaviour {
             m_minimapImagePath = System.Text.Encoding.Default.GetString(data, currentIndexer, imageLength);
             currentIndexer += imageLength;
         }
+        else
+        {
+            currentIndexer += 4 + System.BitConverter.ToInt32(data, currentIndexer);
+        }
         
         m_distU = System.BitConverter.ToSingle(data, currentIndexer);
         currentIndexer += 4;
@@ -1144,7 +1148,9 @@ public class KAgentZone : MonoBehaviour {
             rot.z = System.BitConverter.ToSingle(data, currentIndexer);
             currentIndexer += 4;
 
-            AddZoneObject(fileName, shaderName, pos, rot);
+            KMapObjectData objectData = new KMapObjectData();
+            objectData.Init(fileName, shaderName, pos, rot);
+            AddObjectData(objectData);
         }
 
         
