@@ -99,6 +99,7 @@ public class KAnimation : KAnim
 		if(null != m_animationState)
 		{
 			m_animationState.speed = speed;
+			m_animationSpeed = speed;
 		}
 	}
 
