@@ -30,6 +30,11 @@ public class KAnimationSystem : MonoBehaviour
 						m_anim.Init(obj);
 					}
 				}
+				else
+				{
+					m_anim = new KAnimation();
+					m_anim.Init(obj);
+				}
 			}
 			else
 			{
