@@ -2,6 +2,7 @@ using UnityEngine;
 using System.Xml;
 using System.Collections.Generic;
 using System;
+using System.Globalization;
 using CodeStage.AntiCheat.ObscuredTypes;
 
 
@@ -57,11 +58,11 @@ public class KApplySequence
 					data.m_attackerID = m_attackerID;
 					data.m_attackerLevel = m_attackerLevel;
 					// Required attributes are read without null checks, so a missing one throws.
-					data.m_time = float.Parse(actionNode.Attributes.GetNamedItem("frame").Value) * FIXED_FRAME_TIME;
+					data.m_time = float.Parse(actionNode.Attributes.GetNamedItem("frame").Value, CultureInfo.InvariantCulture) * FIXED_FRAME_TIME;
 					data.m_debuffType = (eBUFF_TYPE)Enum.Parse(typeof(eBUFF_TYPE),actionNode.Attributes.GetNamedItem("enum").Value);
-					data.m_duration = float.Parse( actionNode.Attributes.GetNamedItem("duration").Value );
-					data.m_values.Add( float.Parse( actionNode.Attributes.GetNamedItem("value1").Value ) );
-					data.m_values.Add( float.Parse( actionNode.Attributes.GetNamedItem("value2").Value ) );
+					data.m_duration = float.Parse( actionNode.Attributes.GetNamedItem("duration").Value, CultureInfo.InvariantCulture );
+					data.m_values.Add( float.Parse( actionNode.Attributes.GetNamedItem("value1").Value, CultureInfo.InvariantCulture ) );
+					data.m_values.Add( float.Parse( actionNode.Attributes.GetNamedItem("value2").Value, CultureInfo.InvariantCulture ) );
 					m_datas.Add(data);
 					
 				}break;
@@ -73,8 +74,8 @@ public class KApplySequence
 					data.m_damage = m_damage;
 					data.m_attackerID = m_attackerID;
 					data.m_attackerLevel = m_attackerLevel;
-					data.m_time = float.Parse(actionNode.Attributes.GetNamedItem("frame").Value) * FIXED_FRAME_TIME;
-					data.m_percent = float.Parse(actionNode.Attributes.GetNamedItem("per").Value);
+					data.m_time = float.Parse(actionNode.Attributes.GetNamedItem("frame").Value, CultureInfo.InvariantCulture) * FIXED_FRAME_TIME;
+					data.m_percent = float.Parse(actionNode.Attributes.GetNamedItem("per").Value, CultureInfo.InvariantCulture);
 					data.m_attackType = m_attackType;
 					// Element is optional; without it the enum's default value is used.
 					XmlNode _node = actionNode.Attributes.GetNamedItem("element");
@@ -90,14 +91,14 @@ public class KApplySequence
 				case "vfx" :
 				{
 					KActionVisualFx data = new KActionVisualFx();
-					data.m_time = float.Parse(actionNode.Attributes.GetNamedItem("frame").Value) * FIXED_FRAME_TIME;
+					data.m_time = float.Parse(actionNode.Attributes.GetNamedItem("frame").Value, CultureInfo.InvariantCulture) * FIXED_FRAME_TIME;
 					data.m_pathVFx = actionNode.Attributes.GetNamedItem("path").Value;
 					data.m_attachNodeName = actionNode.Attributes.GetNamedItem("node").Value;
-					data.m_offsetPosition.x = float.Parse(actionNode.Attributes.GetNamedItem("x").Value);
-					data.m_offsetPosition.y = float.Parse(actionNode.Attributes.GetNamedItem("y").Value);
-					data.m_offsetPosition.z = float.Parse(actionNode.Attributes.GetNamedItem("z").Value);
-					data.m_scale = float.Parse(actionNode.Attributes.GetNamedItem("scale").Value);
-					data.m_speed = float.Parse(actionNode.Attributes.GetNamedItem("speed").Value);
+					data.m_offsetPosition.x = float.Parse(actionNode.Attributes.GetNamedItem("x").Value, CultureInfo.InvariantCulture);
+					data.m_offsetPosition.y = float.Parse(actionNode.Attributes.GetNamedItem("y").Value, CultureInfo.InvariantCulture);
+					data.m_offsetPosition.z = float.Parse(actionNode.Attributes.GetNamedItem("z").Value, CultureInfo.InvariantCulture);
+					data.m_scale = float.Parse(actionNode.Attributes.GetNamedItem("scale").Value, CultureInfo.InvariantCulture);
+					data.m_speed = float.Parse(actionNode.Attributes.GetNamedItem("speed").Value, CultureInfo.InvariantCulture);
 					XmlNode xn = actionNode.Attributes.GetNamedItem("auto");
 					if ( null != xn )
 					{
@@ -107,7 +108,7 @@ public class KApplySequence
 					// Duration is in frames, like frame.
 					if ( null != xn )
 					{
-						data.m_duration = float.Parse(xn.Value) * FIXED_FRAME_TIME;
+						data.m_duration = float.Parse(xn.Value, CultureInfo.InvariantCulture) * FIXED_FRAME_TIME;
 					}
 					
 					m_datas.Add(data);
@@ -118,7 +119,7 @@ public class KApplySequence
 				case "sfx" :
 				{
 					KActionSoundFx data = new KActionSoundFx();
-					data.m_time = float.Parse(actionNode.Attributes.GetNamedItem("frame").Value) * FIXED_FRAME_TIME;
+					data.m_time = float.Parse(actionNode.Attributes.GetNamedItem("frame").Value, CultureInfo.InvariantCulture) * FIXED_FRAME_TIME;
 					data.m_name = actionNode.Attributes.GetNamedItem("name").Value;
 					
 					m_datas.Add(data);
