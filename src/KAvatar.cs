@@ -500,6 +500,8 @@ public class KAvatar : MonoBehaviour
     void DetachEquipment(string root)
     {
         GameObject obj = KUtil.FindGameObjectByName(this.gameObject, root, true);
+        if (null == obj)
+            return;
         NGUITools.DestroyChildren(obj.transform);
     }
 
@@ -513,6 +515,11 @@ public class KAvatar : MonoBehaviour
         }
 
         GameObject rootGo = KUtil.FindGameObjectByName(this.gameObject, root, true);
+        if (null == rootGo)
+        {
+            GameObject.Destroy(go);
+            return null;
+        }
         NGUITools.DestroyChildren(rootGo.transform);
 
         KUtil.AttachNodeIdentity(rootGo, go);
