@@ -291,11 +291,13 @@ public class KBattlePet : KPet
 	
 	protected override void FOLLOW_UPDATE()
 	{
-		// Within 2 units of the owner the pet slows to walk speed but keeps following; STAND's
+		// Within 2 units of the owner the pet slows to walk speed and returns to STAND; STAND's
 		// 4-unit check decides when following starts again.
 		if (KUtil.IsInsideDistance(m_master.TM.position,TM.position,2.0f))
 		{
 			m_pathFinder.SetSpeed(Ablility.WalkSpeed);
+			SetNextState(eUNIT_STATE.STAND);
+			return;
 		}
 
 		
