@@ -35,6 +35,9 @@ public class KBuffAttackSpeed : KBuff
         if (false == (bool)m_active)
             return;
 
+        if ((bool)m_infinity)
+            return;
+
         m_durationTime -= KTime.deltaTime;
 
         if (0.0f >= (float)m_durationTime)
