@@ -58,8 +58,8 @@ public class KBuffKnockback : KBuff
 		if (num < (int)(float)base.m_values[0])
 		{
 			int num2 = UnityEngine.Random.Range(0, 100);
-			// A second roll against the attacker's own m_ignorePerKnockback can cancel the push.
-			if ((float)num2 < base.m_unit.Ablility.m_ignorePerKnockback)
+			// A second roll against the target's m_ignorePerKnockback can cancel the push.
+			if ((float)num2 < damagedUnit.Ablility.m_ignorePerKnockback)
 			{
 				return;
 			}
