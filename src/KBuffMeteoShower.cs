@@ -42,8 +42,8 @@ public class KBuffMeteoShower : KBuff
             // interval.
             m_accumTime -= 0.5f;
 
-            // damage is shared across the loop, so once a crit raises it, later targets in the
-            // same pulse take the raised value as their base, and a second crit applies on top.
+            // damage is the shared base for every target in this pulse; a crit raises only the
+            // hit on that one target.
             float damage = KUtil.GetPercentValue(m_unit.Ablility.Attack, m_values[0]);
 
             bool isHit = false;
@@ -61,14 +61,15 @@ public class KBuffMeteoShower : KBuff
                 {
                     float per = Random.Range(0f, 100f);
                     bool isCritical = false;
+                    float hitDamage = damage;
                     // Crit roll out of 100, e.g. CriticalChance 25 crits on rolls 0 to 25.
                     if (per <= m_unit.Ablility.CriticalChance)
                     {
-                        damage = m_unit.GetCriticalDamage(damage);
+                        hitDamage = m_unit.GetCriticalDamage(damage);
                         isCritical = true;
                     }
 
-                    unit.SetDamage(eELEMENT.HELL_FIRE, damage, m_unit.ID, (int)m_unit.Ablility.m_level, isCritical, eATTAK_TYPE.MELEE);
+                    unit.SetDamage(eELEMENT.HELL_FIRE, hitDamage, m_unit.ID, (int)m_unit.Ablility.m_level, isCritical, eATTAK_TYPE.MELEE);
                     KMonoSingletonGeneratable<KVisualFxManager>.Instance.CreateVisualFx(unit.gameObject, "vfx/kvfx_explosion_fire_0001", "detach", new Vector3(0, 0.5f, 0), 1, 1, 0, true);
                     isHit = true;
                 }
