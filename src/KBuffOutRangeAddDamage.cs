@@ -48,5 +48,6 @@ public class KBuffOutRangeAddDamage : KBuff
 
     public override void OnDeative()
     {
+        m_unit.Ablility.m_buffAddDamagePer2 = 0;
     }
 }
