@@ -45,6 +45,10 @@ public class KButton : UIButton
     public void SetEnableButton(bool enable)
     {
         isEnabled = enable;
+        if (!m_labText)
+        {
+            return;
+        }
         if (enable)
         {
             m_labText.color = m_textColor;
