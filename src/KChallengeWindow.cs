@@ -188,10 +188,14 @@ public class KChallengeWindow : KWindow
 	
 	/// <summary>
 	/// Destroys the preview camera and removes the mannequin through the actor manager; the render
-	/// texture reference is only cleared here.
+	/// texture is destroyed here.
 	/// </summary>
 	public override void Release ()
 	{
+		if( m_camera != null )
+			m_camera.targetTexture = null;
+		if( m_rtt != null )
+			UnityEngine.Object.Destroy(m_rtt);
 		NGUITools.Destroy(m_goCamera);
 		KMonoSingletonGeneratable<KActorManager>.Instance.RemoveManneguin();
 		
