@@ -777,8 +777,8 @@ public class KChampionInfo
 
     public void AddInventory(KItem item)
     {
-        // Items whose id is already present are not added a second time. Equipped is always
-        // cleared.
+        // Items whose id is already present replace the stored entry instead of being added a
+        // second time. Equipped is always cleared.
         if (item == null)
             return;
 
@@ -788,6 +788,8 @@ public class KChampionInfo
 
         if (find == null)
             m_inventory.Add(item);
+        else
+            m_inventory[m_inventory.IndexOf(find)] = item;
 
     }
 
@@ -1142,6 +1144,7 @@ public class KChampionInfo
             KItem opItem = m_equipRuneItems[index];
             if ( opItem.m_ID == runeItem.m_ID)
             {
+                m_equipRuneItems[index] = runeItem;
                 return;
             }
         }
