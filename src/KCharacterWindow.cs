@@ -901,7 +901,7 @@ public class KCharacterWindow : KWindow
 
 		// The identify item count limits how many items are sent. Without the item, the package
 		// path allows every selected item.
-		int identityItemCount = (identItem != null) ? (int)identItem.m_count : m_selectedItems.Count;
+		int identityItemCount = (identItem != null && identItem.m_count > 0) ? (int)identItem.m_count : m_selectedItems.Count;
 
 		if (m_selectedItems.Count > 0)
 		{
