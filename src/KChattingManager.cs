@@ -74,21 +74,26 @@ public class KChattingManager : KMonoSingletonGeneratable<KChattingManager>
 
 	public void RemoveAll() { m_msgs[0].Clear(); m_msgs[1].Clear(); m_allMsgs.Clear(); }
 	/// <summary>
-	/// For ALL, the combined list is cleared and then the list at index (int)ALL as well.
+	/// For ALL, only the combined list is cleared; other types clear their own list.
 	/// </summary>
-	public void Remove( eCHATTING_TYPE type ) { if(type == eCHATTING_TYPE.ALL){ m_allMsgs.Clear(); } m_msgs[(int)type].Clear(); }
+	public void Remove( eCHATTING_TYPE type ) { if(type == eCHATTING_TYPE.ALL){ m_allMsgs.Clear(); } else { m_msgs[(int)type].Clear(); } }
 
 	/// <summary>
-	/// Searches only the list of the current type, indexed by (int)m_currentType, not the combined
-	/// list.
+	/// Searches only the list of the current type, indexed by (int)m_currentType (every per-type
+	/// list in the ALL view), not the combined list.
 	/// </summary>
 	public KChatMessage GetChatMessageByUniqueID(int ID)
 	{
-		for (int i = 0; i < m_msgs[(int)m_currentType].Count; ++i)
+		for (int t = 0; t < m_msgs.Length; ++t)
 		{
-			KChatMessage msg = m_msgs[(int)m_currentType][i];
-			if (msg.m_uniqueID == ID)
-				return msg;
+			if (m_currentType != eCHATTING_TYPE.ALL && t != (int)m_currentType)
+				continue;
+			for (int i = 0; i < m_msgs[t].Count; ++i)
+			{
+				KChatMessage msg = m_msgs[t][i];
+				if (msg.m_uniqueID == ID)
+					return msg;
+			}
 		}
 		return null;
 	}
