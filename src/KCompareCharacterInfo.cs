@@ -159,9 +159,11 @@ public class KCompareCharacterInfo
         m_ability.m_poisonResist = 0f;
         m_ability.m_firResist = 0f;
         m_ability.m_ignorePerKnockback = 0f;
-        // Only set options are cleared here; item book and loyalty options are appended to their
-        // own lists, so calling Init twice on one instance applies them again.
+        // Set, item book and loyalty options are cleared here, so calling Init again on one
+        // instance rebuilds each list once.
         m_ability.m_setOptions.Clear();
+        m_ability.m_ItemBookOptions.Clear();
+        m_ability.m_mileageBuffOptions.Clear();
     }
 
     /// <summary>
