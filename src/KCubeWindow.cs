@@ -684,14 +684,18 @@ public class KCubeWindow : KWindow
 	}
 
 	/// <summary>
-	/// Resetting either mix also rebuilds the rune counts, so queued runes count as available
-	/// again.
+	/// Resetting either mix also rebuilds the rune counts. Runes still queued stay spent, so only
+	/// clearing the rune mix makes them available again.
 	/// </summary>
 	public void ClearMixItem()
 	{
 		this.m_firstItem = null;
 		this.m_selectedItems.Clear();
 		this.GeneratorHaveRuneInfos();
+		for (int i = 0; i < this.m_mixRunes.Count; i++)
+		{
+			this.IsHaveItem(this.m_mixRunes[i].m_index);
+		}
 	}
 
 	public void ClearRuneMixItem()
