@@ -698,7 +698,7 @@ public class KDataManager : KMonoSingletonGeneratable<KDataManager>
     {
         for (int i = 0; i < m_slangIdTable.Count; ++i)
         {
-            if (m_slangIdTable[i].Contains(nick) == true)
+            if (nick.Contains(m_slangIdTable[i]) == true)
                 return true;
         }
         return false;

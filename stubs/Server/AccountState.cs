@@ -89,7 +89,7 @@ namespace Server
 
 		/// <summary>
 		/// The nickname rule: 2 to 12 characters, letters and digits only, no banned fragment
-		/// (SLANG_ID, either way round, ignoring case).
+		/// (SLANG_ID, ignoring case).
 		/// </summary>
 		public static bool IsValidNickName(string nickName)
 		{
@@ -111,7 +111,7 @@ namespace Server
 				for (int i = 0; i < slang.m_rows.Count; ++i)
 				{
 					string word = slang.m_rows[i][0].ToLowerInvariant();
-					if (word.Length > 0 && (lower.Contains(word) || word.Contains(lower)))
+					if (word.Length > 0 && lower.Contains(word))
 					{
 						return false;
 					}
