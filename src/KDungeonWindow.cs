@@ -199,8 +199,8 @@ public class KDungeonWindow : KWindow
         for(int indexPos = climbingRewardPos;indexPos < length;indexPos++)
         {
             KClimbingRewardData rewardData = KMonoSingletonGeneratable<KDataManager>.Instance.m_climbingRewardDatas[indexPos]; 
-            // Only rows whose check floor is strictly below the cleared floor are sent.
-            if(rewardData.m_checkFloor < (int)KMonoSingletonGeneratable<KMy>.Instance.ChampInfo.m_clearFloorNumber)
+            // Only rows whose condition floor has been reached by the cleared floor are sent.
+            if(rewardData.m_conditionFloor <= clearFloorNum)
                 reward.Add( rewardData.m_rewardIndex );
 
             // At most 1000 rewards are sent per request.
