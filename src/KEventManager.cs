@@ -56,6 +56,8 @@ public class KEventManager :KMonoSingletonGeneratable<KEventManager>
 		if( evData == null )
 			return;
 
+		if( evData.m_recompense == null )
+			return;
 		evData.m_recompense.m_dayIndex = dayIdx;
 	}
 	//======================================================================================
@@ -126,7 +128,7 @@ public class KEventManager :KMonoSingletonGeneratable<KEventManager>
 		if( evData == null )
 			return null;
 
-		for( int count = 0; count < evData.m_items.Count; count++ )
+		for( int count = 0; evData.m_items != null && count < evData.m_items.Count; count++ )
 		{
 			if( evData.m_items[ count ].m_dayIndex == dayIdx )
 				list.Add( evData.m_items[ count ] );
@@ -147,7 +149,7 @@ public class KEventManager :KMonoSingletonGeneratable<KEventManager>
 				return true;
 
 			int lastDayIdx = 0;
-			for(int innerCount = 0; innerCount < evData.m_items.Count; innerCount++)
+			for(int innerCount = 0; evData.m_items != null && innerCount < evData.m_items.Count; innerCount++)
 			{
 				TypeDefine.W2EventItem item = evData.m_items[innerCount];
 				if( lastDayIdx < item.m_dayIndex )
@@ -173,7 +175,7 @@ public class KEventManager :KMonoSingletonGeneratable<KEventManager>
             return true;
 
         int lastDayIdx = 0;
-        for (int innerCount = 0; innerCount < evData.m_items.Count; innerCount++)
+        for (int innerCount = 0; evData.m_items != null && innerCount < evData.m_items.Count; innerCount++)
         {
             TypeDefine.W2EventItem item = evData.m_items[innerCount];
             if (lastDayIdx < item.m_dayIndex)
