@@ -317,7 +317,7 @@ public class KGUI : KMonoSingletonGeneratable<KGUI>
 		GameObject go = new GameObject("gui bg camera");
 		go.AddComponent<UICamera>();
 		m_skyboxCamera = go.GetComponent<Camera>();
-		m_skyboxCamera.clearFlags = CameraClearFlags.SolidColor;
+		m_skyboxCamera.clearFlags = CameraClearFlags.Skybox;
 		m_skyboxCamera.cullingMask = 0;
 		m_skyboxCamera.fieldOfView	= 110;
 		m_skyboxCamera.depth = System.Convert.ToSingle(0);
