@@ -156,9 +156,9 @@ public class KGambleSelectWindow : KWindow {
             else
             {
                 int nHave = KMonoSingletonGeneratable<KMy>.Instance.User.GetItemCountByIndex(m_priceItemIndex);
-                // Any nonzero token count sends the token request, even when it is below
-                // m_priceItemCount. Otherwise the request goes out with the gem price.
-                if (nHave > 0)
+                // A nonzero token count that covers m_priceItemCount sends the token request.
+                // Otherwise the request goes out with the gem price.
+                if (nHave > 0 && nHave >= gData.m_priceItemCount)
                 {
                     KMonoSingletonGeneratable<KNetwork>.Instance.REQ_GAMBLE_STONE(m_gambleIndex, 1);
                 }
@@ -198,9 +198,9 @@ public class KGambleSelectWindow : KWindow {
             else
             {
                 int nHave = KMonoSingletonGeneratable<KMy>.Instance.User.GetItemCountByIndex(m_priceItemIndex);
-                // The threshold is a fixed 10 rather than m_priceItemCount * 10, so it can differ
-                // from what the price label showed.
-                if (nHave >= 10)
+                // The token count must reach both 10 and m_priceItemCount * 10, matching what the
+                // price label showed.
+                if (nHave >= 10 && nHave >= gData.m_priceItemCount * 10)
                 {
                     KMonoSingletonGeneratable<KNetwork>.Instance.REQ_GAMBLE_STONE(m_gambleIndex, 10);
                 }
