@@ -77,7 +77,7 @@ public class KGuildRankWindow : KWindow
     {
         List< KGuildDungeonRankInfo > list = KMonoSingletonGeneratable<KGuildManager>.Instance.GetCurrentGuildDungeonRankList();
 
-        for(int i = 0 ; i < list.Count ; ++i)
+        for(int i = 0 ; i < list.Count && list[ i ] != a_Info ; ++i)
         {
             if( list[ i ].m_point == a_Info.m_point )
             {
