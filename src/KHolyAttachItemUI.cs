@@ -331,9 +331,8 @@ public class KHolyAttachItemUI : MonoBehaviour
     {
         KMonoSingletonGeneratable< KGUI >.Instance.ShowMessageBox(eMASSEGE_TYPE.OK_CANCEL, KMonoSingletonGeneratable< KLanguageManager >.Instance.GetText(200), KMonoSingletonGeneratable< KLanguageManager >.Instance.GetText(158), (GameObject sender) =>
         {
-				// Indexes m_items, so this uses the list position even when the panel was filled
-				// through SetItem(KItem).
-				ApplyHolyItem attachHolyItem = new ApplyHolyItem( m_items[ m_currIndex ].m_ID );
+				// Uses the item currently shown, whichever SetItem overload filled the panel.
+				ApplyHolyItem attachHolyItem = new ApplyHolyItem( m_currItem.m_ID );
         }, null, false);
     }
 
