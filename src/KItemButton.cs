@@ -49,13 +49,21 @@ public class KItemButton : MonoBehaviour
             {
                 m_image.material.DisableKeyword("GLAYSCALE_ON");
 
-                // When gray is turned off, the grade board can only be restored if m_itemData is
-                // set; only SetItem(KItemData) sets it.
+                // When gray is turned off, the grade board is restored from m_itemData or, failing
+                // that, from m_item.
                 if (null != m_itemData)
                 {
                     string backgroundSpriteName;
                     string classSpriteName;
                     KItem.GetSpriteNameByClass(m_itemData.m_class, out backgroundSpriteName, out classSpriteName);
+
+                    m_sprGradeBoard.spriteName   = backgroundSpriteName;
+                }
+                else if (null != m_item)
+                {
+                    string backgroundSpriteName;
+                    string classSpriteName;
+                    KItem.GetSpriteNameByClass(m_item.m_class, out backgroundSpriteName, out classSpriteName);
 
                     m_sprGradeBoard.spriteName   = backgroundSpriteName;
                 }
