@@ -72,7 +72,7 @@ public class KItemGrid : MonoBehaviour
                 case eITEM_TYPE.WEAPON:
                     {
                         // The casts assume the instance and data types match itemData.m_type;
-                        // other types keep their old description text.
+                        // other types show an empty description.
                         KWeaponItem item        = (KWeaponItem)m_item;
                         KWeaponItemData data    = (KWeaponItemData)itemData;
                         m_description.text      = KString.Format("{0} 공격력", item.m_weaponMinDamage);
@@ -81,6 +81,10 @@ public class KItemGrid : MonoBehaviour
                     {
                         KArmorItemData data     = (KArmorItemData)itemData;
                         m_description.text      = KString.Format("{0}  방어력", data.m_defense);
+                    }break;
+                default:
+                    {
+                        m_description.text      = string.Empty;
                     }break;
             }
 
