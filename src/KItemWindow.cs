@@ -44,9 +44,11 @@ public class KItemWindow : KWindow
        
         m_selectItemWindow.gameObject.SetActive(false);
         m_equipItemWindow.gameObject.SetActive(true);
-        // AddComponent runs on every call, so each showing adds one more KItemUI to the pane;
-        // UpdateWindow's GetComponent returns only the first of them.
-        KItemUI ui2 = m_equipItemWindow.gameObject.AddComponent<KItemUI>();
+        // The pane's KItemUI is reused, so it keeps a single one;
+        // UpdateWindow's GetComponent returns that one.
+        KItemUI ui2 = m_equipItemWindow.gameObject.GetComponent<KItemUI>();
+        if (null == ui2)
+            ui2 = m_equipItemWindow.gameObject.AddComponent<KItemUI>();
         ui2.Init();
         ui2.SetItem(item, false);
         KItemData data = KMonoSingletonGeneratable<KDataManager>.Instance.GetItemData(item.m_index);
