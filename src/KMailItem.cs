@@ -39,9 +39,8 @@ public class KMailItem : MonoBehaviour
 			m_title.text = mail.m_mailInfo.m_mailTitle;
 		}
 
-		// Rows have only four slots, so a mail with more than four items runs past the end of
-		// m_goItems.
-		for (int i = 0; i < mail.m_items.Count; i++) {
+		// Rows have only four slots, so items beyond the length of m_goItems are not shown.
+		for (int i = 0; i < mail.m_items.Count && i < m_goItems.Length; i++) {
 			TypeDefine.W2SimpleItem data = mail.m_items [i];
 
 			m_goItems [i].SetActive (true);
