@@ -24,7 +24,7 @@ public class KOption_REDUCE_DMG_POISON : KOption
 {
     public override void ApplyAbility()
     {
-        m_ability.m_poisonResist = 0f;
+        m_ability.m_poisonResist += m_values[0];
     }
 }
 
@@ -333,7 +333,7 @@ public class KOption_MAX_DMG : KOption
     {
         KWeaponItem weapon = (KWeaponItem)m_item;
         // The double cast truncates the value toward zero before adding it.
-        weapon.m_weaponMinDamage += (int)(float)m_values[0];
+        weapon.m_weaponMaxDamage += (int)(float)m_values[0];
     }
 }
 
