@@ -513,6 +513,9 @@ public class KPackageManager : KMonoSingletonGeneratable<KPackageManager>
         }
         else
         {
+            for (int i = 0; i < m_buyedPackageList.Count; ++i)
+                if (m_buyedPackageList[i].m_packageIdx == packageIdx && m_buyedPackageList[i].m_ID == packageID)
+                    packageInfo = m_buyedPackageList[i];
             if(packageInfo.m_ID == packageID)
             {
                 packageInfo.m_ID = packageID;
