@@ -235,14 +235,15 @@ public class KRuneItemMixWindow : KWindow
 
 		bool isMixEdquip = KMonoSingletonGeneratable<KMy>.Instance.ChampInfo.IsEquipedItem(m_item.m_ID);
 		
-		// The mix button is only ever switched on here, never off, so it stays visible after
-		// paging to an equipped copy if an earlier page showed it.
+		// The mix button is shown for unequipped copies and hidden for equipped ones.
 		if(isMixEdquip == false)
 		{
 			m_btnMix.gameObject.SetActive(true);
 			UILabel label = m_btnMix.gameObject.GetComponentInChildren<UILabel>();
 			UIEventListener.Get(m_btnMix.gameObject).onClick		= OnClickMix;
 		}
+		else
+			m_btnMix.gameObject.SetActive(false);
 
 		m_gridOption.Reposition();
 		if( compairAbility == true )
