@@ -115,6 +115,7 @@ public class KRuneItemUI : MonoBehaviour
 		m_btnEquip.gameObject.SetActive(false);
 		m_btnRelease.gameObject.SetActive(true);
 		m_btnSell.gameObject.SetActive(false);
+		m_labDifference.gameObject.SetActive(false);
 		
 		m_item = item;
 		KMonoSingletonGeneratable<KIOSystem>.Instance.RemoveNewItem(m_item.m_ID);
