@@ -36,25 +36,35 @@ public class KRuneItemWindow : KWindow
     //------------------------------------------------------------------
     public void VisibleNewItem(KItem item)
     {
-        // Each Visible* call adds another KRuneItemUI to the same object, and UpdateWindow only
-        // reaches the first one GetComponent finds.
-        KRuneItemUI ui = m_goWindow.AddComponent<KRuneItemUI>();
+        // Each Visible* call reuses the single KRuneItemUI on the object, adding it only the first
+        // time, so UpdateWindow always reaches the shown item.
+        KRuneItemUI ui = GetOrAddItemUI();
         ui.Init();
         ui.SetItemIsNewItem(item);
     }
     //------------------------------------------------------------------
     public void VisibleEquipItem(KItem item)
     {
-        KRuneItemUI ui = m_goWindow.AddComponent<KRuneItemUI>();
+        KRuneItemUI ui = GetOrAddItemUI();
         ui.Init();
         ui.SetItemIsEquipedItem(item);
     }
     //------------------------------------------------------------------
     public void VisibleWareHouseItem(KItem item)
     {
-        KRuneItemUI ui = m_goWindow.AddComponent<KRuneItemUI>();
+        KRuneItemUI ui = GetOrAddItemUI();
         ui.Init();
         ui.SetItemIsWareHouseItem(item);
+    }
+    //------------------------------------------------------------------
+    private KRuneItemUI GetOrAddItemUI()
+    {
+        KRuneItemUI ui = m_goWindow.GetComponent<KRuneItemUI>();
+        if(null == ui)
+        {
+            ui = m_goWindow.AddComponent<KRuneItemUI>();
+        }
+        return ui;
     }
 
 }
