@@ -291,6 +291,8 @@ public class KRuneNewWindow : KWindow
     //------------------------------------------------------------------
     private void OpenRuneMixTab()
     {
+        m_mixRunes.Clear();
+
         GeneratorHaveRuneInfos();
 
         UpdateMixSlot();

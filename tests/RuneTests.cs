@@ -110,6 +110,13 @@ public class RuneTests : IClassFixture<RuneFixture>
 		Assert.Contains("[root runebook_hint] Runes you have found", Game.Screen());
 		Game.Tap("root runebook_hint/btn_close");
 
+		// The one NE goes into the mix once, also after the mix tab is chosen again.
+		TapItem("pos_rune_storage", RuneFixture.NE);
+		Game.Tap("RUNE_MIX");
+		TapItem("pos_rune_storage", RuneFixture.NE);
+		Assert.Equal(1, Game.Wait("rune_slot").GetComponentsInChildren<KItemButton>().Count(b => b.gameObject.activeInHierarchy && b.m_item != null && b.m_item.m_index == RuneFixture.NE));
+		Game.Tap("RUNE_MIX");
+
 		// The mix tab: SU KA MI NE spell Haste.
 		foreach (int letter in new[] { RuneFixture.SU, RuneFixture.KA, RuneFixture.MI, RuneFixture.NE })
 			TapItem("pos_rune_storage", letter);
