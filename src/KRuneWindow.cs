@@ -277,6 +277,9 @@ public class KRuneWindow : KWindow
 		
 		KItemButton itemBtn = go.GetComponent<KItemButton>();
 		KItem item = itemBtn.m_item;
+		// A letter goes in no more often than it is owned.
+		if(m_mixRunes.FindAll(rune => rune == item).Count >= (int)item.m_count)
+			return;
 		m_mixRunes.Add(item);
 		UpdateEquip();
 	}	
