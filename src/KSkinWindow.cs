@@ -63,6 +63,7 @@ public class KSkinWindow : KWindow
     public override void Release()
     {
         NGUITools.Destroy(m_goCamera);
+        NGUITools.Destroy(m_rtt);
         KMonoSingletonGeneratable<KActorManager>.Instance.RemoveManneguin();
         m_rttCharacter  = null;
         m_rtt           = null;
