@@ -100,7 +100,7 @@ public class KTextField : UIInput
         if (mTextBak != text)
         {
             mTextBak = text;
-            VisibleOrGone(true);
+            VisibleOrGone(selected);
         }
 
         // selected state changed
