@@ -625,7 +625,7 @@ public class KTitleScene : KScene
 		yield return StartCoroutine(KMonoSingletonGeneratable<KDataManager>.Instance.Load());
         // SetLanguage runs only after KDataManager.Load has finished, so the language tables it
         // uses are already loaded.
-        KMonoSingletonGeneratable<KLanguageManager>.Instance.SetLanguage(1);
+        KMonoSingletonGeneratable<KLanguageManager>.Instance.SetLanguage(KMonoSingletonGeneratable<KSettingManager>.Instance.Language);
 		KMonoSingletonGeneratable<KIOSystem>.Instance.InitBanList();
         KMonoSingletonGeneratable<KBillingSystem>.Instance.Connnect();
 
