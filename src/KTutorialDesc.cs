@@ -54,13 +54,19 @@ public class KTutorialDesc : KTutorialData
 
 	public override void OnExit()
 	{
-		// Unlike the focus step, there is no null check here, so the target found in OnEnter is
-		// required.
-		KUtil.SetLayer(m_goFocus, LayerMask.NameToLayer("UI"), true);
+		// As in the focus step, the target found in OnEnter may be missing.
+		if (null != m_goFocus)
+		{
+			KUtil.SetLayer(m_goFocus, LayerMask.NameToLayer("UI"), true);
 
-		// Toggling the object off and on refreshes it after the layer change.
-		m_goFocus.SetActive(false);
-		m_goFocus.SetActive(true);
+			// Toggling the object off and on refreshes it after the layer change.
+			m_goFocus.SetActive(false);
+			m_goFocus.SetActive(true);
+		}
+		else
+		{
+			m_isError = true;
+		}
 
 		if (m_goCell)
 		{
