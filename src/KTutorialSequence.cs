@@ -1,6 +1,7 @@
 using UnityEngine;
 using System.Collections.Generic;
 using System.Xml;
+using System.Globalization;
 
 
 /// <summary>
@@ -76,8 +77,8 @@ public class KTutorialSequence
 							seq.m_name = child.Attributes.GetNamedItem("name").Value;
 							seq.m_cellName = child.Attributes.GetNamedItem("cell").Value;
 							seq.m_dialogIdx = int.Parse(child.Attributes.GetNamedItem("dialog").Value);
-							seq.m_x = float.Parse(child.Attributes.GetNamedItem("x").Value);
-							seq.m_y = float.Parse(child.Attributes.GetNamedItem("y").Value);
+							seq.m_x = float.Parse(child.Attributes.GetNamedItem("x").Value, CultureInfo.InvariantCulture);
+							seq.m_y = float.Parse(child.Attributes.GetNamedItem("y").Value, CultureInfo.InvariantCulture);
 							AddData(seq, child);
 						}
 						break;
@@ -89,8 +90,8 @@ public class KTutorialSequence
 							seq.m_name = child.Attributes.GetNamedItem("name").Value;
 							seq.m_cellName = child.Attributes.GetNamedItem("cell").Value;
 							seq.m_dialogIdx = int.Parse(child.Attributes.GetNamedItem("dialog").Value);
-							seq.m_x = float.Parse(child.Attributes.GetNamedItem("x").Value);
-							seq.m_y = float.Parse(child.Attributes.GetNamedItem("y").Value);
+							seq.m_x = float.Parse(child.Attributes.GetNamedItem("x").Value, CultureInfo.InvariantCulture);
+							seq.m_y = float.Parse(child.Attributes.GetNamedItem("y").Value, CultureInfo.InvariantCulture);
 							AddData(seq, child);
 						}
 						break;
