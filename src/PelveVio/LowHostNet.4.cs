@@ -325,7 +325,7 @@ namespace PelveVio
 			// Items are recalculated before the champion's abilities are rebuilt, so the abilities
 			// read the updated mastery levels.
 			KMy.Instance.User.UpdateItems();
-			KActorManager.Instance.Chamion.InitAbility( 1 );
+			KActorManager.Instance.Chamion.InitAbility( KMy.Instance.ChampInfo.m_index );
 
 			if( KGUI.Instance.MasteryWindow )
 				KGUI.Instance.MasteryWindow.UpdateWindow();
