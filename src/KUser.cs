@@ -20,9 +20,9 @@ public class KUser
 	public bool							m_isPrologue;
 
 	// Game Center 인증
-	// Filled by the Game Center sign-in only; the packet writer takes no empty string, so a link or
-	// Game Center sign-in sent without it (the Google title path) says "none".
-	public string						m_publicKeyUrl = "none";
+	// Filled by the Game Center sign-in only; the packet writer takes no null string, so a link or
+	// Game Center sign-in sent without it (the Google title path) sends it empty.
+	public string						m_publicKeyUrl = string.Empty;
 	public List<byte>					m_signature = new List<byte>();
 	public List<byte>					m_salt = new List<byte>();
 	public ulong						m_timestamp;

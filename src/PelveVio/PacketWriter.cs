@@ -114,7 +114,8 @@ namespace PelveVio
             UInt16 len = (UInt16)(2 * param.Length);
             this.Write(len);
             
-            this.Write(Encoding.Unicode.GetBytes(param), (int)len);
+            if (0 < len)
+                this.Write(Encoding.Unicode.GetBytes(param), (int)len);
         }
         
         public void Write(Byte[] src, int length)

@@ -115,9 +115,9 @@ namespace Server
 
 		/// <summary>
 		/// What the server sends for a text that has none: the game's PacketWriter cannot write
-		/// an empty string.
+		/// a null string.
 		/// </summary>
-		public const string								NoText = " ";
+		public const string								NoText = "";
 		public const int								GuildRecommendCount = 10;
 
 		public List<ServerGuild>						m_guilds = new List<ServerGuild>();
