@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Net.Sockets;
+using System.Runtime.CompilerServices;
 
 namespace PelveVio
 {
@@ -120,8 +121,10 @@ namespace PelveVio
 
 		/// <summary>
 		/// Builds the request's frame and writes it to the socket. Nothing is sent while the
-		/// connection is not open.
+		/// connection is not open. One Send at a time, from any thread (the front server's ping
+		/// goes out from a pool thread), so sequence numbers, the cipher and the frames keep order.
 		/// </summary>
+		[MethodImpl(MethodImplOptions.Synchronized)]
 		public void Send<T>(T snd) where T : ISND
 		{
 			Connection connection = m_connection;

@@ -235,8 +235,10 @@ namespace PelveVio
 
         public void RPC_FR2C_PONG(ref PKT_FR2C_PONG pkt)
         {
-            Thread.Sleep(0x3e8);
-            this.Send(new SND_C2FR_PING(0));
+            ThreadPool.QueueUserWorkItem(delegate (object state) {
+                Thread.Sleep(0x3e8);
+                this.Send(new SND_C2FR_PING(0));
+            });
         }
 
         public void RPC_FR2C_SERVER_STATUS(ref PKT_FR2C_SERVER_STATUS pkt)
