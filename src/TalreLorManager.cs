@@ -114,8 +114,8 @@ public class TalreLorManager : KMonoSingletonGeneratable< TalreLorManager >
 		m_enemyCount					= data.m_count + data.m_bossCount;
 
 		// Bonus bosses only count toward the floor's enemy total while this floor is above the
-		// best cleared floor. Once the floor has been cleared they are left out. CoNext does not
-		// add them.
+		// best cleared floor. Once the floor has been cleared they are left out. CoNext adds them
+		// the same way.
 		if ( ( int ) KMonoSingletonGeneratable<KMy>.Instance.ChampInfo.m_clearFloorNumber < ( int ) KMonoSingletonGeneratable<KMy>.Instance.ChampInfo.m_floorNumber && null != data.m_bonusBossIndexs )
 		{
 			m_enemyCount				+= data.m_bonusBossIndexs.Count;
@@ -805,6 +805,10 @@ public class TalreLorManager : KMonoSingletonGeneratable< TalreLorManager >
 		KMonoSingletonGeneratable<KMy>.Instance.ChampInfo.ClearDamageList();
 		KMapData			data			= KMonoSingletonGeneratable<KDataManager>.Instance.GetMapData( floor );
 		m_enemyCount						= data.m_count + data.m_bossCount;
+		if ( ( int ) KMonoSingletonGeneratable<KMy>.Instance.ChampInfo.m_clearFloorNumber < floor && null != data.m_bonusBossIndexs )
+		{
+			m_enemyCount					+= data.m_bonusBossIndexs.Count;
+		}
 		
 		yield return StartCoroutine( KMonoSingletonGeneratable<KMapManager>.Instance.CoCreateDugeon() );	// 맵 셋팅, 에이젼트를 생성한다
 
