@@ -247,12 +247,13 @@ public class KCharacterWindow : KWindow
 	}
 
 	/// <summary>
-	/// Destroys the camera and the mannequin, then clears the references, so that a later CreateRtt
-	/// would build new ones instead of using destroyed objects.
+	/// Destroys the camera, the render texture and the mannequin, then clears the references, so
+	/// that a later CreateRtt would build new ones instead of using destroyed objects.
 	/// </summary>
 	public override void Release()
 	{
 		NGUITools.Destroy(m_goCamera);
+		NGUITools.Destroy(m_rtt);
 		KMonoSingletonGeneratable<KActorManager>.Instance.RemoveManneguin();
 
 		m_rttCharacter	= null;

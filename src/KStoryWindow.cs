@@ -41,12 +41,13 @@ public class KStoryWindow : KWindow
     }
 
     /// <summary>
-    /// Same teardown as the costume preview: camera destroyed, mannequin removed, fields nulled so
-    /// CreateRtt rebuilds.
+    /// Same teardown as the costume preview: camera and render texture destroyed, mannequin
+    /// removed, fields nulled so CreateRtt rebuilds.
     /// </summary>
     public override void Release()
     {
         NGUITools.Destroy(m_goCamera);
+        NGUITools.Destroy(m_rtt);
         KMonoSingletonGeneratable<KActorManager>.Instance.RemoveManneguin();
         m_image         = null;
         m_rtt           = null;
