@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.Xml;
+using System.Globalization;
 using UnityEngine;
 /// <summary>
 /// Parses one action script file into a flat, time-stamped list of action entries; each entry's
@@ -75,17 +76,17 @@ public class KActionSequence
                             KActionAnimation kActionAnimation = new KActionAnimation();
                             // Only "frame" is converted from frames to seconds here. "speed" is
                             // used as written.
-                            kActionAnimation.m_time = float.Parse(xmlNode3.Attributes.GetNamedItem("frame").Value) * FIXED_FRAME_TIME;
+                            kActionAnimation.m_time = float.Parse(xmlNode3.Attributes.GetNamedItem("frame").Value, CultureInfo.InvariantCulture) * FIXED_FRAME_TIME;
                             kActionAnimation.m_animationName = xmlNode3.Attributes.GetNamedItem("name").Value;
                             kActionAnimation.m_loop = bool.Parse(xmlNode3.Attributes.GetNamedItem("loop").Value);
-                            kActionAnimation.m_speed = float.Parse(xmlNode3.Attributes.GetNamedItem("speed").Value);
+                            kActionAnimation.m_speed = float.Parse(xmlNode3.Attributes.GetNamedItem("speed").Value, CultureInfo.InvariantCulture);
                             // Blend time and reset keep their class defaults when the attributes
                             // are absent.
                             XmlNode xmlNode4 = null;
                             xmlNode4 = xmlNode3.Attributes.GetNamedItem("blendtime");
                             if (xmlNode4 != null)
                             {
-                                kActionAnimation.m_blendTime = float.Parse(xmlNode4.Value);
+                                kActionAnimation.m_blendTime = float.Parse(xmlNode4.Value, CultureInfo.InvariantCulture);
                             }
 
                             xmlNode4 = xmlNode3.Attributes.GetNamedItem("reset");
@@ -100,7 +101,7 @@ public class KActionSequence
                     case "invincible":
                         {
                             KActionInvincible kActionInvincible = new KActionInvincible();
-                            kActionInvincible.m_time = float.Parse(xmlNode3.Attributes.GetNamedItem("frame").Value) * FIXED_FRAME_TIME;
+                            kActionInvincible.m_time = float.Parse(xmlNode3.Attributes.GetNamedItem("frame").Value, CultureInfo.InvariantCulture) * FIXED_FRAME_TIME;
                             kActionInvincible.m_isInvincible = bool.Parse(xmlNode3.Attributes.GetNamedItem("value").Value);
                             m_datas.Add(kActionInvincible);
                             break;
@@ -108,53 +109,53 @@ public class KActionSequence
                     case "position":
                         {
                             KActionPosition kActionPosition = new KActionPosition();
-                            kActionPosition.m_time = float.Parse(xmlNode3.Attributes.GetNamedItem("frame").Value) * FIXED_FRAME_TIME;
-                            kActionPosition.m_position.x = float.Parse(xmlNode3.Attributes.GetNamedItem("x").Value);
-                            kActionPosition.m_position.y = float.Parse(xmlNode3.Attributes.GetNamedItem("y").Value);
-                            kActionPosition.m_position.z = float.Parse(xmlNode3.Attributes.GetNamedItem("z").Value);
+                            kActionPosition.m_time = float.Parse(xmlNode3.Attributes.GetNamedItem("frame").Value, CultureInfo.InvariantCulture) * FIXED_FRAME_TIME;
+                            kActionPosition.m_position.x = float.Parse(xmlNode3.Attributes.GetNamedItem("x").Value, CultureInfo.InvariantCulture);
+                            kActionPosition.m_position.y = float.Parse(xmlNode3.Attributes.GetNamedItem("y").Value, CultureInfo.InvariantCulture);
+                            kActionPosition.m_position.z = float.Parse(xmlNode3.Attributes.GetNamedItem("z").Value, CultureInfo.InvariantCulture);
                             m_datas.Add(kActionPosition);
                             break;
                         }
                     case "move":
                         {
                             KActionMove kActionMove = new KActionMove();
-                            kActionMove.m_time = float.Parse(xmlNode3.Attributes.GetNamedItem("frame").Value) * FIXED_FRAME_TIME;
-                            kActionMove.m_speed = float.Parse(xmlNode3.Attributes.GetNamedItem("speed").Value);
+                            kActionMove.m_time = float.Parse(xmlNode3.Attributes.GetNamedItem("frame").Value, CultureInfo.InvariantCulture) * FIXED_FRAME_TIME;
+                            kActionMove.m_speed = float.Parse(xmlNode3.Attributes.GetNamedItem("speed").Value, CultureInfo.InvariantCulture);
                             // Duration is given in frames and converted to seconds, the same as
                             // "frame".
-                            kActionMove.m_duration = float.Parse(xmlNode3.Attributes.GetNamedItem("duration").Value) * FIXED_FRAME_TIME;
+                            kActionMove.m_duration = float.Parse(xmlNode3.Attributes.GetNamedItem("duration").Value, CultureInfo.InvariantCulture) * FIXED_FRAME_TIME;
                             m_datas.Add(kActionMove);
                             break;
                         }
                     case "guided":
                         {
                             KActionGuided kActionGuided = new KActionGuided();
-                            kActionGuided.m_time = float.Parse(xmlNode3.Attributes.GetNamedItem("frame").Value) * FIXED_FRAME_TIME;
+                            kActionGuided.m_time = float.Parse(xmlNode3.Attributes.GetNamedItem("frame").Value, CultureInfo.InvariantCulture) * FIXED_FRAME_TIME;
                             // The attribute is named "speed" but it fills the rotate speed.
-                            kActionGuided.m_rotateSpeed = float.Parse(xmlNode3.Attributes.GetNamedItem("speed").Value);
-                            kActionGuided.m_duration = float.Parse(xmlNode3.Attributes.GetNamedItem("duration").Value) * FIXED_FRAME_TIME;
+                            kActionGuided.m_rotateSpeed = float.Parse(xmlNode3.Attributes.GetNamedItem("speed").Value, CultureInfo.InvariantCulture);
+                            kActionGuided.m_duration = float.Parse(xmlNode3.Attributes.GetNamedItem("duration").Value, CultureInfo.InvariantCulture) * FIXED_FRAME_TIME;
                             m_datas.Add(kActionGuided);
                             break;
                         }
                     case "judgeNormal":
                         {
                             KActionJudgeNormal kActionJudgeNormal = new KActionJudgeNormal();
-                            kActionJudgeNormal.m_time = float.Parse(xmlNode3.Attributes.GetNamedItem("frame").Value) * FIXED_FRAME_TIME;
+                            kActionJudgeNormal.m_time = float.Parse(xmlNode3.Attributes.GetNamedItem("frame").Value, CultureInfo.InvariantCulture) * FIXED_FRAME_TIME;
                             m_datas.Add(kActionJudgeNormal);
                             break;
                         }
                     case "judgeCircle":
                         {
                             KActionJudgeCircle kActionJudgeCircle = new KActionJudgeCircle();
-                            kActionJudgeCircle.m_time = float.Parse(xmlNode3.Attributes.GetNamedItem("frame").Value) * FIXED_FRAME_TIME;
+                            kActionJudgeCircle.m_time = float.Parse(xmlNode3.Attributes.GetNamedItem("frame").Value, CultureInfo.InvariantCulture) * FIXED_FRAME_TIME;
                             // This duration is taken as written, not multiplied by the frame time,
                             // unlike the move and guided durations.
-                            kActionJudgeCircle.m_durationTime = float.Parse(xmlNode3.Attributes.GetNamedItem("duration").Value);
+                            kActionJudgeCircle.m_durationTime = float.Parse(xmlNode3.Attributes.GetNamedItem("duration").Value, CultureInfo.InvariantCulture);
                             // A radius of 0 is replaced at start time by the unit's attack range.
-                            kActionJudgeCircle.m_radius = float.Parse(xmlNode3.Attributes.GetNamedItem("radius").Value);
-                            kActionJudgeCircle.m_offsetPosition.x = float.Parse(xmlNode3.Attributes.GetNamedItem("x").Value);
-                            kActionJudgeCircle.m_offsetPosition.y = float.Parse(xmlNode3.Attributes.GetNamedItem("y").Value);
-                            kActionJudgeCircle.m_offsetPosition.z = float.Parse(xmlNode3.Attributes.GetNamedItem("z").Value);
+                            kActionJudgeCircle.m_radius = float.Parse(xmlNode3.Attributes.GetNamedItem("radius").Value, CultureInfo.InvariantCulture);
+                            kActionJudgeCircle.m_offsetPosition.x = float.Parse(xmlNode3.Attributes.GetNamedItem("x").Value, CultureInfo.InvariantCulture);
+                            kActionJudgeCircle.m_offsetPosition.y = float.Parse(xmlNode3.Attributes.GetNamedItem("y").Value, CultureInfo.InvariantCulture);
+                            kActionJudgeCircle.m_offsetPosition.z = float.Parse(xmlNode3.Attributes.GetNamedItem("z").Value, CultureInfo.InvariantCulture);
                             // A circle hit counts as a normal attack unless "skill" is present and
                             // true.
                             XmlNode xmlNode5 = xmlNode3.Attributes.GetNamedItem("skill");
@@ -173,14 +174,14 @@ public class KActionSequence
                     case "vfx":
                         {
                             KActionVisualFx kActionVisualFx = new KActionVisualFx();
-                            kActionVisualFx.m_time = float.Parse(xmlNode3.Attributes.GetNamedItem("frame").Value) * FIXED_FRAME_TIME;
+                            kActionVisualFx.m_time = float.Parse(xmlNode3.Attributes.GetNamedItem("frame").Value, CultureInfo.InvariantCulture) * FIXED_FRAME_TIME;
                             kActionVisualFx.m_pathVFx = xmlNode3.Attributes.GetNamedItem("path").Value;
                             kActionVisualFx.m_attachNodeName = xmlNode3.Attributes.GetNamedItem("node").Value;
-                            kActionVisualFx.m_offsetPosition.x = float.Parse(xmlNode3.Attributes.GetNamedItem("x").Value);
-                            kActionVisualFx.m_offsetPosition.y = float.Parse(xmlNode3.Attributes.GetNamedItem("y").Value);
-                            kActionVisualFx.m_offsetPosition.z = float.Parse(xmlNode3.Attributes.GetNamedItem("z").Value);
-                            kActionVisualFx.m_scale = float.Parse(xmlNode3.Attributes.GetNamedItem("scale").Value);
-                            kActionVisualFx.m_speed = float.Parse(xmlNode3.Attributes.GetNamedItem("speed").Value);
+                            kActionVisualFx.m_offsetPosition.x = float.Parse(xmlNode3.Attributes.GetNamedItem("x").Value, CultureInfo.InvariantCulture);
+                            kActionVisualFx.m_offsetPosition.y = float.Parse(xmlNode3.Attributes.GetNamedItem("y").Value, CultureInfo.InvariantCulture);
+                            kActionVisualFx.m_offsetPosition.z = float.Parse(xmlNode3.Attributes.GetNamedItem("z").Value, CultureInfo.InvariantCulture);
+                            kActionVisualFx.m_scale = float.Parse(xmlNode3.Attributes.GetNamedItem("scale").Value, CultureInfo.InvariantCulture);
+                            kActionVisualFx.m_speed = float.Parse(xmlNode3.Attributes.GetNamedItem("speed").Value, CultureInfo.InvariantCulture);
                             XmlNode xmlNode6 = xmlNode3.Attributes.GetNamedItem("auto");
                             if (null != xmlNode6)
                             {
@@ -191,7 +192,7 @@ public class KActionSequence
                             if (null != xmlNode6)
                             {
                                 // With no "duration" attribute the field keeps its class default.
-                                kActionVisualFx.m_duration = float.Parse(xmlNode6.Value) * FIXED_FRAME_TIME;
+                                kActionVisualFx.m_duration = float.Parse(xmlNode6.Value, CultureInfo.InvariantCulture) * FIXED_FRAME_TIME;
                             }
 
                             xmlNode6 = xmlNode3.Attributes.GetNamedItem("attach");
@@ -211,19 +212,19 @@ public class KActionSequence
                             xmlNode6 = xmlNode3.Attributes.GetNamedItem("ax");
                             if (null != xmlNode6)
                             {
-                                kActionVisualFx.m_offsetRotation.x = float.Parse(xmlNode6.Value);
+                                kActionVisualFx.m_offsetRotation.x = float.Parse(xmlNode6.Value, CultureInfo.InvariantCulture);
                             }
 
                             xmlNode6 = xmlNode3.Attributes.GetNamedItem("ay");
                             if (null != xmlNode6)
                             {
-                                kActionVisualFx.m_offsetRotation.y = float.Parse(xmlNode6.Value);
+                                kActionVisualFx.m_offsetRotation.y = float.Parse(xmlNode6.Value, CultureInfo.InvariantCulture);
                             }
 
                             xmlNode6 = xmlNode3.Attributes.GetNamedItem("az");
                             if (null != xmlNode6)
                             {
-                                kActionVisualFx.m_offsetRotation.z = float.Parse(xmlNode6.Value);
+                                kActionVisualFx.m_offsetRotation.z = float.Parse(xmlNode6.Value, CultureInfo.InvariantCulture);
                             }
 
                             m_datas.Add(kActionVisualFx);
@@ -232,7 +233,7 @@ public class KActionSequence
                     case "sfx":
                         {
                             KActionSoundFx kActionSoundFx = new KActionSoundFx();
-                            kActionSoundFx.m_time = float.Parse(xmlNode3.Attributes.GetNamedItem("frame").Value) * FIXED_FRAME_TIME;
+                            kActionSoundFx.m_time = float.Parse(xmlNode3.Attributes.GetNamedItem("frame").Value, CultureInfo.InvariantCulture) * FIXED_FRAME_TIME;
                             kActionSoundFx.m_name = xmlNode3.Attributes.GetNamedItem("name").Value;
                             XmlNode xmlNode7 = xmlNode3.Attributes.GetNamedItem("loop");
                             if (xmlNode7 != null)
@@ -246,15 +247,15 @@ public class KActionSequence
                     case "missile":
                         {
                             KActionMissile kActionMissile = new KActionMissile();
-                            kActionMissile.m_time = float.Parse(xmlNode3.Attributes.GetNamedItem("frame").Value) * FIXED_FRAME_TIME;
+                            kActionMissile.m_time = float.Parse(xmlNode3.Attributes.GetNamedItem("frame").Value, CultureInfo.InvariantCulture) * FIXED_FRAME_TIME;
                             kActionMissile.m_name = xmlNode3.Attributes.GetNamedItem("name").Value;
-                            kActionMissile.m_speed = float.Parse(xmlNode3.Attributes.GetNamedItem("speed").Value);
-                            kActionMissile.m_offsetPosition.x = float.Parse(xmlNode3.Attributes.GetNamedItem("x").Value);
-                            kActionMissile.m_offsetPosition.y = float.Parse(xmlNode3.Attributes.GetNamedItem("y").Value);
-                            kActionMissile.m_offsetPosition.z = float.Parse(xmlNode3.Attributes.GetNamedItem("z").Value);
+                            kActionMissile.m_speed = float.Parse(xmlNode3.Attributes.GetNamedItem("speed").Value, CultureInfo.InvariantCulture);
+                            kActionMissile.m_offsetPosition.x = float.Parse(xmlNode3.Attributes.GetNamedItem("x").Value, CultureInfo.InvariantCulture);
+                            kActionMissile.m_offsetPosition.y = float.Parse(xmlNode3.Attributes.GetNamedItem("y").Value, CultureInfo.InvariantCulture);
+                            kActionMissile.m_offsetPosition.z = float.Parse(xmlNode3.Attributes.GetNamedItem("z").Value, CultureInfo.InvariantCulture);
                             // The missile duration is taken as written, in seconds or whatever
                             // unit the missile uses, not in frames.
-                            kActionMissile.m_duration = float.Parse(xmlNode3.Attributes.GetNamedItem("duration").Value);
+                            kActionMissile.m_duration = float.Parse(xmlNode3.Attributes.GetNamedItem("duration").Value, CultureInfo.InvariantCulture);
                             // "dvfx" is required even though the destroy sound is optional.
                             kActionMissile.m_destroyVFxName = xmlNode3.Attributes.GetNamedItem("dvfx").Value;
                             XmlNode xmlNode8 = xmlNode3.Attributes.GetNamedItem("element");
@@ -288,25 +289,25 @@ public class KActionSequence
                             xmlNode8 = xmlNode3.Attributes.GetNamedItem("dx");
                             if (xmlNode8 != null)
                             {
-                                kActionMissile.m_dir.x = float.Parse(xmlNode8.Value);
+                                kActionMissile.m_dir.x = float.Parse(xmlNode8.Value, CultureInfo.InvariantCulture);
                             }
 
                             xmlNode8 = xmlNode3.Attributes.GetNamedItem("dy");
                             if (xmlNode8 != null)
                             {
-                                kActionMissile.m_dir.y = float.Parse(xmlNode8.Value);
+                                kActionMissile.m_dir.y = float.Parse(xmlNode8.Value, CultureInfo.InvariantCulture);
                             }
 
                             xmlNode8 = xmlNode3.Attributes.GetNamedItem("dz");
                             if (xmlNode8 != null)
                             {
-                                kActionMissile.m_dir.z = float.Parse(xmlNode8.Value);
+                                kActionMissile.m_dir.z = float.Parse(xmlNode8.Value, CultureInfo.InvariantCulture);
                             }
 
                             xmlNode8 = xmlNode3.Attributes.GetNamedItem("waitTime");
                             if (xmlNode8 != null)
                             {
-                                kActionMissile.m_waitTime = float.Parse(xmlNode8.Value);
+                                kActionMissile.m_waitTime = float.Parse(xmlNode8.Value, CultureInfo.InvariantCulture);
                             }
 
                             xmlNode8 = xmlNode3.Attributes.GetNamedItem("range");
@@ -314,7 +315,7 @@ public class KActionSequence
                             {
                                 // A range of 0, including when the attribute is missing, becomes
                                 // radius 1 at start time.
-                                kActionMissile.m_range = float.Parse(xmlNode8.Value);
+                                kActionMissile.m_range = float.Parse(xmlNode8.Value, CultureInfo.InvariantCulture);
                             }
 
                             xmlNode8 = xmlNode3.Attributes.GetNamedItem("tick_dmg");
@@ -352,7 +353,7 @@ public class KActionSequence
                             {
                                 // A value above 0 makes OnStart scatter the spawn point around the
                                 // target instead of using the offset or the node position.
-                                kActionMissile.m_randomValue = float.Parse(xmlNode8.Value);
+                                kActionMissile.m_randomValue = float.Parse(xmlNode8.Value, CultureInfo.InvariantCulture);
                             }
 
                             m_datas.Add(kActionMissile);
@@ -361,8 +362,8 @@ public class KActionSequence
                     case "cam":
                         {
                             KActionCamera kActionCamera = new KActionCamera();
-                            kActionCamera.m_time = float.Parse(xmlNode3.Attributes.GetNamedItem("frame").Value) * FIXED_FRAME_TIME;
-                            kActionCamera.m_distance = float.Parse(xmlNode3.Attributes.GetNamedItem("dist").Value);
+                            kActionCamera.m_time = float.Parse(xmlNode3.Attributes.GetNamedItem("frame").Value, CultureInfo.InvariantCulture) * FIXED_FRAME_TIME;
+                            kActionCamera.m_distance = float.Parse(xmlNode3.Attributes.GetNamedItem("dist").Value, CultureInfo.InvariantCulture);
                             m_datas.Add(kActionCamera);
                             break;
                         }
@@ -370,7 +371,7 @@ public class KActionSequence
                         {
                             KActionComplete kActionComplete = new KActionComplete();
                             // The end entry's m_complete is always true.
-                            kActionComplete.m_time = float.Parse(xmlNode3.Attributes.GetNamedItem("frame").Value) * FIXED_FRAME_TIME;
+                            kActionComplete.m_time = float.Parse(xmlNode3.Attributes.GetNamedItem("frame").Value, CultureInfo.InvariantCulture) * FIXED_FRAME_TIME;
                             kActionComplete.m_complete = true;
                             m_datas.Add(kActionComplete);
                             break;

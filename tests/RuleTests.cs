@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.IO;
 using UnityEngine;
 using Xunit;
@@ -82,6 +83,25 @@ public class RuleTests : IDisposable
 		}
 
 		Assert.Equal(14f, (float)ability.m_weaponDamage);
+	}
+
+	[Fact]
+	public void AnActionScriptReadsItsDecimalsAlikeWhereTheCultureWritesADecimalComma()
+	{
+		CultureInfo culture = CultureInfo.CurrentCulture;
+		CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+		try
+		{
+			// The whirlwind's hit circles last duration="0.1".
+			KActionSequence sequence = new KActionSequence();
+			sequence.Load("ActionData/3/3_skill01");
+			KActionJudgeCircle circle = (KActionJudgeCircle)sequence.m_datas.Find(data => data is KActionJudgeCircle);
+			Assert.Equal(0.1f, circle.m_durationTime, 5);
+		}
+		finally
+		{
+			CultureInfo.CurrentCulture = culture;
+		}
 	}
 
 	[Fact]
