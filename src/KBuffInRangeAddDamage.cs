@@ -52,5 +52,6 @@ public class KBuffInRangeAddDamage : KBuff
 
     public override void OnDeative()        
     {
+        m_unit.Ablility.m_buffAddDamagePer = 0;
     }
 }
