@@ -493,6 +493,27 @@ public class ItemTests : IClassFixture<LobbyFixture>
 	}
 
 	[Fact]
+	public void TheSwordTakesBackItsActionsFromTheRifle()
+	{
+		KChampion hero = KMonoSingletonGeneratable<KActorManager>.Instance.Chamion;
+		ulong sword = My.ChampInfo.GetEquipWeaponItem().m_ID;
+		int swordActions = hero.ActionIndex;
+		ulong rifle = Give(100004);
+		OpenCharacter();
+		TapWarehouseItem(rifle);
+		Game.Tap("window1/btn_equip");
+		Assert.True(Game.Until(() => My.ChampInfo.GetEquipWeaponItem().m_ID == rifle));
+		Assert.NotEqual(swordActions, hero.ActionIndex);
+		CloseWindows();
+
+		OpenCharacter();
+		TapWarehouseItem(sword);
+		Game.Tap("window1/btn_equip");
+		Assert.True(Game.Until(() => My.ChampInfo.GetEquipWeaponItem().m_ID == sword));
+		Assert.Equal(swordActions, hero.ActionIndex);
+	}
+
+	[Fact]
 	public void EvolveAMaxLevelItemThatKilledEnough()
 	{
 		ulong sword = My.ChampInfo.GetEquipWeaponItem().m_ID;

@@ -444,7 +444,7 @@ namespace PelveVio
                         // InitAbility then recomputes stats from the final equipment set.
                         KMonoSingletonGeneratable<KMy>.Instance.User.RemoveWarehouse(item);
                         KMonoSingletonGeneratable<KMy>.Instance.User.AddWarehouse(eqItem);
-                        KMonoSingletonGeneratable<KActorManager>.Instance.Chamion.InitAbility(KMonoSingletonGeneratable<KActorManager>.Instance.Chamion.Index);
+                        KMonoSingletonGeneratable<KActorManager>.Instance.Chamion.InitAbility(KMonoSingletonGeneratable<KMy>.Instance.ChampInfo.m_index);
 
                         KMonoSingletonGeneratable<KSoundManager>.Instance.PlaySoundFx("kfx_equip_0001");
 						KMonoSingletonGeneratable<KGUI>.Instance.PopWindow(typeof(KItemWindow));
@@ -464,7 +464,7 @@ namespace PelveVio
                             UnityEngine.GameObject temp = KMonoSingletonGeneratable<KActorManager>.Instance.Mannequin.gameObject;
                             KUtil.SetLayer(temp, UnityEngine.LayerMask.NameToLayer("RTT"), true);
                         }
-                        KMonoSingletonGeneratable<KActorManager>.Instance.Chamion.InitAbility(KMonoSingletonGeneratable<KActorManager>.Instance.Chamion.Index);
+                        KMonoSingletonGeneratable<KActorManager>.Instance.Chamion.InitAbility(KMonoSingletonGeneratable<KMy>.Instance.ChampInfo.m_index);
 
                         KMonoSingletonGeneratable<KSoundManager>.Instance.PlaySoundFx("kfx_equip_0001");
 						KMonoSingletonGeneratable<KGUI>.Instance.PopWindow(typeof(KItemWindow));
@@ -485,7 +485,7 @@ namespace PelveVio
                     UnityEngine.GameObject temp = KMonoSingletonGeneratable<KActorManager>.Instance.Mannequin.gameObject;
                     KUtil.SetLayer(temp, UnityEngine.LayerMask.NameToLayer("RTT"), true);
                 }
-                KMonoSingletonGeneratable<KActorManager>.Instance.Chamion.InitAbility(KMonoSingletonGeneratable<KActorManager>.Instance.Chamion.Index);
+                KMonoSingletonGeneratable<KActorManager>.Instance.Chamion.InitAbility(KMonoSingletonGeneratable<KMy>.Instance.ChampInfo.m_index);
 
                 KMonoSingletonGeneratable<KSoundManager>.Instance.PlaySoundFx("kfx_equip_0001");
                 KMonoSingletonGeneratable<KGUI>.Instance.PopWindow(typeof(KItemWindow));
@@ -517,7 +517,7 @@ namespace PelveVio
 						}
 
                         KMonoSingletonGeneratable<KMy>.Instance.User.AddWarehouse(eqItem);
-                        KMonoSingletonGeneratable<KActorManager>.Instance.Chamion.InitAbility(KMonoSingletonGeneratable<KActorManager>.Instance.Chamion.Index);
+                        KMonoSingletonGeneratable<KActorManager>.Instance.Chamion.InitAbility(KMonoSingletonGeneratable<KMy>.Instance.ChampInfo.m_index);
 
                         KMonoSingletonGeneratable<KSoundManager>.Instance.PlaySoundFx("kfx_equip_0001");
                         KMonoSingletonGeneratable<KGUI>.Instance.PopWindow(typeof(KItemWindow));
