@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Diagnostics;
 using PelveVio;
 using Server;
 using UnityEngine;
@@ -130,6 +131,24 @@ public class NicknameTests : IClassFixture<TitleFixture>
 		Game.Tap("btn_login");
 		Game.Tap("tgl_check");
 		Game.Tap("btn_close");
+
+		// On the server list, the front server's pong comes every second, and the game answers it with a ping a second
+		// later without holding up its frames.
+		List<string> log = new List<string>();
+		m_game.Server.Log = line => { lock (log) log.Add(line); };
+		Stopwatch watch = Stopwatch.StartNew();
+		long longest = 0;
+		while (watch.ElapsedMilliseconds < 2500)
+		{
+			long start = watch.ElapsedMilliseconds;
+			Game.Frames(1);
+			longest = Math.Max(longest, watch.ElapsedMilliseconds - start);
+		}
+		m_game.Server.Log = null;
+		lock (log)
+			Assert.Contains(log, l => l.Contains("<- C2FR_PING"));
+		Assert.True(longest < 500, "a frame took " + longest + " ms");
+
 		Game.Tap("1");
 		Game.Wait("input");
 		Game.Frames(40);	// the nickname window takes OK only after a second
@@ -138,6 +157,11 @@ public class NicknameTests : IClassFixture<TitleFixture>
 		Assert.DoesNotContain("[MSG]", Game.Screen());
 
 		Game.Type("input", "admin");
+		Game.Tap("btn_0");
+		Assert.Contains("That contains words that are not allowed.", Game.Screen());
+		Game.Tap("MSG/btn_0");
+
+		Game.Type("input", "admin7");
 		Game.Tap("btn_0");
 		Assert.Contains("That contains words that are not allowed.", Game.Screen());
 		Game.Tap("MSG/btn_0");
