@@ -247,12 +247,13 @@ public class KCharacterWindow : KWindow
 	}
 
 	/// <summary>
-	/// Destroys the camera and the mannequin, then clears the references, so that a later CreateRtt
-	/// would build new ones instead of using destroyed objects.
+	/// Destroys the camera, the render texture and the mannequin, then clears the references, so
+	/// that a later CreateRtt would build new ones instead of using destroyed objects.
 	/// </summary>
 	public override void Release()
 	{
 		NGUITools.Destroy(m_goCamera);
+		NGUITools.Destroy(m_rtt);
 		KMonoSingletonGeneratable<KActorManager>.Instance.RemoveManneguin();
 
 		m_rttCharacter	= null;
@@ -901,7 +902,7 @@ public class KCharacterWindow : KWindow
 
 		// The identify item count limits how many items are sent. Without the item, the package
 		// path allows every selected item.
-		int identityItemCount = (identItem != null) ? (int)identItem.m_count : m_selectedItems.Count;
+		int identityItemCount = (identItem != null && identItem.m_count > 0) ? (int)identItem.m_count : m_selectedItems.Count;
 
 		if (m_selectedItems.Count > 0)
 		{
