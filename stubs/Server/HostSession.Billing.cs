@@ -1,4 +1,4 @@
-// Stand-in game server: host handler for CHECK_BILL (job 50): grants a store purchase only when the stand-in store really made it (its signature) for a bill this account was given.
+// Stand-in game server: host handler for CHECK_BILL: grants a store purchase only when the stand-in store really made it (its signature) for a bill this account was given.
 using System;
 using System.Security.Cryptography;
 using System.Text;

@@ -1,4 +1,4 @@
-// Stand-in game server: host handlers for chat (job 56): the channel given at sign-in, changing channel, and passing chat lines to the players of the same channel or guild.
+// Stand-in game server: host handlers for chat: the channel given at sign-in, changing channel, and passing chat lines to the players of the same channel or guild.
 using System;
 using HS_C_Packet;
 using PelveVio;

@@ -1,4 +1,4 @@
-// Stand-in game server: host handlers for the dragon world (job 64): opening it with the key item for everyone, entering (the second entry costs diamonds, the third is refused), the loot reported while fighting and on leaving.
+// Stand-in game server: host handlers for the dragon world: opening it with the key item for everyone, entering (the second entry costs diamonds, the third is refused), the loot reported while fighting and on leaving.
 using System;
 using System.Collections.Generic;
 using HS_C_Packet;

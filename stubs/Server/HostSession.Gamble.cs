@@ -1,4 +1,4 @@
-// Stand-in game server: host handlers for the gamble (job 54): draws x1 and x10 (+1) paid with gold, diamonds, mileage or gamble stones, and the fever box.
+// Stand-in game server: host handlers for the gamble: draws x1 and x10 (+1) paid with gold, diamonds, mileage or gamble stones, and the fever box.
 using System;
 using System.Collections.Generic;
 using HS_C_Packet;

@@ -1,4 +1,4 @@
-// Stand-in game server: host handlers for guilds (jobs 58, 59): guild info, recommendation and search, create, join request and approval, leave, kick, disband, intro and notice, donating action points, the member ranking.
+// Stand-in game server: host handlers for guilds: guild info, recommendation and search, create, join request and approval, leave, kick, disband, intro and notice, donating action points, the member ranking.
 using System.Collections.Generic;
 using HS_C_Packet;
 using PelveVio;

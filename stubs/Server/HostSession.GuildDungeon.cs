@@ -1,4 +1,4 @@
-// Stand-in game server: host handlers for the guild dungeon (job 60): entering a level of the opened dungeon, and the holy item pieces a clear wins.
+// Stand-in game server: host handlers for the guild dungeon: entering a level of the opened dungeon, and the holy item pieces a clear wins.
 using System.Collections.Generic;
 using HS_C_Packet;
 using PelveVio;

@@ -1,4 +1,4 @@
-// Stand-in game server: host handlers for the hero's items (jobs 27, 29, 31-41): equip, unequip, sell, extract, identify, lock, random boxes, refine, mastery, bag to warehouse, item quest, cube, boasting.
+// Stand-in game server: host handlers for the hero's items: equip, unequip, sell, extract, identify, lock, random boxes, refine, mastery, bag to warehouse, item quest, cube, boasting.
 using System;
 using System.Collections.Generic;
 using HS_C_Packet;

@@ -1,4 +1,4 @@
-// Stand-in game server: host handler for the level dungeon's quick clear (job 63): honor in, experience out.
+// Stand-in game server: host handler for the level dungeon's quick clear: honor in, experience out.
 using HS_C_Packet;
 using PelveVio;
 using TypeDefine;

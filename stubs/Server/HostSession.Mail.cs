@@ -1,4 +1,4 @@
-// Stand-in game server: host handlers for the mailbox (job 55): the mail list, and receiving mails into the warehouse.
+// Stand-in game server: host handlers for the mailbox: the mail list, and receiving mails into the warehouse.
 using System.Collections.Generic;
 using HS_C_Packet;
 using PelveVio;

@@ -1,4 +1,4 @@
-// Stand-in game server: host handlers for the package shop (job 51) and claiming package rewards (job 52).
+// Stand-in game server: host handlers for the package shop and claiming package rewards.
 using System;
 using System.Collections.Generic;
 using System.Globalization;

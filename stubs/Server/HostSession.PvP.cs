@@ -1,4 +1,4 @@
-// Stand-in game server: host handlers for PvP (job 62): the waiting room, the attack and defence presets, the match list, a fight against another player's hero and its result (honor for each fight), the last season's reward.
+// Stand-in game server: host handlers for PvP: the waiting room, the attack and defence presets, the match list, a fight against another player's hero and its result (honor for each fight), the last season's reward.
 using System.Collections.Generic;
 using HS_C_Packet;
 using PelveVio;

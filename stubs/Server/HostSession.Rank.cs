@@ -1,4 +1,4 @@
-// Stand-in game server: host handler for the rankings (job 57, and the tower and PvP rank lists): every account with a hero, ordered by the rank type's points; the seasons' end and their rewards.
+// Stand-in game server: host handler for the rankings (the floor and level rankings, and the tower and PvP rank lists): every account with a hero, ordered by the rank type's points; the seasons' end and their rewards.
 using System;
 using System.Collections.Generic;
 using HS_C_Packet;

@@ -1,4 +1,4 @@
-// Stand-in game server: host handlers for the item and mileage shops (job 49), store bills (job 50) and ads for a reward (job 53).
+// Stand-in game server: host handlers for the item and mileage shops, store bills and ads for a reward.
 using System.Collections.Generic;
 using HS_C_Packet;
 using PelveVio;

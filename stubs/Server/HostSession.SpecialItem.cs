@@ -1,4 +1,4 @@
-// Stand-in game server: host handler for using a special item (job 23): the game speed package waiting in the mailbox becomes the 3x game speed assist buff.
+// Stand-in game server: host handler for using a special item: the game speed package waiting in the mailbox becomes the 3x game speed assist buff.
 using System;
 using System.Collections.Generic;
 using System.Globalization;

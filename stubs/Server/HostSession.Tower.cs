@@ -1,4 +1,4 @@
-// Stand-in game server: host handlers for the challenge tower (job 61): entering with a ticket, the points and experience reported while climbing and on leaving, the last season's reward.
+// Stand-in game server: host handlers for the challenge tower: entering with a ticket, the points and experience reported while climbing and on leaving, the last season's reward.
 using System.Collections.Generic;
 using HS_C_Packet;
 using PelveVio;
