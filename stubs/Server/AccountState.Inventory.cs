@@ -13,15 +13,15 @@ namespace Server
 		/// (extracting gives them, refining takes them) and enchant stones (mastery).
 		/// </summary>
 		public const uint							IdentifyScrollIndex = 900005;
-		public const uint							RefineStoneIndex = 900011;
-		public const uint							EnchantStoneIndex = 900007;
+		public const uint							RefineStoneIndex = KUser.REFINE_STONE_INDEX;
+		public const uint							EnchantStoneIndex = KUser.ENCHANT_STONE_INDEX;
 		public const uint							DiamondIndex = 900001;
-		public const uint							GoldIndex = 900002;
+		public const uint							GoldIndex = (uint)KItemInfo.eBASIC.GOLD_900002;
 
 		/// <summary>
-		/// The package that makes identifying free (eITEM_PACKAGE.IDENTITYITEM).
+		/// The package that makes identifying free.
 		/// </summary>
-		public const int							IdentifyPackageIndex = 2;
+		public const int							IdentifyPackageIndex = (int)eITEM_PACKAGE.IDENTITYITEM;
 
 		/// <summary>
 		/// The warehouse stack of a consumable, or null.

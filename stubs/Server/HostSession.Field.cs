@@ -317,17 +317,17 @@ namespace Server
 		}
 
 		/// <summary>
-		/// A reward item: diamonds (900001) and gold (900002) go to the purse (null), anything
+		/// A reward item: diamonds and gold go to the purse (null), anything
 		/// else is a new warehouse item.
 		/// </summary>
 		private W2Item GrantFieldItem(int itemIndex, int count, int origin)
 		{
 			switch (itemIndex)
 			{
-			case 900001:
+			case (int)AccountState.DiamondIndex:
 				m_account.m_info.m_cash += count;
 				return null;
-			case 900002:
+			case (int)AccountState.GoldIndex:
 				m_account.m_info.m_gold += count;
 				return null;
 			}
