@@ -497,7 +497,7 @@ public class FieldControlTests : FieldTestBase, IClassFixture<LobbyFixture>
 		Game.Frames(20);
 		Assert.False(KMonoSingletonGeneratable<KMailManager>.Instance.IsHaveGameSpeedPackage());
 		lock (m_game.Server.State.SyncRoot)
-			Assert.DoesNotContain(Account.m_mails, m => m.m_item.Exists(i => i.m_itemIndex == 23));
+			Assert.DoesNotContain(Account.m_mails, m => m.m_item.Exists(i => i.m_itemIndex == eSPECIAL_ITEM_INDEX.GAMESPEED_3X));
 		AndroidInAppPurchaseManager.TestCompleteNextPurchase();
 		Game.Tap("btn_buy");
 		Assert.True(Game.Until(() => Game.Screen().Contains(KMonoSingletonGeneratable<KLanguageManager>.Instance.GetText(46))), Report());
@@ -516,7 +516,7 @@ public class FieldControlTests : FieldTestBase, IClassFixture<LobbyFixture>
 		Assert.Equal(3f, Time.timeScale);
 		lock (m_game.Server.State.SyncRoot)
 		{
-			Assert.DoesNotContain(Account.m_mails, m => m.m_item.Exists(i => i.m_itemIndex == 23));
+			Assert.DoesNotContain(Account.m_mails, m => m.m_item.Exists(i => i.m_itemIndex == eSPECIAL_ITEM_INDEX.GAMESPEED_3X));
 			Assert.Single(Account.m_buffs, b => b.m_buffIndex == DEFINE.GAME_SPEED_3);
 		}
 		Game.Tap("btn_speed");

@@ -441,13 +441,13 @@ public class ProgressRuleTests
 		// The client sends its gear and rune drops without an index, its consumables with one.
 		W2SimpleItem sword = new W2SimpleItem { m_itemType = (ushort)eITEM_TYPE.WEAPON, m_itemClass = (ushort)eITEM_CLASS.RARE, m_itemCount = 1 };
 		W2SimpleItem letter = new W2SimpleItem { m_itemType = (ushort)eITEM_TYPE.RUNE, m_itemClass = (ushort)eITEM_CLASS.RARE, m_itemCount = 1 };
-		W2SimpleItem scroll = new W2SimpleItem { m_itemIndex = 900005, m_itemType = (ushort)eITEM_TYPE.CONSUMABLE, m_itemCount = 1 };
+		W2SimpleItem scroll = new W2SimpleItem { m_itemIndex = AccountState.IdentifyScrollIndex, m_itemType = (ushort)eITEM_TYPE.CONSUMABLE, m_itemCount = 1 };
 		List<W2Item> added = account.AddFloorLoot(new List<W2SimpleItem> { sword, letter, scroll }, 1);
 		Assert.Equal(2, added.Count);
 		Assert.Equal(0, added[0].m_itemBase.m_isIdentifyed);
 		Assert.Equal("RARE", ServerTables.Get("ITEM_WEAPON").Get(ServerTables.FindItem(added[0].m_itemBase.m_itemIndex).m_row, "m_class"));
 		Assert.Equal(1, added[1].m_itemBase.m_isIdentifyed);
-		Assert.InRange(letter.m_itemIndex, 600001u, 600005u);
+		Assert.InRange(letter.m_itemIndex, (uint)RuneFixture.KA, (uint)RuneFixture.SU);
 		Assert.Equal(1, account.RuneLetterCount((int)letter.m_itemIndex));
 		Assert.Null(account.AddFloorLoot(new List<W2SimpleItem> { new W2SimpleItem { m_itemIndex = 123, m_itemCount = 1 } }, 1));
 	}

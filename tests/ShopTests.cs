@@ -152,7 +152,7 @@ public class ShopTests : IClassFixture<LobbyFixture>
 		Game.Tap("btn_0");
 		Assert.Equal(200, User.m_mPoint);
 		Assert.Equal(mails + 1, MailCount);
-		Assert.Equal(900010u, LastMail.m_item[0].m_itemIndex);
+		Assert.Equal((uint)KUser.GAMBLE_STONE_INDEX, LastMail.m_item[0].m_itemIndex);
 		Assert.Equal(5, LastMail.m_item[0].m_itemCount);
 
 		// Diamonds: a sack of 10,000 gold for 20 diamonds.
@@ -426,7 +426,7 @@ public class ShopTests : IClassFixture<LobbyFixture>
 		Assert.True(Game.Until(() =>
 		{
 			lock (m_game.Server.State.SyncRoot)
-				made = new List<ulong>(Account.m_items.Keys).FindAll(id => !before.Contains(id) && Account.m_items[id].m_itemBase.m_itemIndex != 900010);
+				made = new List<ulong>(Account.m_items.Keys).FindAll(id => !before.Contains(id) && Account.m_items[id].m_itemBase.m_itemIndex != KUser.GAMBLE_STONE_INDEX);
 			return made.Count > 0 && made.TrueForAll(id => User.GetItemByItemID(id) != null) && !Game.Screen().Contains("[root gamble_select]");
 		}), Game.Screen());
 		if (made.Count == 1)
@@ -483,12 +483,12 @@ public class ShopTests : IClassFixture<LobbyFixture>
 			Assert.Equal(50, Account.m_info.m_cash);
 		lock (m_game.Server.State.SyncRoot)
 		{
-			List<W2Item> stone = new List<W2Item> { Account.AddToStack(900010, 1, null) };
+			List<W2Item> stone = new List<W2Item> { Account.AddToStack(KUser.GAMBLE_STONE_INDEX, 1, null) };
 			Account.m_session.Push(HS_C_Protocol.HS2C_GET_MY_ITEMS, new PKT_HS2C_GET_MY_ITEMS(ref stone).Serialize);
 		}
 		Assert.True(Game.Until(() => User.GetGambleStonCount() == 1));
 		drawn.AddRange(Gamble("DIAMOND", "1", "btn_1"));
-		Assert.Equal(0, ServerItemCount(900010));
+		Assert.Equal(0, ServerItemCount(KUser.GAMBLE_STONE_INDEX));
 		lock (m_game.Server.State.SyncRoot)
 			Assert.Equal(50, Account.m_info.m_cash);
 		drawn.AddRange(Gamble("MILEAGE", "4", null, "btn_1"));
