@@ -37,8 +37,8 @@ public class KBuffDamageDefenseIncrease : KBuff
         List<ObscuredFloat> values = new List<ObscuredFloat>();
         values.Add(m_values[0]);
         values.Add(m_values[1]);
-        float borofTime = DEFINE.BUFF_FIXED_TIME_1;
-        m_unit.AgentBuff.AddBuff(eBUFF_TYPE.DamageDefIncrease, m_unit, borofTime, values);
+        float durationTime = DEFINE.BUFF_FIXED_TIME_1;
+        m_unit.AgentBuff.AddBuff(eBUFF_TYPE.DamageDefIncrease, m_unit, durationTime, values);
 
         return 0;
     }

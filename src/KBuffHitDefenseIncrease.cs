@@ -40,7 +40,7 @@ public class KBuffHitDefenseIncrease : KBuff
         List<ObscuredFloat> values = new List<ObscuredFloat>();
         values.Add(m_values[0]);
         values.Add(m_values[1]);
-        float borofTime = DEFINE.BUFF_FIXED_TIME_1;
-        m_unit.AgentBuff.AddBuff(eBUFF_TYPE.DefIncrease, m_unit, borofTime, values);
+        float durationTime = DEFINE.BUFF_FIXED_TIME_1;
+        m_unit.AgentBuff.AddBuff(eBUFF_TYPE.DefIncrease, m_unit, durationTime, values);
     }
 }

@@ -33,9 +33,9 @@ public class KBuffHitDefenseReduce : KBuff
         List<ObscuredFloat> values = new List<ObscuredFloat>();
         values.Add(m_values[0]);
         values.Add(m_values[1]);
-        float borofTime = DEFINE.BUFF_FIXED_TIME_1;
+        float durationTime = DEFINE.BUFF_FIXED_TIME_1;
         // The debuff goes on the unit being hit, not on the owner. This has no per-tick guard, so
         // every hit adds one.
-        unit.AgentBuff.AddDebuff(eBUFF_TYPE.DefReduce, unit, borofTime, values);
+        unit.AgentBuff.AddDebuff(eBUFF_TYPE.DefReduce, unit, durationTime, values);
     }
 }

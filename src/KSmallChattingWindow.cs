@@ -71,8 +71,8 @@ public class KSmallChattingWindow : KWindow
         }
         // When fewer messages than cells exist, the leading cells are hidden; with one message,
         // cell 0 is hidden and cell 1 shows it.
-        int agelay = MAX_CHAT_COUNT - messages.Count;
-        for (int i = 0; i < agelay; ++i)
+        int emptyCells = MAX_CHAT_COUNT - messages.Count;
+        for (int i = 0; i < emptyCells; ++i)
             m_cellChats[i].SetVisible(false);
     }
 
