@@ -9,6 +9,6 @@ public static class KParse
 	/// </summary>
 	public static eITEM_SLOT GetItemSlotByItemType(eITEM_TYPE type)
 	{
-		return (eITEM_SLOT)(int)type;
+		return (eITEM_SLOT)type;
 	}
 }

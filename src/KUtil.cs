@@ -348,7 +348,7 @@ public static class KUtil
 			if (null == optionData)
 				continue;
 
-			KOption option = null;
+			KOption option;
 			KOptionGenerator.GenerateOption(optionData.m_type, out option);
 			if (null == option)
 				continue;
