@@ -25,7 +25,7 @@ public class ByNameOrderer : ITestCaseOrderer
 }
 
 /// <summary>
-/// Jobs 14-24: from the lobby into the dungeon, where the hero fights by itself: the floor
+/// From the lobby into the dungeon, where the hero fights by itself: the floor
 /// window and the portal scroll, the auto-battle, pick-ups, floor clears and the dungeon's end,
 /// auto-extract, the portal home and back, death and revival, auto potions, pause, 3x speed and
 /// the floor milestone rewards. Each test starts in the lobby; the helpers below are shared by
@@ -233,7 +233,7 @@ public class SpentScrollsFixture : LobbyFixture
 }
 
 /// <summary>
-/// Jobs 14-17: the floor window and the portal scroll, the hero's own fight, pick-ups, floor clears and the dungeon's end, in the order the player meets them.
+/// The floor window and the portal scroll, the hero's own fight, pick-ups, floor clears and the dungeon's end, in the order the player meets them.
 /// </summary>
 [TestCaseOrderer("ByNameOrderer", "Game.Tests")]
 public class FieldTests : FieldTestBase, IClassFixture<SpentScrollsFixture>
@@ -371,7 +371,7 @@ public class FieldTests : FieldTestBase, IClassFixture<SpentScrollsFixture>
 }
 
 /// <summary>
-/// Job 19: home by the portal and back to the same floor.
+/// Home by the portal and back to the same floor.
 /// </summary>
 public class FieldPortalTests : FieldTestBase, IClassFixture<LobbyFixture>
 {
@@ -405,7 +405,7 @@ public class FieldPortalTests : FieldTestBase, IClassFixture<LobbyFixture>
 }
 
 /// <summary>
-/// Job 20: death, the apple, and the way home.
+/// Death, the apple, and the way home.
 /// </summary>
 public class FieldDeathTests : FieldTestBase, IClassFixture<LobbyFixture>
 {
@@ -440,7 +440,7 @@ public class FieldDeathTests : FieldTestBase, IClassFixture<LobbyFixture>
 }
 
 /// <summary>
-/// Job 21: auto potions.
+/// Auto potions.
 /// </summary>
 public class FieldPotionTests : FieldTestBase, IClassFixture<LobbyFixture>
 {
@@ -461,7 +461,7 @@ public class FieldPotionTests : FieldTestBase, IClassFixture<LobbyFixture>
 }
 
 /// <summary>
-/// Jobs 22-23: pause, and the game speed with the speed package.
+/// Pause, and the game speed with the speed package.
 /// </summary>
 [TestCaseOrderer("ByNameOrderer", "Game.Tests")]
 public class FieldControlTests : FieldTestBase, IClassFixture<LobbyFixture>
@@ -542,7 +542,7 @@ public class FieldControlTests : FieldTestBase, IClassFixture<LobbyFixture>
 }
 
 /// <summary>
-/// Job 24: the floor milestone rewards.
+/// The floor milestone rewards.
 /// </summary>
 public class FieldRewardTests : FieldTestBase, IClassFixture<LobbyFixture>
 {
@@ -577,7 +577,7 @@ public class FieldRewardTests : FieldTestBase, IClassFixture<LobbyFixture>
 }
 
 /// <summary>
-/// Job 18: with the auto-extract package, a floor's plain gear, and the grades set in the field's
+/// With the auto-extract package, a floor's plain gear, and the grades set in the field's
 /// extract window, are extracted into refine stones.
 /// </summary>
 public class FieldExtractTests : FieldTestBase, IClassFixture<LobbyFixture>

@@ -6,7 +6,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// Jobs 25-41: the hero sheet, item detail, equipping, presets, the bag, the warehouse, selling,
+/// The hero sheet, item detail, equipping, presets, the bag, the warehouse, selling,
 /// extracting, identifying, locking, batches, random boxes, refining, mastery, evolving, the cube
 /// and boasting, from the lobby against the stand-in server. A new hero has only its starting
 /// weapon and no money, so a test first gives the account what its job needs on the server (under

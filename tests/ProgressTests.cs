@@ -8,7 +8,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// Jobs 6, 9, 10, 65-68, 70 and 72 from the lobby: nickname, language, coupon, newcomer reward,
+/// From the lobby: nickname, language, coupon, newcomer reward,
 /// quest, achievements, events and the like reward, attendance, notices and settings.
 /// </summary>
 public class ProgressTests : IClassFixture<LobbyFixture>
@@ -284,7 +284,7 @@ public class ProgressTests : IClassFixture<LobbyFixture>
 }
 
 /// <summary>
-/// Job 8: the language chosen in the settings is saved on the server and the game quits to apply
+/// The language chosen in the settings is saved on the server and the game quits to apply
 /// it; after a restart the settings (PlayerPrefs) are still there.
 /// </summary>
 public class LanguageTests : IClassFixture<LobbyFixture>
@@ -323,8 +323,8 @@ public class LanguageTests : IClassFixture<LobbyFixture>
 }
 
 /// <summary>
-/// Job 11: the kind-player vote the lobby offers (after a quest claim) once the hero reached floor
-/// 300; job 71: the help pages; job 69: the first tutorial the lobby starts for a new account.
+/// The kind-player vote the lobby offers (after a quest claim) once the hero reached floor
+/// 300; the help pages; the first tutorial the lobby starts for a new account.
 /// </summary>
 public class KindVoteHelpTests : IClassFixture<LobbyFixture>
 {
@@ -523,7 +523,7 @@ public class ProgressRuleTests
 }
 
 /// <summary>
-/// Job 7: the front server answers HAVE_DEVICE_INFO (6) for a device holding a guest record; the
+/// The front server answers HAVE_DEVICE_INFO (6) for a device holding a guest record; the
 /// game asks to link it to the Game Center player (the stand-in account), or else to delete it and
 /// sign in to Game Center (Cancel quits). Both paths go on into the lobby.
 /// </summary>

@@ -42,7 +42,7 @@ public class RuneFixture : LobbyFixture
 }
 
 /// <summary>
-/// Jobs 42-48: runes (combine, wear, buy a slot, rune words on items), the item book, the mileage
+/// Runes (combine, wear, buy a slot, rune words on items), the item book, the mileage
 /// buff window, mercenaries and costumes, from the lobby; and the rules they rest on.
 /// </summary>
 public class RuneTests : IClassFixture<RuneFixture>

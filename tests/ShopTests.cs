@@ -7,7 +7,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// Jobs 49-54: the item and mileage shops, buying with real money through the store stand-in,
+/// The item and mileage shops, buying with real money through the store stand-in,
 /// the package shop and its rewards, an ad for a reward, the gamble and its fever box; and the
 /// client's and the server's checks on them.
 /// </summary>

@@ -53,7 +53,7 @@ public class SocialFixture : LobbyFixture
 }
 
 /// <summary>
-/// Jobs 55-59: mail, chat and the block list, rankings, finding, joining, making and running a
+/// Mail, chat and the block list, rankings, finding, joining, making and running a
 /// guild, from the lobby; and the rules they rest on.
 /// </summary>
 public class SocialTests : IClassFixture<SocialFixture>
@@ -425,7 +425,7 @@ public class ModeFixture : SocialFixture
 }
 
 /// <summary>
-/// Jobs 60-64: the guild dungeon, the challenge tower, PvP, the level dungeon's quick clear and
+/// The guild dungeon, the challenge tower, PvP, the level dungeon's quick clear and
 /// the dragon world, from the lobby; and the mode managers' clear and fail states.
 /// </summary>
 public class ModeTests : IClassFixture<ModeFixture>

@@ -7,8 +7,8 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// Jobs 1-5: from the title through sign-in, the front server, the terms, the server window and a
-/// new account's nickname into the lobby; job 12: keep-alive and reconnecting to the host.
+/// From the title through sign-in, the front server, the terms, the server window and a
+/// new account's nickname into the lobby; keep-alive and reconnecting to the host.
 /// </summary>
 public class StartTests : IClassFixture<LobbyFixture>
 {
@@ -74,7 +74,7 @@ public class StartTests : IClassFixture<LobbyFixture>
 }
 
 /// <summary>
-/// Job 13: Escape in the lobby asks, and OK quits.
+/// Escape in the lobby asks, and OK quits.
 /// </summary>
 public class QuitTests : IClassFixture<LobbyFixture>
 {
@@ -111,7 +111,7 @@ public class TitleFixture : LobbyFixture
 }
 
 /// <summary>
-/// Job 5: the nickname window refuses an empty name, a banned word and a name taken on the server
+/// The nickname window refuses an empty name, a banned word and a name taken on the server
 /// with the game's messages, then takes a free one.
 /// </summary>
 public class NicknameTests : IClassFixture<TitleFixture>
@@ -178,7 +178,7 @@ public class NicknameTests : IClassFixture<TitleFixture>
 }
 
 /// <summary>
-/// Job 12: a task the server never answers is retried over a new connection, and after the third
+/// A task the server never answers is retried over a new connection, and after the third
 /// time-out the game asks whether to try again. (The stand-in has no handler for the recommended
 /// communities request, which nothing in the game's screens sends.)
 /// </summary>

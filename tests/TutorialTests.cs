@@ -3,7 +3,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// Job 69: a tutorial started as the game starts it (the cube button opens tutorial 2 over the
+/// A tutorial started as the game starts it (the cube button opens tutorial 2 over the
 /// cube while it is incomplete) runs its steps through the player's taps to its end.
 /// </summary>
 public class TutorialTests : IClassFixture<LobbyFixture>
@@ -53,7 +53,7 @@ public class FirstFloorFixture : LobbyFixture
 }
 
 /// <summary>
-/// Job 69: tutorial 1 starts in a new player's first lobby, leads through the battle button and
+/// Tutorial 1 starts in a new player's first lobby, leads through the battle button and
 /// the floor list into the first floor, and holds the fight while it explains it.
 /// </summary>
 public class FirstFloorTutorialTests : IClassFixture<FirstFloorFixture>
