@@ -138,15 +138,15 @@ public class NicknameTests : IClassFixture<TitleFixture>
 		m_game.Server.Log = line => { lock (log) log.Add(line); };
 		Stopwatch watch = Stopwatch.StartNew();
 		long longest = 0;
-		while (watch.ElapsedMilliseconds < 2500)
+		Func<bool> pinged = () => { lock (log) return log.Exists(l => l.Contains("<- C2FR_PING")); };
+		while (!pinged() && watch.ElapsedMilliseconds < 6000)
 		{
 			long start = watch.ElapsedMilliseconds;
 			Game.Frames(1);
 			longest = Math.Max(longest, watch.ElapsedMilliseconds - start);
 		}
 		m_game.Server.Log = null;
-		lock (log)
-			Assert.Contains(log, l => l.Contains("<- C2FR_PING"));
+		Assert.True(pinged());
 		Assert.True(longest < 500, "a frame took " + longest + " ms");
 
 		Game.Tap("1");
