@@ -3011,7 +3011,7 @@ public class KDataManager : KMonoSingletonGeneratable<KDataManager>
         yield return StartCoroutine(LoadAssetWithLoopCallback("LANG_OPTION", DoLoopOptionLanguage));
         yield return StartCoroutine(LoadAssetWithLoopCallback("LANG_MONSTERS", DoLoopMonsterLanguage));
         yield return StartCoroutine(LoadAssetWithLoopCallback("SLANG_ID", DoLoopSlangId));
-        yield return StartCoroutine(LoadAssetWithLoopCallback("SLANG_ID", DoLoopSlangChat));
+        yield return StartCoroutine(LoadAssetWithLoopCallback("SLANG_CHAT", DoLoopSlangChat));
         yield return StartCoroutine(LoadAssetWithLoopCallback("KICKCODE", DoLoopKickcode));
         yield return StartCoroutine(LoadAssetWithLoopCallback("ACHIEVEMENT", DoLoopAchievement));
         yield return StartCoroutine(LoadAssetWithLoopCallback("QUEST", DoLoopQuest));

@@ -206,6 +206,10 @@ public class SocialTests : IClassFixture<SocialFixture>
 		Game.Frames(20);
 		Assert.DoesNotContain("get freegems here", Game.Screen());
 		Assert.Equal("", Game.Wait("chat_input").GetComponent<UIInput>().value);
+		// Chat has its own list (SLANG_CHAT): a word banned only in names goes through.
+		Game.Type("chat_input", "ask the moderator");
+		Game.Enter();
+		Until(() => Game.Screen().Contains("ask the moderator"));
 		Game.Tap("root chatting_new/btn_close");
 	}
 

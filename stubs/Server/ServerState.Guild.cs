@@ -199,7 +199,7 @@ namespace Server
 		}
 
 		/// <summary>
-		/// The chat and guild text rule: the text contains a banned fragment (SLANG_ID), ignoring
+		/// The guild text rule: the text contains a banned fragment (SLANG_ID), ignoring
 		/// case.
 		/// </summary>
 		public static bool ContainsSlang(string text)
