@@ -3137,6 +3137,13 @@ public class KDataManager : KMonoSingletonGeneratable<KDataManager>
                 Array.Copy(m_currentByteArray, 0, dataField, 0, dataField.Length);
 
                 byte[] resultKey = m_HMACMD5.ComputeHash(dataField);
+
+                // A digest that does not match the rows means the file was altered: it gets the
+                // damaged-file box, whose OK closes the app.
+                if (!StructuralComparisons.StructuralEqualityComparer.Equals(resultKey, digestField))
+                {
+                    KMonoSingletonGeneratable<KGUI>.Instance.ShowMessageBox(eMASSEGE_TYPE.OK, KMonoSingletonGeneratable<KLanguageManager>.Instance.GetText(200), KString.Format(KMonoSingletonGeneratable<KLanguageManager>.Instance.GetText(120), m_currentFilename), (GameObject sender) => { KMonoSingleton<KApp>.Instance.Quit(); }, null, false);
+                }
             }
 
             // DoEnd runs only when the file was found and its rows were read.

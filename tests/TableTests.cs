@@ -150,6 +150,42 @@ public class TableTests : IDisposable
 		Assert.Equal(900001, data.GetAccumRewardData(1).m_itemIndex);
 	}
 
+	/// <summary>A marked table: the marker, the rows, the key and the rows' digest under that key.</summary>
+	static byte[] Marked(byte[] table, byte[] key)
+	{
+		byte[] data = new byte[KDataManager.m_bombomShakeItShakeIt.Length + table.Length];
+		KDataManager.m_bombomShakeItShakeIt.CopyTo(data, 0);
+		table.CopyTo(data, KDataManager.m_bombomShakeItShakeIt.Length);
+		MemoryStream stream = new MemoryStream();
+		BinaryWriter writer = new BinaryWriter(stream);
+		writer.Write(data);
+		writer.Write((short)key.Length);
+		writer.Write(key);
+		writer.Write(new System.Security.Cryptography.HMACMD5(key).ComputeHash(data));
+		return stream.ToArray();
+	}
+
+	[Fact]
+	public void AnAlteredMarkedTableGetsTheDamagedBoxWhoseOkQuits()
+	{
+		byte[] key = Encoding.UTF8.GetBytes("table key");
+		byte[] slots = Marked(Table(1, new object[] { 1, 1, "rune_slot_01" }), key);
+		byte[] attendance = Marked(ms_attendance, key);
+		// One reward count changed after the digest was made.
+		attendance[attendance.Length - 16 - key.Length - 2 - 1] ^= 1;
+		UseResources(("RUNESLOTTYPE", slots), ("EVENTATTENDANCE", attendance));
+		new GameObject("KApp").AddComponent<KApp>().enabled = false;
+
+		KDataManager data = Load();
+
+		Assert.True(m_loaded);
+		Assert.Equal("rune_slot_01", data.m_runeSlotTable[0].m_slotImageName);
+		GameObject box = Assert.Single(UnityEngine.Object.FindObjectsOfType<Transform>(), t => t.name == "MSG").gameObject;
+		Assert.False(EngineLoop.QuitRequested);
+		UICamera.SendClick(KUtil.FindGameObjectByName(box, "btn_0"));
+		Assert.True(EngineLoop.QuitRequested);
+	}
+
 	[Fact]
 	public void AMisalignedRowEndsTheFileWithAnExceptionAndNoBox()
 	{
