@@ -324,6 +324,7 @@ public class KMissile : KActor
 			}
 			else if(string.IsNullOrEmpty(m_actionPath))
 			{
+				unit.SetDamage(m_element, m_damage, m_masterID, m_attackerLevel, m_critical, eATTAK_TYPE.MISSILE);
 				switch(m_element)
 				{
 				case eELEMENT.HELL_FIRE:
@@ -339,7 +340,6 @@ public class KMissile : KActor
 			}
 			else 
 			{
-				unit.SetDamage(m_element, m_damage, m_masterID, m_attackerLevel, m_critical, eATTAK_TYPE.MISSILE);
 				unit.AddApplySequence(m_damage, m_masterID, m_attackerLevel, m_critical, m_actionPath, eATTAK_TYPE.MISSILE);
 				
 				KUnit sender = KMonoSingletonGeneratable<KActorManager>.Instance.GetUnit(m_masterID);

@@ -688,6 +688,32 @@ public class FieldDamageRuleTests : FieldRuleTestBase, IClassFixture<LobbyFixtur
 	}
 
 	[Fact]
+	public void AGuidedMissileHitsItsTargetOnceWithOrWithoutAnActionPath()
+	{
+		EnterFloor(1);
+		KUnit monster = Monster();
+		// Far from the hero, so only the missiles reach it.
+		monster.transform.position = Champion.transform.position + new Vector3(50f, 0f, 0f);
+		monster.Ablility.m_HP = 1000f;
+		monster.Ablility.m_reduceDamage = 0f;
+		foreach (string path in new[] { null, "ActionData/1/1_attack_0" })
+		{
+			float hp = monster.Ablility.m_HP;
+			KMissile missile = KMonoSingletonGeneratable<KActorManager>.Instance.CreateMissile(monster.transform.position + new Vector3(0f, 0.5f, 0f), Quaternion.identity);
+			missile.Init();
+			missile.Team = Champion.Team;
+			missile.MasterID = Champion.ID;
+			missile.Damage = 40f;
+			missile.Element = eELEMENT.PHYSICAL;
+			missile.ActionPath = path;
+			missile.SetUpdate(eMISSILE_TYPE.GUIDED);
+			missile.TagetActor = monster;
+			Game.Frames(5);
+			Assert.Equal(hp - 40f, (float)monster.Ablility.m_HP);
+		}
+	}
+
+	[Fact]
 	public void AnAttackCarriesTheAttackersElementShares()
 	{
 		EnterFloor(1);
