@@ -202,7 +202,8 @@ public class KItemGenerator : KMonoSingletonGeneratable<KItemGenerator>
 				int optionCount2 = Random.Range(OPTION_MIN_COUNT, OPTION_MAX_COUNT + 1);
 				List<KOptionData> firstOptions = new List<KOptionData>();
 				List<KOptionData> secondOptions = new List<KOptionData>();
-			
+				GetRandomOption(itemType, optionCount1, ref KMonoSingletonGeneratable<KDataManager>.Instance.m_optionDatas, ref firstOptions, ref item.m_options);
+				GetRandomOption(itemType, optionCount2, ref KMonoSingletonGeneratable<KDataManager>.Instance.m_optionDatas, ref secondOptions, ref item.m_options);
 
 				item.m_title = KString.Format("{0} {1}", firstOptions[0].m_name, secondOptions[0].m_name);
 				break;
@@ -345,7 +346,8 @@ public class KItemGenerator : KMonoSingletonGeneratable<KItemGenerator>
 		item.m_class = itemClass;
 
 		item.m_title = "알 수 없음";
-		item.m_identify = false;
+		// Only a consumable keeps the identified flag the switch gave it.
+		item.m_identify = item.m_type == eITEM_TYPE.CONSUMABLE;
 		item.m_equiped = false;
 
 		item.m_isLock = false;

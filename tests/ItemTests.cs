@@ -606,6 +606,31 @@ public class ItemTests : IClassFixture<LobbyFixture>
 	}
 
 	[Fact]
+	public void GeneratedRareItemsRollTwoGroupsOfOptionsTheTypeAllows()
+	{
+		for (int n = 0; n < 20; ++n)
+		{
+			KItem item = new KWeaponItem();
+			item.m_level = 1;
+			KMonoSingletonGeneratable<KItemGenerator>.Instance.GenerateItem(eITEM_CLASS.RARE, eITEM_TYPE.WEAPON, ref item);
+			Assert.Equal(eITEM_CLASS.RARE, Data.GetItemData(item.m_index).m_class);
+			Assert.InRange(item.m_options.Count, 2, 6);
+			List<eOPTION_TYPE> types = new List<eOPTION_TYPE>();
+			for (int i = 0; i < item.m_options.Count; ++i)
+			{
+				KOptionData option = Data.GetOptionData((int)item.m_options[i].m_index);
+				Assert.True(option.m_possibleClass[(int)eITEM_TYPE.WEAPON]);
+				Assert.DoesNotContain(option.m_type, types);
+				types.Add(option.m_type);
+				Assert.InRange((float)item.m_options[i].m_values[0], (float)Math.Ceiling(option.m_min[0]), (float)Math.Ceiling(option.m_max[0]));
+			}
+		}
+		// A dropped consumable needs no identifying; dropped gear does.
+		Assert.True(KMonoSingletonGeneratable<KItemGenerator>.Instance.AcquireItem(12, eITEM_CLASS.NORMAL).m_identify);
+		Assert.False(KMonoSingletonGeneratable<KItemGenerator>.Instance.AcquireItem(2, eITEM_CLASS.RARE).m_identify);
+	}
+
+	[Fact]
 	public void GeneratedLegendItemsCarryTheirTableOptionsRolledInRange()
 	{
 		for (int n = 0; n < 20; ++n)
