@@ -228,8 +228,9 @@ public class KSettingWindow : KWindow
 		while(true)
 		{
 			// This is a raw mouse check, so the tap that opened the credits cannot close them:
-			// this coroutine starts in the same frame as that click.
-			if(Input.GetMouseButtonDown(0))
+			// this coroutine starts in the same frame as that click. A tap counts only once the
+			// credits window is up, so one under the opening curtain cannot close it early.
+			if(Input.GetMouseButtonDown(0) && KMonoSingletonGeneratable<KGUI>.Instance.IsCreatedWindow(typeof(KCreditWindow)))
 			{
 				StartCoroutine("CoOffCredit");
 				yield break;

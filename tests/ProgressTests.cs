@@ -279,6 +279,19 @@ public class ProgressTests : IClassFixture<LobbyFixture>
 		EngineLoop.SetMouse(Vector3.zero, false);
 		Assert.True(Game.Until(() => !Game.Screen().Contains("[root credit]")));
 		Game.Frames(60);
+
+		// A touch under the opening curtain, before the credits are up, leaves them to the next one.
+		Game.Tap("dev/btn", 1);
+		EngineLoop.SetMouse(Vector3.zero, true);
+		Game.Frames(1);
+		EngineLoop.SetMouse(Vector3.zero, false);
+		Assert.True(Game.Until(() => Game.Screen().Contains("[root credit]")));
+		Game.Frames(30);
+		EngineLoop.SetMouse(Vector3.zero, true);
+		Game.Frames(1);
+		EngineLoop.SetMouse(Vector3.zero, false);
+		Assert.True(Game.Until(() => !Game.Screen().Contains("[root credit]")));
+		Game.Frames(60);
 		Game.Tap("root setting_global/btn_close");
 	}
 }
