@@ -329,20 +329,9 @@ public class KUnitAbility : KAbility
 	{
 		get
 		{
-			// Reading Attack rolls a new random value, so two reads of SkillDamage differ.
+			// Reading Attack rolls a new random value, so two reads of SkillDamage differ. Attack
+			// already carries the damage buffs, so they are not applied again here.
 			int skillDamege = KUtil.GetPercentValue(Attack, m_skillDamage );
-
-			if( m_buffAddDamagePer != 0)
-			    skillDamege += KUtil.GetPercentValue(skillDamege, m_buffAddDamagePer);
-
-			if( m_buffAddDamagePer2 != 0)
-			    skillDamege += KUtil.GetPercentValue(skillDamege, m_buffAddDamagePer2);
-
-			if( m_buffAddDamagePer3 != 0)
-			    skillDamege += KUtil.GetPercentValue(skillDamege, m_buffAddDamagePer3);
-
-			if( m_buffChargeDamagePer != 0)
-				skillDamege += KUtil.GetPercentValue(skillDamege, m_buffChargeDamagePer);
 
 			return skillDamege;
 		}
@@ -354,21 +343,9 @@ public class KUnitAbility : KAbility
 		{
 			// Reading MaxDamage consumes m_onceIncreaseDamage, so only the first of MaxDamage or
 			// SkillMaxDamage sees it.
+			// MaxDamage already carries the damage buffs, so they are not applied again here.
 			int skillDamege = KUtil.GetPercentValue(MaxDamage, m_skillDamage );
 
-
-			if( m_buffAddDamagePer != 0)
-			    skillDamege += KUtil.GetPercentValue(skillDamege, m_buffAddDamagePer);
-
-			if( m_buffAddDamagePer2 != 0)
-			    skillDamege += KUtil.GetPercentValue(skillDamege, m_buffAddDamagePer2);
-
-			if( m_buffAddDamagePer3 != 0)
-			    skillDamege += KUtil.GetPercentValue(skillDamege, m_buffAddDamagePer3);
-
-			if( m_buffChargeDamagePer != 0)
-				skillDamege += KUtil.GetPercentValue(skillDamege, m_buffChargeDamagePer);
-			
 			return skillDamege;
 		}
 	}

@@ -86,6 +86,20 @@ public class RuleTests : IDisposable
 	}
 
 	[Fact]
+	public void ASkillTakesTheDamageBuffsOnce()
+	{
+		KUnitAbility ability = new KUnitAbility();
+		ability.m_realAttackMinDamage = 100f;
+		ability.m_realAttackMaxDamage = 100f;
+		ability.m_skillDamage = 200f;
+		ability.m_buffAddDamagePer = 50f;
+
+		Assert.Equal(150f, ability.Attack);
+		Assert.Equal(300f, ability.SkillDamage);
+		Assert.Equal(300f, ability.SkillMaxDamage);
+	}
+
+	[Fact]
 	public void AnActionScriptReadsItsDecimalsAlikeWhereTheCultureWritesADecimalComma()
 	{
 		CultureInfo culture = CultureInfo.CurrentCulture;
