@@ -539,6 +539,19 @@ public class ShopTests : IClassFixture<LobbyFixture>
 		// window may also show the worn item, which is normal).
 		Assert.DoesNotContain(KMonoSingletonGeneratable<KLanguageManager>.Instance.GetItemText((int)boxItem) + " | " + KItem.GetItemClassName(eITEM_CLASS.NORMAL) + " ", Game.Screen());
 		Assert.Equal(0, KMonoSingletonGeneratable<KMy>.Instance.m_gambleFeverCount);
+
+		// The window closed before the reply comes: the box opens all the same, and the lobby
+		// takes taps again.
+		Back();
+		SeedWarehouse(100, 30);
+		Game.Tap("btn_gamble");
+		WaitFor("30 / 30");
+		Game.Tap("btn_accum", 0);
+		Game.Tap("root gamble/btn_close");
+		Assert.True(Game.Until(() => KMonoSingletonGeneratable<KMy>.Instance.m_gambleFeverCount == 0));
+		Game.Frames(10);
+		Game.Tap("btn_gamble");
+		WaitFor("0 / 30");
 	}
 
 	[Fact]

@@ -178,10 +178,10 @@ namespace PelveVio
                         // The new fever count is stored before the effect plays and the window
                         // refreshes, so the refreshed window shows the server's count.
                         KMy.Instance.m_gambleFeverCount = pkt.m_gambleFeverCount;
-                        KGUI.Instance.GambleWindow.PlayEnchantResultFx(pkt.m_itemId);
 
                         if (KGUI.Instance.GambleWindow)
                         {
+                            KGUI.Instance.GambleWindow.PlayEnchantResultFx(pkt.m_itemId);
                             KGUI.Instance.GambleWindow.UpdateWindow();
                         }
                     }
