@@ -387,18 +387,18 @@ public class KActor : MonoBehaviour
         {
             return;
         }
-        // The old model and its head-up bar are destroyed before the costume data is read, so an
-        // unknown costume index leaves the actor with no model.
-        KAvatar componentInChildren = base.gameObject.GetComponentInChildren<KAvatar>();
-        NGUITools.Destroy(componentInChildren.gameObject);
-        GameObject go = KUtil.FindGameObjectByName(base.gameObject, "hp", true);
-        NGUITools.Destroy(go);
-        // Costume models are loaded from model/skin, plain champion models from model.
+        // The costume data is read before the old model and its head-up bar are destroyed, so an
+        // unknown costume index leaves the current model in place.
         KCostumeItemData costumeData = KMonoSingletonGeneratable<KDataManager>.Instance.GetCostumeData(costumeIdx);
         if (costumeData == null)
         {
             return;
         }
+        KAvatar componentInChildren = base.gameObject.GetComponentInChildren<KAvatar>();
+        NGUITools.Destroy(componentInChildren.gameObject);
+        GameObject go = KUtil.FindGameObjectByName(base.gameObject, "hp", true);
+        NGUITools.Destroy(go);
+        // Costume models are loaded from model/skin, plain champion models from model.
         GameObject go2 = KMonoSingletonGeneratable<KResourceManager>.Instance.GetClone(KString.Format("model/skin/{0}", costumeData.m_fileName));
         KUtil.AttachNodeIdentity(base.gameObject, go2);
         KAvatar kAvatar = go2.AddComponent<KAvatar>();
