@@ -21,8 +21,8 @@ public class KItemBoastWindow : KWindow
     public override void UpdateWindow() 
     {
         KItemUI itemUI;
-        // Refreshes whichever panel already has a KItemUI; the flag matches the one passed to
-        // SetItem in VisibleItem (true for the equipped item).
+        // Refreshes whichever panel already has a KItemUI; the flag asks for the comparison with
+        // the worn item, so only the chosen item's panel gets it, as in KItemWindow.
         itemUI = m_equipItemWindow.gameObject.GetComponent<KItemUI>();
         if ( null!=itemUI )
         {
