@@ -270,29 +270,27 @@ public class ProgressTests : IClassFixture<LobbyFixture>
 		Assert.Contains("[root games]", Game.Screen());
 		Game.Tap("root games/btn_close");
 
-		// The credits close on the next touch anywhere.
-		Game.Tap("dev/btn");
-		Assert.True(Game.Until(() => Game.Screen().Contains("[root credit]")));
-		Game.Frames(30);
-		EngineLoop.SetMouse(Vector3.zero, true);
-		Game.Frames(1);
-		EngineLoop.SetMouse(Vector3.zero, false);
-		Assert.True(Game.Until(() => !Game.Screen().Contains("[root credit]")));
-		Game.Frames(60);
-
-		// A touch under the opening curtain, before the credits are up, leaves them to the next one.
-		Game.Tap("dev/btn", 1);
-		EngineLoop.SetMouse(Vector3.zero, true);
-		Game.Frames(1);
-		EngineLoop.SetMouse(Vector3.zero, false);
-		Assert.True(Game.Until(() => Game.Screen().Contains("[root credit]")));
-		Game.Frames(30);
-		EngineLoop.SetMouse(Vector3.zero, true);
-		Game.Frames(1);
-		EngineLoop.SetMouse(Vector3.zero, false);
-		Assert.True(Game.Until(() => !Game.Screen().Contains("[root credit]")));
-		Game.Frames(60);
+		// The credits close on the next touch anywhere; a touch under the opening curtain, before
+		// they are up, leaves them to the next one.
+		for (int early = 0; early < 2; ++early)
+		{
+			Game.Tap("dev/btn", 1);
+			if (early == 1)
+				TouchAnywhere();
+			Assert.True(Game.Until(() => Game.Screen().Contains("[root credit]")));
+			Game.Frames(30);
+			TouchAnywhere();
+			Assert.True(Game.Until(() => !Game.Screen().Contains("[root credit]")));
+			Game.Frames(60);
+		}
 		Game.Tap("root setting_global/btn_close");
+
+		static void TouchAnywhere()
+		{
+			EngineLoop.SetMouse(Vector3.zero, true);
+			Game.Frames(1);
+			EngineLoop.SetMouse(Vector3.zero, false);
+		}
 	}
 }
 
