@@ -546,8 +546,12 @@ public class ShopTests : IClassFixture<LobbyFixture>
 		SeedWarehouse(100, 30);
 		Game.Tap("btn_gamble");
 		WaitFor("30 / 30");
-		Game.Tap("btn_accum", 0);
-		Game.Tap("root gamble/btn_close");
+		// The server answers only once the window is gone.
+		lock (m_game.Server.State.SyncRoot)
+		{
+			Game.Tap("btn_accum", 0);
+			Game.Tap("root gamble/btn_close");
+		}
 		Assert.True(Game.Until(() => KMonoSingletonGeneratable<KMy>.Instance.m_gambleFeverCount == 0));
 		Game.Frames(10);
 		Game.Tap("btn_gamble");
